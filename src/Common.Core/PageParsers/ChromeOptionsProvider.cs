@@ -1,0 +1,21 @@
+using OpenQA.Selenium.Chrome;
+using OpenQA.Selenium.Remote;
+using System;
+
+namespace Common.PageParsers
+{
+    public static class ChromeOptionsProvider
+    {
+        public static ChromeOptions GetChromeOptions()
+        {
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+
+            ChromeOptions chromeOption= new ChromeOptions();
+            DesiredCapabilities dc = DesiredCapabilities.Chrome();
+            chromeOption.AddArgument("--disable-popup-blocking");
+            dc.SetCapability(ChromeOptions.Capability, chromeOption);
+
+            return chromeOption;
+        }
+    }
+}

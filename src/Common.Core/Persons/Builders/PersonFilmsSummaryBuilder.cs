@@ -1,0 +1,40 @@
+using Common.Core.Persons.Models;
+using Common.SharedObject.Filmographies;
+using Common.SharedObject.Persons;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Common.Core.Persons.Builders
+{
+    public class PersonFilmsSummaryBuilder : IPersonFilmsSummaryBuilder
+    {
+        public PersonSummary Build(List<FilmographyItem> films, List<string> crafts)
+        {
+            if (films == null)
+            {
+                return null;
+            }
+            var summary = new PersonSummary() { Type = PersonSummaryType.Movie, Label = "Films" };
+            var actor = films.FirstOrDefault(a => a.Type == FilmographyType.Actor)?.Children.ToList();
+            if (actor != null && actor.Any())
+            {
+                string label = crafts.Contains("acteur") ? "acteur" : "actrice";
+                summary.Values.Add(new PersonSummaryItem { Label = label, Count = actor.Count });
+            }
+            var directors = films.FirstOrDefault(a => a.Type == FilmographyType.Director)?.Children.ToList();
+            if (directors != null && directors.Any())
+            {
+                var directorConjugate = crafts.Any(a => a.Contains("réalisateur")) ? "réalisateur" : "réalisatrice";
+                summary.Values.Add(new PersonSummaryItem { Label = directorConjugate, Count = directors.Count });
+            }
+
+            var producers = films.FirstOrDefault(a => a.Type == FilmographyType.Producer)?.Children.ToList();
+            if (producers != null && producers.Any())
+            {
+                var producersConjugate = crafts.Any(b => b.Contains("producteur")) ? "producteur" : "productrice";
+                summary.Values.Add(new PersonSummaryItem { Label = producersConjugate, Count = producers.Count });
+            }
+            return summary;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Linq;
+
+namespace Common.SharedObject.Conversations
+{
+    public class EpisodeRoleItemFinder : IEpisodeRoleItemFinder
+    {
+        public RoleLiked Find(UserConversations user, string seriesId, string seasonId, string episodeId, Guid elementId)
+        {
+            if (user == null) throw new ArgumentNullException(nameof(user));
+            var myEpisode = user.Series?.Elements?.FirstOrDefault(a => a.Series?.Id == seriesId)
+                ?.SeasonLikeds?.FirstOrDefault(a => a.Season?.Id == seasonId)
+                ?.EpisodeLikeds?.FirstOrDefault(a => a.Episode?.Id == episodeId);
+            var element = myEpisode?.Roles?.FirstOrDefault(a => a.Id == elementId);
+            return element;
+        }
+    }
+}

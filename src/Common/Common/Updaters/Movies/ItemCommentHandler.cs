@@ -1,0 +1,20 @@
+using Common.Containers;
+using Unity;
+
+namespace Common.Updaters.Movies
+{
+    public abstract class ItemCommentHandler
+    {
+        protected readonly IUnityContainer Container;
+
+        protected ItemCommentHandler()
+        {
+            this.Container = UnityContainerCommon.GetContainer();
+        }
+
+        protected ParameterOverride GetUserParameter(object user)
+        {
+            return new ParameterOverride("user", user);
+        }
+    }
+}

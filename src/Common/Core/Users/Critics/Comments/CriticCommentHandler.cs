@@ -1,0 +1,20 @@
+using Unity;
+using Common.Containers;
+
+namespace Common.Core.Users.Critics.Comments
+{
+    public abstract class CriticCommentHandler
+    {
+        protected readonly IUnityContainer Container;
+
+        protected CriticCommentHandler()
+        {
+            Container = UnityContainerCommon.GetContainer();
+        }
+
+        protected static ParameterOverride GetUserParameter(object user)
+        {
+            return new ParameterOverride("user", user);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Unity;
+using Common.Containers;
+
+namespace Common.Core.Users.Critics.Likes
+{
+    public abstract class CriticLiker
+    {
+        protected readonly IUnityContainer Container;
+
+        protected CriticLiker()
+        {
+            Container = UnityContainerCommon.GetContainer();
+        }
+
+        protected static ParameterOverride GetUserParameter(object user)
+        {
+            return new ParameterOverride("user", user);
+        }
+    }
+}

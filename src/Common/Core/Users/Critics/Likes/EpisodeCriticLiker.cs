@@ -1,0 +1,76 @@
+using System;
+using System.Linq;
+using Common.Factories;
+using Common.Providers._Series;
+using Common.Providers.Users;
+using Common.Updaters.Activities.Critics;
+using Common.Updaters.Notes;
+using Common.Updaters.Users;
+using Common.Updaters._Series;
+using Evrifen.Service.Utilities;
+using Unity;
+
+namespace Common.Core.Users.Critics.Likes
+{
+    public class EpisodeCriticLiker : CriticLiker, IEpisodeCriticLiker
+    {
+        public void Like(string ownerCritic, string filmId, Guid criticId, string liker,
+            string seasonId, string episodeId, bool toLike)
+        {
+            if (!Utility.IsObjectId(liker))
+            {
+                throw new NotSupportedException(nameof(liker));
+            }
+            if (!Utility.IsObjectId(ownerCritic))
+            {
+                throw new NotSupportedException(nameof(ownerCritic));
+            }
+            var film = Container.Resolve<ISeriesProvider>().GetSeriesId(filmId);
+            if (film == null)
+            {
+                throw new Exception($"movie with {filmId} does longer exist");
+            }
+            var season = film.Seasons?.FirstOrDefault(a => a.Id == seasonId);
+            if (season == null)
+            {
+                throw new Exception($"season with {seasonId} for {filmId} movie's does longer exist");
+            }
+            var episode = season.Episodes?.FirstOrDefault(a => a.Id == episodeId);
+            if (episode == null)
+            {
+                throw new Exception($"episode {episodeId} for season {seasonId} for movie {filmId}  does longer exist");
+            }
+            var user = Container.Resolve<IUserProvider>().GetUserByIdentifier(liker);
+            if (user == null)
+            {
+                throw new Exception($"user with {liker} does longer exist");
+            }
+            var seriesLiked = Container.Resolve<ISeriesLikedAdderProvider>(new ParameterOverride("user", user))
+                .GetSeries(film);
+            var seasonLiked = Container.Resolve<ISeasonAdderProvider>().GetSeason(seriesLiked, season);
+            var episodeLiked = Container.Resolve<IEpisodeAdderProvider>().GetEpisode(seasonLiked, episode);
+            var episodeCritic = Container.Resolve<ICriticAdderProvider>().GetCritic(episodeLiked, criticId);
+            var likeBuilder = Container.Resolve<IElementLikeBuilder>();
+            likeBuilder.BuildLike(episodeCritic, liker, toLike);
+            Container.Resolve<IUserUpdater>().UpdateUser(user);
+            var movieCriticFromSeries = episode.Critics?.FirstOrDefault(a => a.Id == criticId);
+            if (movieCriticFromSeries == null)
+            {
+                throw new Exception(
+                    $"critic {criticId} for  episode {episodeId} for season {seasonId} for series {filmId}  does longer exist");
+            }
+            likeBuilder.BuildLike(movieCriticFromSeries, liker, toLike);
+            Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString()).Update(film);
+            if (toLike)
+            {
+                Container.Resolve<ILikeOnCritricEpisodeActivityUpdater>(GetUserParameter(user))
+                    .Add(ownerCritic, filmId, criticId, liker, seasonId, episodeId);
+            }
+            else
+            {
+                Container.Resolve<ILikeOnCritricEpisodeActivityUpdater>(GetUserParameter(user))
+                    .Remove(criticId, liker);
+            }
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Linq;
+using Common.Providers;
+using Common.SharedObject.Cinemas;
+using Evrifen.Service.Utilities;
+using Unity;
+
+namespace Common.Core.Users.UserRankings.Builders
+{
+  public class UserMoviesRankingValidator : UserRankingValidator
+  {
+    public override bool Validate(UserRanking userRanking)
+    {
+      if (userRanking == null)
+        throw new ArgumentNullException(nameof(userRanking));
+
+      var result = userRanking.Type == UserRankingType.Movies && userRanking is UserMoviesRanking;
+
+      if (!result)
+        return false;
+
+      var ranking = (UserMoviesRanking)userRanking;
+      var movies = Container.Resolve<Providers.Movies.IMoviesProvider>().GetMoviesByIds(ranking.Items.Select(a => a.MovieId));
+
+      ranking.Items.ForEach(item =>
+      {
+        var movie = movies.FirstOrDefault(a => a.Id == item.MovieId);
+
+        if (movie != null)
+        {
+          item.MovieDescription = movie.GetDescription();
+          item.MovieName = movie.GetName();
+          item.MoviePhoto = movie.GetPhoto();
+        }
+
+        result &= movies.Any(a => a.Id == item.MovieId);
+
+        if (!result)
+          Message += $"{item.MovieId} isn't movie; ";
+      });
+
+      return result;
+    }
+  }
+}

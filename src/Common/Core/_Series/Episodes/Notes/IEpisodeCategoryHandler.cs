@@ -1,0 +1,27 @@
+using System;
+using Common.SharedObject;
+using Common.SharedObject.Conversations;
+
+namespace Common.Core._Series.Episodes.Notes
+{
+    public interface IEpisodeCategoryHandler
+    {
+        ElementBaseLiked Note(string noter, string seriesId, string seasonId, string episodeId, Guid? noteElementId, double degree, string pattern, EvaluateElementType type);
+
+        void AddDescription(string noter, string seriesId, string seasonId, string episodeId, Guid noteElementId,string commentCritic);
+
+        void Like(string ownerNote, string seriesId, string seasonId, string episodeId, Guid noteElementId, string liker, bool toLike);
+
+        LocalComment Comment(string ownerNote, string seriesId, string seasonId, string episodeId, Guid noteElementId, string commentator, string comment);
+
+        void RemoveComment(string seriesId, string seasonId, string epsiodeId, Guid noteElementId, Guid commentId);
+
+        LocalComment CommentToComment(string ownerNote, string seriesId, string seasonId, string episodeId, Guid noteElementId, Guid parentCommentId,
+            string commentator, string comment);
+
+        void RemoveCommentFromComment(string ownerNote, string seriesId, string seasonId, string episodeId, Guid noteElementId, Guid parentCommentId,
+            Guid commentId);
+
+        void LikeComment(string seriesId, string seasonId, string episodeId, Guid noteElementId, Guid commentId, string liker, bool tolike);
+    }
+}

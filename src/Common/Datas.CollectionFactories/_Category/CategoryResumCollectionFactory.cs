@@ -1,0 +1,19 @@
+using Common.SharedObject.Category;
+using Common.Datas.CollectionFactories;
+using MongoDB.Driver;
+using MongoDB.Driver.Linq;
+
+namespace Common.CineData.CollectionFactory
+{
+    public class CategoryResumCollectionFactory : CollectionFactory<CategoryResum>
+    {
+        public CategoryResumCollectionFactory(MongoDatabaseBase db, string collectionName) : base(db, collectionName)
+        {
+        }
+
+        public long GetCategoriesCount()
+        {
+            return GetCollectionQuery().ToList().Count;
+        }
+    }
+}

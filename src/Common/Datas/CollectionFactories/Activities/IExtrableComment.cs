@@ -1,0 +1,10 @@
+using System;
+
+namespace Common.Datas.CollectionFactories.Activities
+{
+    public interface IExtrableComment : IExtrableElement
+    {
+        Guid CommentId { get; }
+
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.Datas.CollectionFactories.Activities
+{
+    public interface IExtrableSeries: IExtrableElement
+    {
+        string SeriesId { get; }
+
+    }
+}

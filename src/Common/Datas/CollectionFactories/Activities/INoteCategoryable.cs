@@ -1,0 +1,10 @@
+using System;
+
+namespace Common.Datas.CollectionFactories.Activities
+{
+    public interface INoteCategoryable
+    {
+        Guid CategoryNoteId { get; }
+
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Common.Datas.CollectionFactories.Activities
+{
+    public interface INoteRolable
+    {
+        Guid RoleNote { get; }
+    }
+}

@@ -1,0 +1,10 @@
+using Common.SharedObject.Conversations;
+using Common.SharedObject.ESeries;
+
+namespace Common.Factories
+{
+    public interface ISeriesLikedFactory
+    {
+        SeriesLiked Create(Series series);
+    }
+}

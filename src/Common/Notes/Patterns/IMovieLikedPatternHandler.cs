@@ -1,0 +1,9 @@
+using Common.SharedObject;
+
+namespace Common.Notes.Patterns
+{
+    public interface IMovieLikedPatternHandler
+    {
+        void Build(string userid, string movieId, string pattern, int degree);
+    }
+}

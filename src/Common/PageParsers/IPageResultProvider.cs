@@ -1,0 +1,10 @@
+using HtmlAgilityPack;
+
+namespace Common.PageParsers
+{
+    public interface IPageResultProvider
+    {
+        HtmlNode GetPage(string pagesource);
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Persisters
+{
+    public interface IPersister
+    {
+        bool IsReady();
+
+        void Persist();
+    }
+}

@@ -1,0 +1,9 @@
+using Common.Core.ActiveEntities.Models;
+
+namespace Common.Providers.ActiveEntities
+{
+    public interface IActiveEntitiesProvider
+    {
+        ActiveEntity GetActiveEntityByEnitityId(string entityId);
+    }
+}

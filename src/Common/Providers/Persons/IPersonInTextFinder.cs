@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Common.SharedObject.PersonBases;
+
+namespace Common.Providers.Persons
+{
+    public interface IPersonInTextFinder
+    {
+        List<string> FindPersonsInText(string text);
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Common.SharedObject.Conversations
+{
+    public interface IElementsSystemLiked
+    {
+        List<string> GetElements(int degree, List<string> tagsToRemoves = null);
+        List<string> GetElements(List<int> degree);
+        bool HasElements(int? degree = null);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Common.SharedObject.Conversations
+{
+    public interface IEpisodeRoleItemFinder
+    {
+        RoleLiked Find(UserConversations user,string  seriesId,string seasonId,string episodeId,Guid elementId);
+    }
+}

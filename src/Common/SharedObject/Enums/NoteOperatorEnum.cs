@@ -1,0 +1,15 @@
+using System.Runtime.Serialization;
+
+namespace Common.SharedObject
+{
+    [DataContract]
+    public enum NoteOperatorEnum
+    {
+        [EnumMember]
+        Equal,
+        [EnumMember]
+        GreatThan,
+        [EnumMember]
+        LessThan
+    }
+}

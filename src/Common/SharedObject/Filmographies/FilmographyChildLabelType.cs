@@ -1,0 +1,13 @@
+using System.Runtime.Serialization;
+
+namespace Common.SharedObject.Filmographies
+{
+    [DataContract]
+    public enum FilmographyChildLabelType
+    {
+        [EnumMember]
+        Job,
+        [EnumMember]
+        Role
+    }
+}

@@ -1,0 +1,9 @@
+using Common.Core.Criticables;
+
+namespace Common.SharedObject
+{
+    public interface IFilmEvaluatable
+    {
+         EvaluatePack LocalCritics { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Common.SharedObject.PersonBases.TechnicianMembers
+{
+    [Serializable]
+    [DataContract]
+    public class Wardrobe : TechnicianMember
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Common.Updaters.Activities
+{
+    public enum  CommentOnEntityActivityUpdaterType
+    {
+        Movie,
+        Series,
+        News,
+        Person,
+        UserRanking,
+        UserPost
+    }
+}

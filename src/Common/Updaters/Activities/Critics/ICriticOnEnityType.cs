@@ -1,0 +1,10 @@
+namespace Common.Updaters.Activities.Critics
+{
+    public enum ICriticOnEnityType
+    {
+        CriticOnMovie,
+        CriticOnSeries,
+        LikeOnCriticMovie,
+        LikeOnCriticSeries
+    }
+}

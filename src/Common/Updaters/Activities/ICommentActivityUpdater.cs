@@ -1,0 +1,9 @@
+using System;
+
+namespace Common.Updaters.Activities
+{
+    public interface ICommentActivityUpdater
+    {
+         void Remove(Guid commentId);
+    }
+}

@@ -1,0 +1,9 @@
+using Common.SharedObject;
+
+namespace Common.Updaters.Notes
+{
+    public interface IFilmCategoryEvaluatedAddProvider
+    {
+        EvaluatedElement Build(IFilmEvaluatable parent, EvaluateElementType type);
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using Common.SharedObject;
+
+namespace Common.Updaters.Notes
+{
+    public interface ILikeables
+    {
+        List<Like> Likes { get; set; }
+        
+    }
+}

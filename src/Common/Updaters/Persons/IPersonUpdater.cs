@@ -1,0 +1,9 @@
+using Common.SharedObject.Persons;
+
+namespace Common.Updaters.Persons
+{
+    public interface IPersonUpdater
+    {
+        void Update(Person person);
+    }
+}

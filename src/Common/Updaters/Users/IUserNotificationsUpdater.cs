@@ -1,0 +1,7 @@
+namespace Common.Updaters.Users
+{
+    public interface IUserNotificationsUpdater
+    {
+        void SetAsViewNotifications(string userid);
+    }
+}

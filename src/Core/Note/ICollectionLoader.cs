@@ -1,0 +1,7 @@
+namespace Common.Core.Note
+{
+    public interface ICollectionLoader
+    {
+        string GetImage(string name);
+    }
+}

@@ -1,0 +1,9 @@
+using Common.SharedObject.Persons;
+
+namespace Common.Core.PhotoPropagers
+{
+    public interface IPersonPhotosPropager
+    {
+        void Propage(Person person);
+    }
+}

@@ -1,0 +1,9 @@
+using Common.SharedObject.Persons;
+
+namespace Common.Core.PhotoPropagers
+{
+    public interface IPersonProfilPhotoPropager
+    {
+        void Propage(Person person);
+    }
+}

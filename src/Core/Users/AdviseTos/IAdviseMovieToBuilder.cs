@@ -1,0 +1,7 @@
+namespace Common.Core.Users.AdviseTos
+{
+    public interface IAdviseMovieToBuilder
+    {
+        void Build(string sender, AdviseMovieToRequest request);
+    }
+}

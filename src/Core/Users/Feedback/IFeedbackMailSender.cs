@@ -1,0 +1,7 @@
+namespace Common.Core.Users.Feedback
+{
+    public interface IFeedbackMailSender
+    {
+        void SendEmail(string identifier, string text);
+    }
+}

@@ -1,0 +1,10 @@
+using Common.SharedObject.Conversations;
+
+namespace Common.Core.Users.Notifications
+{
+    public interface IAskAdviceForMovieUserNotificationBuilder
+    {
+        void Build(UserConversations userReceiver, string userSender, string movieId);
+        void Remove(UserConversations userReceiver, string userSender, string movieId);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Core.Users.Notifications
+{
+    public interface IUserNotificationFactory
+    {
+        UserNotificationData Create(string userid);
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Linq;
+using Common.Containers;
+using Common.Exceptions;
+using Common.Providers.Users;
+using Unity;
+using Evrifen.Service.Utilities;
+
+namespace Common.Core.Users.Notifications.Providers
+{
+    public class UserNotificationProvider : IUserNotificationProvider
+    {
+        #region Fields
+
+        private readonly IUnityContainer _container ;
+
+        #endregion
+
+        #region Cstor
+        public UserNotificationProvider()
+        {
+            _container = UnityContainerCommon.GetContainer();
+        }
+
+        #endregion
+
+        #region IUserNotificationProvider
+
+        public int GetNoViewNotificationsCount(string userid)
+        {
+            if (userid.IsNullOrEmpty()) throw new ArgumentNullException("userid");
+
+			var conversation = _container.Resolve<IUserProvider>().GetUserByIdentifier(userid);
+			if (conversation == null)
+				throw new UserNotExistException(userid);
+
+            return conversation.Notifications.Count(a => !a.View);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Core.Users.Notifications.ResponseModels
+{
+    public interface INotificationResponseFactory
+    {
+        UserNotificationResponse Create(UserNotificationData notification);
+    }
+}

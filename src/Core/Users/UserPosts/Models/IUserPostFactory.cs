@@ -1,0 +1,7 @@
+namespace Common.Core.Users.UserPosts.Models
+{
+    public interface IUserPostFactory
+    {
+        UserPost Create(string userId, string title, string description);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Core.Users.UserRankings
+{
+    public interface IUserRankingFactory
+    {
+        void Complete(UserRanking data);
+    }
+}

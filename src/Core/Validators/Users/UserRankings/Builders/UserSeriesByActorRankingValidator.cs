@@ -1,0 +1,75 @@
+using Common.Providers._Series;
+using Common.Providers.Persons;
+using Common.SharedObject.PersonBases;
+using System;
+using System.Linq;
+using Unity;
+
+namespace Common.Core.Users.UserRankings.Builders
+{
+    /// <inheritdoc />
+    public class UserSeriesByActorRankingValidator : UserRankingValidator
+    {
+
+        /// <summary>
+        /// It is method validates UserRanking . It checks:  
+        /// UserRanking is UserSeriesByActorRanking.
+        /// Items is exist and sereis am in items.
+        /// Actor isn't null and actor is correct person.
+        /// It assignes FullName and Photo for Actor and ActorBase Information for items.
+        /// </summary>
+        /// <param name="userRanking">UserRanking</param>
+        /// <exception cref="ArgumentNullException">If userRanking is null throw new ArgumentNullException</exception>
+        /// <returns>A Boolean general value true, if userRanking passed to all validator's check.</returns>
+        public override bool Validate(UserRanking userRanking)
+        {
+            if(userRanking == null) { throw new ArgumentNullException(nameof(userRanking)); }
+
+            bool isValid = userRanking.Type == UserRankingType.SeriesByActor && userRanking is UserSeriesByActorRanking;
+            
+            if(!isValid) { return false; }
+
+            var item = (UserSeriesByActorRanking)userRanking;
+
+            var series = Container.Resolve<ISeriesProvider>().GetSeriesListByIds(item.Items.Select(a => a.SeriesId));
+
+            item.Items.ForEach(a =>
+            {
+                isValid &= series.Any(b => b.Id == a.SeriesId);
+                var s = series.FirstOrDefault(b => b.Id == a.SeriesId);
+                if(s != null)
+                {   
+                    a.SeriesDescription = s.GetDescription();
+                    a.SeriesName = s.GetName();
+                    a.SeriesPhoto = s.GetPhoto();
+                }
+
+
+                if(!isValid)
+                {
+                    Message += string.Format("{0} isn't series; ", a.SeriesId);
+                }
+            });
+
+
+            var person = Container.Resolve<IPersonsProvider>().GetPersonById(item.Actor.Id);
+            if(person != null)
+            {
+                item.Actor = new ActorBase()
+                {
+                    Id = person.Id,
+                    FullName = person.FullName,
+                    Photo = person.Photo
+                };
+            }
+            isValid &= person != null;
+
+            if(!isValid)
+            {
+                Message += string.Format("{0} isn't person; ", item.Actor.Id);
+            }
+
+            return isValid;
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using Common.Providers._Series;
+using System;
+using System.Linq;
+using Unity;
+
+namespace Common.Core.Users.UserRankings.Builders
+{
+    /// <inheritdoc />
+    public class UserSeriesRankingValidator : UserRankingValidator
+    {
+        /// <summary>
+        /// It is method validates UserRanking . It checks:  
+        /// UserRanking is UserSeriesRanking.
+        /// Items is exist and sereis am in items.
+        /// It assignes Information for items.
+        /// </summary>
+        /// <param name="userRanking">UserRanking</param>
+        /// <exception cref="ArgumentNullException">If userRanking is null throw new ArgumentNullException</exception>
+        /// <returns>A Boolean general value true, if userRanking passed to all validator's check.</returns>
+        public override bool Validate (UserRanking userRanking)
+        {
+            if (userRanking == null)
+            {
+                throw new ArgumentNullException (nameof (userRanking));
+            }
+
+            var isValid = userRanking.Type == UserRankingType.Series && userRanking is UserSeriesRanking;
+
+            if (!isValid)
+            {
+                return false;
+            }
+
+            var item = (UserSeriesRanking)userRanking;
+
+            var series = Container.Resolve<ISeriesProvider> ().GetSeriesListByIds (item.Items.Select (a => a.SeriesId));
+            
+            item.Items.ForEach (a =>
+            {
+                isValid &= series.Any (b => b.Id == a.SeriesId);
+                var s = series.FirstOrDefault (b => b.Id == a.SeriesId);
+                if (s != null)
+                {
+                    a.SeriesDescription = s.GetDescription ();
+                    a.SeriesName = s.GetName ();
+                    a.SeriesPhoto = s.GetPhoto ();
+                }
+
+                if (!isValid)
+                {
+                    Message += string.Format ("{0} isn't series; ", a.SeriesId);
+                }
+            });
+
+            return isValid;
+        }
+    }
+}

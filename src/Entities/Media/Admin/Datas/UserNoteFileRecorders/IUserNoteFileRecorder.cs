@@ -1,0 +1,9 @@
+using System;
+
+namespace Common.Core.Files.Recorders
+{
+    public interface IUserNoteFileRecorder: IFileLocalRecorder
+    {
+        void InitData(string userId, Guid noteId);
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Linq;
+using Common.Containers;
+using Common.Core.Activities.ActivityDeletors.Base;
+using Common.Datas.CollectionFactories.Activities;
+using Common.Exceptions;
+using Common.Providers.Movies;
+using Common.SharedObject.Conversations;
+using Common.SharedObject.Providers.Conversations;
+using Unity;
+
+namespace Common.Core.Activities.Deletors
+{
+    public class CommentOnCategoryNoteActivityDeletor : ActivityDeletor,IUserActivityDeletor
+    {
+        public bool Delete(UserConversations user, string activityId)
+        {
+            if (user == null) throw new ArgumentNullException("user");
+          
+            var activity = user.Activities?.FirstOrDefault(a => a.Id == activityId);
+
+            if (activity == null) return false;
+            var CommentOnCategoryNoteActivity = activity as CommentOnCategoryNoteData;
+            if (CommentOnCategoryNoteActivity == null) throw new InvalidCastException("activity");
+
+            var movie = Container.Resolve<IMoviesProvider>().GetMovieById(CommentOnCategoryNoteActivity.MovieId);
+
+            if (movie == null)
+                throw new MovieNotExistException(CommentOnCategoryNoteActivity.MovieId);
+
+            var existedItemResponse = Container.Resolve<IEvaluatedItemFinder>().GetResponse(movie.LocalCritics, CommentOnCategoryNoteActivity.CategoryNoteId);
+            if (existedItemResponse == null)
+            {
+                user.Activities.RemoveAll(a=>a.Id==CommentOnCategoryNoteActivity.Id);
+                return true;
+            }
+            var comment = existedItemResponse.Comments?.FirstOrDefault(a => a.Id == CommentOnCategoryNoteActivity.CommentId);
+            if (comment!=null)
+                return false;
+            
+            user.Activities.RemoveAll(a => a.Id == CommentOnCategoryNoteActivity.Id);
+            return true;
+        }
+    }
+    
+}

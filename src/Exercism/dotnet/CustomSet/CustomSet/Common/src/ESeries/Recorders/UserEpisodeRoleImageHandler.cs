@@ -1,0 +1,224 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using Common.Exceptions;
+using Common.Providers._Series;
+using Common.Providers.Users;
+using Common.SharedObject;
+using Common.SharedObject.Conversations;
+using Common.SharedObject.ESeries;
+using Common.Updaters._Series;
+using Common.Updaters.Users;
+using Evrifen.Service.Utilities;
+using MoreLinq;
+using NLog;
+using Unity;
+
+namespace Common.Core.Images.Recorders
+{
+	public class UserEpisodeRoleImageHandler : ItemImageHandler, IUserEpisodeRoleImageHandler
+	{
+		public UserEpisodeRoleImageHandler(ILogger logger) : base(logger)
+		{
+		}
+
+		public Photo Upload(string userId, string seriesId, string seasonId, string episodeId, System.Guid roleNoteId, string imageUriData)
+		{
+			try
+			{
+				if (Utility.IsNullOrEmpty(userId))
+				{
+					throw new System.ArgumentNullException(nameof(userId));
+				}
+
+				if (Utility.IsNullOrEmpty(seriesId))
+				{
+					throw new System.ArgumentNullException(nameof(seriesId));
+				}
+
+				if (Utility.IsNullOrEmpty(seasonId))
+				{
+					throw new System.ArgumentNullException(nameof(seasonId));
+				}
+
+				if (Utility.IsNullOrEmpty(episodeId))
+				{
+					throw new System.ArgumentNullException(nameof(episodeId));
+				}
+
+				if (Utility.IsNullOrEmpty(imageUriData))
+				{
+					throw new System.ArgumentNullException(nameof(imageUriData));
+				}
+
+				if (roleNoteId.Equals(System.Guid.Empty))
+				{
+					throw new System.ArgumentNullException(nameof(roleNoteId));
+				}
+
+				var user = Container.Resolve<IUserProvider>().GetUserByIdentifier(userId);
+
+				if (user == null)
+					throw new UserNotExistException(userId);
+
+				var series = Container.Resolve<ISeriesProvider>().GetSeriesId(seriesId);
+
+				if (series == null)
+					throw new SeriesNotExistException(seriesId);
+
+				var season = series.Seasons?.FirstOrDefault(a => a.Id == seasonId);
+
+				if (season == null)
+					throw new SeasonNotExistException(seriesId, seasonId);
+
+				var episode = season.Episodes?.FirstOrDefault(a => a.Id == episodeId);
+
+				if (episode == null)
+					throw new EpisodeNotExistException(seriesId, seasonId, episodeId);
+
+				var recorder = Container.Resolve<IUserEpisodeRoleImageLocalRecorder>();
+
+				var photo = Container.Resolve<IPhotoFactory>().CreatePhoto();
+
+				Logger.Info("Initialize recorder data...");
+
+				recorder.InitData(userId, seriesId, seasonId, episodeId, roleNoteId.ToString(), photo.Id);
+
+				Logger.Info("Saving image by ftp");
+
+				recorder.SaveFileByFtpFromBase64(imageUriData);
+
+				photo.Image = recorder.GetPublicPathFile();
+
+				var heigthWidth = Utility.GetHeigthWidthImage(photo.Image);
+				photo.Height = heigthWidth.Item1;
+				photo.Width = heigthWidth.Item2;
+
+				var roleItemLiked = Container.Resolve<IEpisodeRoleItemFinder>().Find(user, seriesId, seasonId, episodeId, roleNoteId);
+
+
+				if (roleItemLiked.Photos == null)
+					roleItemLiked.Photos = new System.Collections.Generic.List<Photo>();
+
+				if (roleItemLiked.Photos.All(a => a.Image != photo.Image))
+					roleItemLiked.Photos.Add(photo);
+
+				Logger.Info("adding image on user note");
+				Container.Resolve<IUserUpdater>().UpdateUser(user);
+
+				var evaluatedItem = Container.Resolve<IEvaluatedItemFinder>().FindRoleNote(episode.Actors, roleNoteId);
+
+				if (evaluatedItem.Photos == null)
+					evaluatedItem.Photos = new System.Collections.Generic.List<Photo>();
+
+				if (evaluatedItem.Photos.All(a => a.Image != photo.Image))
+					evaluatedItem.Photos.Add(photo);
+
+				Logger.Info("adding image on movie data");
+
+				Container.Resolve<ISeriesUpdater>(nameof(EntityUpdaterType.Normal)).Update(series);
+
+				return photo;
+			}
+			catch (Exception e)
+			{
+				Logger.Error(e);
+				throw;
+			}
+		}
+
+		public void Delete(string userId, string seriesId, string seasonId, string episodeId, System.Guid roleNoteId, string imageUrl)
+		{
+			try
+			{
+				if (Utility.IsNullOrEmpty(userId))
+				{
+					throw new System.ArgumentNullException(nameof(userId));
+				}
+
+				if (Utility.IsNullOrEmpty(seriesId))
+				{
+					throw new System.ArgumentNullException(nameof(seriesId));
+				}
+
+				if (Utility.IsNullOrEmpty(seasonId))
+				{
+					throw new System.ArgumentNullException(nameof(seasonId));
+				}
+
+				if (Utility.IsNullOrEmpty(episodeId))
+				{
+					throw new System.ArgumentNullException(nameof(episodeId));
+				}
+
+				if (roleNoteId.Equals(System.Guid.Empty))
+				{
+					throw new System.ArgumentNullException(nameof(roleNoteId));
+				}
+
+				var user = Container.Resolve<IUserProvider>().GetUserByIdentifier(userId);
+
+				if (user == null)
+					throw new UserNotExistException(userId);
+
+				var series = Container.Resolve<ISeriesProvider>().GetSeriesId(seriesId);
+
+				if (series == null)
+					throw new SeriesNotExistException(seriesId);
+
+				var season = series.Seasons?.FirstOrDefault(a => a.Id == seasonId);
+
+				if (season == null)
+					throw new SeasonNotExistException(seriesId, seasonId);
+
+				var episode = season.Episodes?.FirstOrDefault(a => a.Id == episodeId);
+
+				if (episode == null)
+					throw new EpisodeNotExistException(seriesId, seasonId, episodeId);
+
+				var evaluatedItem = Container.Resolve<IEvaluatedItemFinder>().FindRoleNote(episode.Actors, roleNoteId);
+
+				Photo photo = null;
+
+				if (evaluatedItem != null)
+					photo = evaluatedItem.Photos?.FirstOrDefault(a => a.Image == imageUrl);
+
+				var roleItemLiked = Container.Resolve<IEpisodeRoleItemFinder>().Find(user, seriesId, seasonId, episodeId, roleNoteId);
+
+				if (photo == null)
+					photo = roleItemLiked.Photos?.FirstOrDefault(a => a.Image == imageUrl);
+
+				if (photo == null)
+				{
+					Logger.Error($"Photo {imageUrl} doesn't exist");
+					return;
+				}
+
+				var recorder = Container.Resolve<IUserEpisodeRoleImageLocalRecorder>();
+
+				Logger.Info("Initialize recorder data...");
+
+				recorder.InitData(userId, seriesId, seasonId, episodeId, roleNoteId.ToString(), photo.Id);
+
+				Logger.Info($"Delete photo {photo.Image}");
+
+				recorder.DeleteFile(photo.Image);
+
+				roleItemLiked.Photos = roleItemLiked.Photos?.Where(a => a.Image != photo.Image).ToList();
+
+				Logger.Info("commit user data");
+				Container.Resolve<IUserUpdater>().UpdateUser(user);
+
+				evaluatedItem.Photos = evaluatedItem.Photos?.Where(a => a.Image != photo.Image).ToList();
+
+				Logger.Info("commit series data");
+				Container.Resolve<ISeriesUpdater>(nameof(EntityUpdaterType.Normal)).Update(series);
+			}
+			catch (Exception e)
+			{
+				Logger.Error(e);
+				throw;
+			}
+		}
+	}
+}

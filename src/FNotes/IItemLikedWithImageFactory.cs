@@ -1,0 +1,9 @@
+using Common.SharedObject.Conversations;
+
+namespace Common.Factories
+{
+    public interface IItemLikedWithImageFactory
+    {
+        FilmItemLikedWithImage Create(FilmItemLiked model);
+    }
+}

@@ -1,0 +1,19 @@
+using Common.Containers;
+using Unity;
+
+namespace Common.Core.Users.UserRankings.Validators
+{
+    public abstract class UserRankingValidator : IUserRankingValidator
+    {
+        protected IUnityContainer Container;
+
+        public abstract bool Validate(UserRanking userRanking);
+
+        public string Message { get; set; }
+
+        protected UserRankingValidator()
+        {
+            Container = UnityContainerCommon.GetContainer();
+        }
+    }
+}

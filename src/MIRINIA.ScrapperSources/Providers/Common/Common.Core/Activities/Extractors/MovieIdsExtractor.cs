@@ -1,0 +1,18 @@
+using Common.Datas.CollectionFactories.Activities;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Common.Core.Activities.Extractors
+{
+    public class MovieIdsExtractor : IEntityIdsExtractor
+    {
+        public IEnumerable<string> GetEnityIds(IEnumerable<Datas.CollectionFactories.Activities.IExtrableElement> data)
+        {
+            if (data == null)
+                throw new ArgumentNullException("data");
+
+            return data.Where(a => a as Datas.CollectionFactories.Activities.IExtrableMovie != null).Cast<Datas.CollectionFactories.Activities.IExtrableMovie>().Select(item => item.MovieId).Distinct().ToList();
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Runtime.Serialization;
+
+using Common.Core.Activities.Models;
+
+namespace Common.Datas.CollectionFactories.Activities
+{
+  [DataContract]
+  public class NoteOnEpisodeRoleData : ActivityData, IExtrableSeries, INoteRolable
+  {
+    public NoteOnEpisodeRoleData(ActivityData parent) : base(parent)
+    {
+      Type = ActivityModelType.NoteOnEpisodeRole;
+    }
+
+    [DataMember]
+    public string SeriesId { get; set; }
+
+    [DataMember]
+    public string SeasonId { get; set; }
+
+    [DataMember]
+    public string EpisodeId { get; set; }
+
+    [DataMember]
+    public Guid RoleNote { get; set; }
+
+    [DataMember]
+    public string RoleNoterId { get; set; }
+  }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Configuration;
+using System.IO;
+using Evrifen.Service.Utilities;
+
+namespace Common.Core.Images.Recorders
+{
+    public class UserImageLocalRecorder : ImageLocalRecorder, IUserImageLocalRecorder
+    {
+        #region Private Fields
+
+        private string _userId;
+        private string _photoId;
+
+        #endregion Private Fields
+
+        #region Public Methods
+
+        public void Init(string userId, string photoId)
+        {
+            _userId = userId;
+            _photoId = photoId;
+        }
+
+        protected override string GetExtension()
+        {
+            if (!Extension.IsNullOrEmpty())
+            {
+                return string.Format(".{0}", Extension);
+            }
+
+            if (!FilePath.IsNullOrEmpty())
+            {
+                return Path.GetExtension(FilePath);
+            }
+
+            throw new Exception("missing file extension");
+        }
+
+        public override string GetLocalPathFile()
+        {
+            return string.Format("{0}\\Users\\{1}\\Images\\{2}{3}", ConfigurationManager.AppSettings["images-local-location"], _userId, _photoId, GetExtension());
+        }
+
+        public override string GetPublicPathFile()
+        {
+            return string.Format("{0}/Users/{1}/Images/{2}{3}", ConfigurationManager.AppSettings["images-public-location"], _userId, _photoId, GetExtension());
+        }
+
+        public override string GetFtpDirectoryPath()
+        {
+            return string.Format("{0}/Users/{1}/Images", ConfigurationManager.AppSettings["ftp-host"], _userId);
+        }
+
+        public override string GetFtpFilePath()
+        {
+            return string.Format("{0}/{1}{2}", GetFtpDirectoryPath(), _photoId, GetExtension());
+        }
+
+        #endregion Public Methods
+    }
+}

@@ -1,0 +1,14 @@
+using Common.Datas.RepositoryCollections.Serieses;
+
+using Common.SharedObject;
+using Common.SharedObject.ESeries;
+
+using System.Collections.Generic;
+
+namespace Common.Core.Activities.Builders.Critics
+{
+    public interface ISeasonAllPhotosProvider
+    {
+        List<PhotoWithPersons> GetPhotos(Season season);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.SharedObject.Cinemas
+{
+    public interface IFilmBase 
+    {
+        string Id { get; }
+        string Link { get; }
+        string Name { get; }
+    }
+}

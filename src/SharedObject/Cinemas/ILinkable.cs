@@ -1,0 +1,7 @@
+namespace Common.SharedObject.Cinemas
+{
+    public interface ILinkable
+    {
+        string GetLink();
+    }
+}

@@ -1,0 +1,9 @@
+using Common.SharedObject.Conversations;
+
+namespace Common.SharedObject.Cinemas
+{
+    public interface IMovieWithUserGlobalNoteBuilder
+    {
+        MovieWithUserGlobalNote Create(ICinemaBase movie, UserConversations user);
+    }
+}

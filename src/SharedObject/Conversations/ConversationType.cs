@@ -1,0 +1,11 @@
+using System.Runtime.Serialization;
+
+namespace Common.SharedObject.Conversations
+{
+    [DataContract]
+    public enum ConversationType
+    {
+        [EnumMember]
+        Message
+    }
+}

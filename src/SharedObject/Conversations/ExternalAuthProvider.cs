@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+
+namespace Common.SharedObject.Conversations
+{
+    [DataContract]
+    public enum ExternalAuthProvider
+    {
+        [EnumMember]
+        Facebook,
+        [EnumMember]
+        Google,
+        [EnumMember]
+        Outlook,
+        [EnumMember]
+        Twitter
+    }
+}

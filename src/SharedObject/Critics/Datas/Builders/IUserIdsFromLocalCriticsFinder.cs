@@ -1,0 +1,11 @@
+using Common.SharedObject;
+using System;
+using System.Collections.Generic;
+
+namespace Common.Core.Critics.Builders
+{
+    public interface IUserIdsFromLocalCriticsFinder
+    {
+        List<Tuple<string, bool>> GetIds(List<EvaluatedElement> items);
+    }
+}

@@ -1,0 +1,12 @@
+using System.Runtime.Serialization;
+
+namespace Common.Core.Critics
+{
+    [DataContract]
+    public enum CriticFilmType
+    {
+        [EnumMember]
+        Movie, [EnumMember]
+        Series
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.SharedObject.ESeries
+{
+    public interface IEpisodeFactory
+    {
+        Episode CreatEpisode(string link);
+        Episode CreatEpisode();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Core.Files.Recorders
+{
+    public interface ITextFromHtmlProvider
+    {
+        string GetText(string html);
+    }
+}

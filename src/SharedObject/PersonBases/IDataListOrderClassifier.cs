@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Common.SharedObject.PersonBases
+{
+    public interface IDataListOrderClassifier
+    {
+        void Complete<T>(List<T> source, List<T> destination);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Common.SharedObject.PersonBases
+{
+    public interface IMissingDataListCompletor
+    {
+        void Complete<T>(List<T> source,List<T> destination);
+    }
+}

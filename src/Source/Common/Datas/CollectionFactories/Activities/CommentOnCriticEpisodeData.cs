@@ -1,0 +1,50 @@
+using System;
+using System.Extensions;
+using System.Runtime.Serialization;
+using Common.Core.Activities.Models;
+
+namespace Common.Datas.CollectionFactories.Activities
+{
+	[DataContract]
+	public class CommentOnCriticEpisodeData : ActivityData, IExtrableSeries, IActivityCritic, IExtrableComment
+	{
+        public CommentOnCriticEpisodeData(ActivityData parent)
+			: base(parent)
+		{
+			Type = ActivityModelType.CommentOnCriticEpisode;
+		}
+
+		[DataMember]
+		public Guid CommentId { get; set; }
+
+		[DataMember]
+		public string SeriesId { get; set; }
+
+		[DataMember]
+		public string SeasonId { get; set; }
+
+		[DataMember]
+		public string EpisodeId { get; set; }
+
+		[DataMember]
+		public Guid CriticId
+		{
+			get;
+			set;
+		}
+
+		[DataMember]
+		public string CommentatorId
+		{
+			get;
+			set;
+		}
+
+		[DataMember]
+		public string UserCritic
+		{
+			get;
+			set;
+		}
+	}
+}

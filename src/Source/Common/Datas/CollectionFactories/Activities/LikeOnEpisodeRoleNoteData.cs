@@ -1,0 +1,42 @@
+using System;
+using System.Extensions;
+using System.Runtime.Serialization;
+using Common.Core.Activities.Models;
+
+namespace Common.Datas.CollectionFactories.Activities
+{
+	[DataContract]
+	public class LikeOnEpisodeRoleNoteData : ActivityData, IExtrableSeries
+	{
+		public LikeOnEpisodeRoleNoteData(ActivityData parent) : base(parent)
+		{
+			Type = ActivityModelType.LikeOnEpisodeRole;
+		}
+		[DataMember]
+		public Guid LikeId { get; set; }
+
+		[DataMember]
+		public string LikerId { get; set; }
+
+		[DataMember]
+		public string SeriesId { get; set; }
+
+		[DataMember]
+		public string SeasonId { get; set; }
+
+		[DataMember]
+		public string EpisodeId { get; set; }
+
+		[DataMember]
+		public Guid RoleNoteId { get; set; }
+
+		[DataMember]
+		public string RoleNoterId { get; set; }
+
+		[DataMember]
+		public string PersonId { get; set; }
+
+		[DataMember]
+		public string Character { get; set; }
+	}
+}

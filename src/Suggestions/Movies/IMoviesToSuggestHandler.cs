@@ -1,0 +1,7 @@
+namespace Common.Suggestions.Movies
+{
+    public interface IMoviesToSuggestHandler
+    {
+         void Build();
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Common.Updaters.Activities
+{
+    public interface ILikeOnEntityActivityUpdater : ILikeOnItemActivityUpdater
+    {
+        void Add(String entityId, String likerId);
+    }
+
+}

@@ -1,0 +1,8 @@
+namespace Common.Updaters.Activities
+{
+    public interface ILikeOnEpisodeActivityUpdater: ILikeOnItemActivityUpdater
+    {
+        void Add(string seriesId, string seasonId, string episodeId, string likerId);
+    }
+
+}

@@ -1,0 +1,9 @@
+namespace Common.Updaters.Activities
+{
+    public enum MovieActivityFinder
+    {
+        AddAsFavorite,
+        AddAsMovieAreadyWatched,
+        AddAsMovieToWatch
+    }
+}

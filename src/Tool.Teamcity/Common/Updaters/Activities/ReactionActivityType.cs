@@ -1,0 +1,9 @@
+namespace Common.Updaters.Activities
+{
+    public enum ReactionActivityType
+    {
+        CategoryNote,
+        Movie,
+        RoleNote
+    }
+}

@@ -1,0 +1,9 @@
+using Common.SharedObject.Persons;
+
+namespace Common.Updaters.Persons
+{
+    public interface IPersonDataCopier
+    {
+        void Copy(Person memoryPerson, Person databasePerson);
+    }
+}

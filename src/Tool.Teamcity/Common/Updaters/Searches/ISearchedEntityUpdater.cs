@@ -1,0 +1,9 @@
+using Common.Core.Search.Cache.Models;
+
+namespace Common.Updaters.Searches
+{
+    public interface ISearchedEntityUpdater
+    {
+        void Update(SearchedEntity entity);
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.Updaters._Series
+{
+    public enum EntityUpdaterType
+    {
+        Batch,
+        Normal
+    }
+}
