@@ -2,6 +2,7 @@ using Common.Containers;
 using NLog;
 using Unity;
 using Unity.Lifetime;
+using Unity.Resolution;
 namespace Common.Core.Files.Recorders
 {
     public abstract class FileLocalHandler

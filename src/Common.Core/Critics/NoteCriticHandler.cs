@@ -31,14 +31,14 @@ namespace Common.Core.Critics
             UserCriticsBuilder = Container.Resolve<IUserCriticsBuilder>();
         }
 
-        protected static Unity.ParameterOverride GetUserParameter(object user)
+        protected static Unity.Resolution.ParameterOverride GetUserParameter(object user)
         {
-            return new Unity.ParameterOverride("user", user);
+            return new Unity.Resolution.ParameterOverride("user", user);
         }
 
-        public Unity.ParameterOverride GetLoggerParam()
+        public Unity.Resolution.ParameterOverride GetLoggerParam()
         {
-            return new Unity.ParameterOverride("logger", Logger);
+            return new Unity.Resolution.ParameterOverride("logger", Logger);
         }
     }
 }

@@ -10,6 +10,7 @@ using NLog;
 using System;
 using System.Linq;
 using Unity;
+using Unity.Resolution;
 
 namespace Common.Notes
 {

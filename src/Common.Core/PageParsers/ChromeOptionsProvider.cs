@@ -11,7 +11,7 @@ namespace Common.PageParsers
             Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
 
             ChromeOptions chromeOption= new ChromeOptions();
-            DesiredCapabilities dc = DesiredCapabilities.Chrome();
+            DesiredCapabilities dc = new DesiredCapabilities("chrome", string.Empty, new OpenQA.Selenium.Platform(OpenQA.Selenium.PlatformType.Any));
             chromeOption.AddArgument("--disable-popup-blocking");
             dc.SetCapability(ChromeOptions.Capability, chromeOption);
 

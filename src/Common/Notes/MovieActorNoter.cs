@@ -22,6 +22,7 @@ using Common.Updaters.Users;
 using Evrifen.Service.Utilities;
 using NLog;
 using Unity;
+using Unity.Resolution;
 
 namespace Common.Notes
 {
@@ -53,7 +54,7 @@ namespace Common.Notes
 
             Container.Resolve<IFilmActorEvaluatedItemAdder>().Build(userRoleNote.Id.Value, actor, degree, noter);
             Container.Resolve<IMovieUpdater>(EntityUpdaterType.Normal.ToString()).Update(movie);
-            var activityId = Container.Resolve<INoteOnMovieRoleUpdater>(UnityContainerCommon.GetContainer(), GetUserParameter(user)).Add(movie.Id, userRoleNote.Id.Value, user.Id);
+            var activityId = Container.Resolve<INoteOnMovieRoleUpdater>(GetUserParameter(user)).Add(movie.Id, userRoleNote.Id.Value, user.Id);
 
             Task.Run(async () =>
             {
@@ -86,7 +87,7 @@ namespace Common.Notes
             var userRoleNote = Container.Resolve<IFilmRoleNoteAdderProvider>().GetRoleLiked(userMovieLiked, localRoleNote.Id.Value, new ActorBase { Id = localRoleNoteResponse.Person.Id });
             userRoleNote.Comment = description;
             Container.Resolve<IUserUpdater>().UpdateUser(user);
-            var activityId = Container.Resolve<INoteOnMovieRoleUpdater>(UnityContainerCommon.GetContainer(), GetUserParameter(user)).Add(movie.Id, localRoleNote.Id.Value, user.Id);
+            var activityId = Container.Resolve<INoteOnMovieRoleUpdater>(GetUserParameter(user)).Add(movie.Id, localRoleNote.Id.Value, user.Id);
 
             Task.Run(async () =>
             {
@@ -121,11 +122,11 @@ namespace Common.Notes
 
             if (toLike)
             {
-                Container.Resolve<ILikeOnMovieRoleNoteActivityUpdater>(UnityContainerCommon.GetContainer(), GetUserParameter(userWhoLike)).Add(movie.Id, elementId ,liker, userWhoLike.Id);
+                Container.Resolve<ILikeOnMovieRoleNoteActivityUpdater>(GetUserParameter(userWhoLike)).Add(movie.Id, elementId ,liker, userWhoLike.Id);
             }
             else
             {
-                Container.Resolve<ILikeOnMovieRoleNoteActivityUpdater>(UnityContainerCommon.GetContainer(), GetUserParameter(userWhoLike)).Remove(elementId, liker, ElementNoterType.Actor);
+                Container.Resolve<ILikeOnMovieRoleNoteActivityUpdater>(GetUserParameter(userWhoLike)).Remove(elementId, liker, ElementNoterType.Actor);
             }
         }
 
@@ -153,7 +154,7 @@ namespace Common.Notes
             var userRoleNote = Container.Resolve<IFilmRoleNoteAdderProvider>().GetRoleLiked(userMovieLiked, localRoleNote.Id.Value, new ActorBase { Id = localRoleNoteResponse.Person.Id }); 
             iCommentBuilder.AddComment(userRoleNote, localComment);
             Container.Resolve<IUserUpdater>().UpdateUser(userWhoComment);
-            Container.Resolve<ICommentOnMovieRoleNoteUpdater>(UnityContainerCommon.GetContainer(), GetUserParameter(userWhoComment)).Add(localComment.Id, movie.Id, localRoleNote.Id.Value, localComment.Commentator, localRoleNote.Noter);
+            Container.Resolve<ICommentOnMovieRoleNoteUpdater>(GetUserParameter(userWhoComment)).Add(localComment.Id, movie.Id, localRoleNote.Id.Value, localComment.Commentator, localRoleNote.Noter);
 
             return localComment;
         }

@@ -1,5 +1,3 @@
-using Common.Core.Criticables;
-
 namespace Common.SharedObject
 {
     public interface IFilmEvaluatable

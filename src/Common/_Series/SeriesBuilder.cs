@@ -9,6 +9,7 @@ using Common.Resources;
 using Common.SharedObject.Award;
 using Common.SharedObject.ESeries;
 using Unity;
+using Unity.Resolution;
 using Utility = Evrifen.Service.Utilities.Utility;
 
 namespace Common.Core._Series

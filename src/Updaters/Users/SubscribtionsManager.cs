@@ -3,6 +3,7 @@ using Common.Providers.Users;
 using Common.SharedObject.Conversations.Subscribtions;
 using Evrifen.Service.Utilities;
 using Unity;
+using Unity.Resolution;
 
 namespace Common.Updaters.Users
 {

@@ -1,5 +1,4 @@
 using Common.Containers;
-using Common.Datas.Extentions;
 using Common.Exceptions;
 using Common.Providers.Users;
 using Evrifen.Service.Utilities;

@@ -1,4 +1,3 @@
-using Common.Datas.Extentions;
 using Common.Exceptions;
 using Common.Providers.FNews;
 using Common.Providers.Users;

@@ -7,6 +7,7 @@ using Common.Datas.CollectionFactories.Activities;
 using Common.Providers.Users;
 using NLog;
 using Unity;
+using Unity.Resolution;
 
 namespace Common.Core.Activities
 {

@@ -5,7 +5,6 @@ using Common.Core.Activities.BulkLoaders;
 using Common.Core.Activities.Models;
 using Common.Datas.CollectionFactories.Activities;
 using Common.Exceptions;
-using Common.Providers.FSeries;
 using Common.SharedObject;
 using Common.SharedObject.Conversations;
 using Common.SharedObject.ESeries;

@@ -4,7 +4,6 @@ using System.Drawing.Imaging;
 using System.Linq;
 using Common.Exceptions;
 using Common.PageParsers;
-using Common.Providers.Images;
 using Common.Providers.Users;
 using Common.SharedObject;
 using Evrifen.Service.Utilities;
@@ -63,6 +62,30 @@ namespace Common.Core.Images.Recorders
             }
 
             return null;
+        }
+
+        public void Detele(string userId, string rankingId)
+        {
+            try
+            {
+                if (userId.IsNullOrEmpty()) throw new ArgumentNullException("userId");
+                if (rankingId.IsNullOrEmpty()) throw new ArgumentNullException("rankingId");
+
+                var user = Container.Resolve<IUserProvider>().GetUserByIdentifier(userId);
+
+                if (user == null) throw new UserNotExistException(userId);
+
+                var localRecorder = Container.Resolve<IUserRankingImageLocalRecorder>();
+                localRecorder.InitData(userId, rankingId);
+
+                Logger.Info(string.Format("Delete image of ranking {0}", rankingId));
+                localRecorder.DeleteFile(localRecorder.GetPublicPathFile());
+            }
+            catch (Exception e)
+            {
+                Logger.Error(() => e.ToString());
+                throw;
+            }
         }
     }
 }

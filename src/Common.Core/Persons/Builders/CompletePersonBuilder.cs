@@ -35,7 +35,7 @@ namespace Common.Core.Persons.Builders
             _personsProvider = container.Resolve<IPersonsProvider>();
             _moviesProvider = container.Resolve<IMoviesProvider>();
             _seriesProvider = container.Resolve<ISeriesProvider>();
-            _collectionLoader = container.Resolve<Note.ICollectionLoader>(Note.CollectionLoaderType.Award.ToString(), new Unity.ParameterOverride("pathFile", Resources.FilesResources.Awards));
+            _collectionLoader = container.Resolve<Note.ICollectionLoader>(Note.CollectionLoaderType.Award.ToString(), new Unity.Resolution.ParameterOverride("pathFile", Resources.FilesResources.Awards));
         }
 
         public CompletePersonBuilder(ILogger logger) : this()

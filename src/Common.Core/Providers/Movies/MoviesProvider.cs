@@ -61,6 +61,47 @@ namespace Common.Providers.Movies
                 .ToList();
         }
 
+        public List<Cinema> GetMovies(DateTime minDate, DateTime maxDate, int start, int offset)
+        {
+            FilterDefinitionBuilder<Cinema> builder = Builders<Cinema>.Filter;
+
+            FilterDefinition<Cinema> filter = builder.And(builder.Gte(x => x.ReleaseDate, minDate),
+                builder.Lte(x => x.ReleaseDate, maxDate));
+
+            return
+                MongoContext.Instance.CinemaFactory.GetCollection()
+                .Find(filter)
+                .SortByDescending(a => a.ReleaseDate)
+                .Skip(start)
+                .Limit(offset)
+                .ToList();
+        }
+
+        public List<Cinema> GetMovies(List<string> categories, List<string> tags, DateTime startDate, DateTime endDate, MoviesSorterType type, int start, int offset)
+        {
+            FilterDefinitionBuilder<Cinema> builder = Builders<Cinema>.Filter;
+
+            FilterDefinition<Cinema> filter = builder.And(builder.Gte(x => x.ReleaseDate, startDate),
+                builder.Lte(x => x.ReleaseDate, endDate));
+
+            if (categories != null && categories.Any())
+            {
+                filter = filter & builder.Where(x => x.Categories.Any(a => categories.Contains(a.Name)));
+            }
+
+            if (tags != null && tags.Any())
+            {
+                filter = filter & builder.Where(x => x.Tags.Any(a => tags.Contains(a)));
+            }
+
+            return
+                _container.Resolve<IMoviesSorterBuilder>()
+                .GetList(MongoContext.Instance.CinemaFactory.GetCollection().Find(filter), type)
+                .Skip(start)
+                .Limit(offset)
+                .ToList();
+        }
+
         public List<Cinema> GetMoviesByIds(IEnumerable<string> ids)
         {
             return MongoContext.Instance.CinemaFactory.GetCinemasByIds(ids).ToList();

@@ -20,6 +20,7 @@ using Common.Updaters.Users;
 using Evrifen.Service.Utilities;
 using NLog;
 using Unity;
+using Unity.Resolution;
 
 namespace Common.Notes
 {

@@ -3,7 +3,7 @@ using Common.Datas.CollectionFactories;
 using MongoDB.Driver;
 using MongoDB.Driver.Linq;
 
-namespace Common.CineData.CollectionFactory
+namespace Common.CineData.CollectionFactories
 {
     public class CategoryResumCollectionFactory : CollectionFactory<CategoryResum>
     {

@@ -10,6 +10,8 @@ namespace Common.SharedObject
         [EnumMember]
         GreatThan,
         [EnumMember]
-        LessThan
+        LessThan,
+        [EnumMember]
+        ValueRange
     }
 }

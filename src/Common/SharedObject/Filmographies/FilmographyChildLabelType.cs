@@ -8,6 +8,10 @@ namespace Common.SharedObject.Filmographies
         [EnumMember]
         Job,
         [EnumMember]
-        Role
+        Role,
+        [EnumMember]
+        Character,
+        [EnumMember]
+        Undefined
     }
 }

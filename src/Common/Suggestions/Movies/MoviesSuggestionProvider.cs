@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.DataConveters.Movies;
 using Common.Providers.Movies;
 using Common.SharedObject;
 using Common.SharedObject.Cinemas;
 using Common.SharedObject.Conversations;
-using Common.SharedObject.Medias;
 using MoreLinq;
 
 

@@ -1,4 +1,3 @@
-using Common.Core.ActiveEntities.Interfaces;
 using Common.Core.ActiveEntities.Models;
 using Common.Datas;
 using Evrifen.Service.Utilities;

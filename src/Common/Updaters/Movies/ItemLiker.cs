@@ -1,5 +1,6 @@
 using Common.Containers;
 using Unity;
+using Unity.Resolution;
 
 namespace Common.Updaters.Movies
 {

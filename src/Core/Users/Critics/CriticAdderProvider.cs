@@ -160,7 +160,7 @@ namespace Common.Core.Users.Critics
         }
     }
 
-    public class CommentAdderProvider : ICommentAdderProvider
+    public class CommentAdderProvider : ICommentAdderProvider, IItemLikedCommentAdderProvider
     {
         /// <summary>
         /// Retourne un commentaire et si existe pas alors il est crée avec l'id comment

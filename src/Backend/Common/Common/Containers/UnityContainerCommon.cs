@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
 using Common.Core.Note;
 using Common.Core.Images.Collections;
 using Common.SharedObject.PersonBases;
@@ -81,6 +83,7 @@ using Common.Core.Users.UserPosts.Builders;
 using Common.Core.Users.UserPosts.Models;
 using Common.Core.Users.UserRankings;
 using Common.Core.Users.UserRankings.Builders;
+using Common.Core.Users.UserRankings.Validators;
 using Common.Core.Movies.Builders;
 using Common.Updaters.Users;
 using Common.Updaters.Persons;
@@ -113,9 +116,11 @@ namespace Common.Containers
             return Container.Value;
         }
 
+        // a registration keeps the injection member it is given: each one gets its own
+        private static InjectionConstructor injectionConstructor => new InjectionConstructor(new ResolvedParameter<NLog.ILogger>());
+
         private static void RegisterTypes(IUnityContainer container)
         {
-            var injectionConstructor = new InjectionConstructor(new ResolvedParameter<NLog.ILogger>());
 
             container.RegisterType<IFeedbackMailSender, FeedbackMailSender>();
             container.RegisterType<IAdviseMovieToBuilder, AdviseMovieToBuilder>();
@@ -274,7 +279,7 @@ namespace Common.Containers
             container.RegisterType<IUserImageLocalRecorder, UserImageLocalRecorder>();
 
             container.RegisterType<IUserMovieItemFinder, UserMovieItemFinder>();
-            container.RegisterType<IItemLikedCommentAdderProvider, ItemLikedCommentAdderProvider>();
+            container.RegisterType<IItemLikedCommentAdderProvider, CommentAdderProvider>();
             container.RegisterType<ICommentRecursiveFinder, CommentRecursiveFinder>();
 
             container.RegisterType<IIsolatedActivitiesDeletor, IsolatedActivitiesDeletor>();
@@ -529,15 +534,15 @@ namespace Common.Containers
             container.RegisterType<IPersonsPhotoFixer, PersonsPhotoFixer>();
 
             container.RegisterType<IPersonsProvider, PersonsProvider>();
-            container.RegisterType<IPersonInTextFinder, PersonInTextFinder>((LifetimeManager)new ContainerControlledLifetimeManager());
+            container.RegisterType<IPersonInTextFinder, PersonInTextFinder>((ITypeLifetimeManager)new ContainerControlledLifetimeManager());
             container.RegisterType<IPersonUpdater, PersonNormalUpdater>(EntityUpdaterType.Normal.ToString());
             container.RegisterType<IPersonUpdater, PersonBatchUpdater>(EntityUpdaterType.Batch.ToString());
             container.RegisterType<ICollectionLoader, VodsCollectionLoader>(CollectionLoaderType.Vod.ToString(),
-                (LifetimeManager)new ContainerControlledLifetimeManager(), new InjectionConstructor(typeof(string)));
+                (ITypeLifetimeManager)new ContainerControlledLifetimeManager(), new InjectionConstructor(typeof(string)));
             container.RegisterType<ICollectionLoader, AwardsCollectionLoader>(CollectionLoaderType.Award.ToString(),
-                (LifetimeManager)new ContainerControlledLifetimeManager(), new InjectionConstructor(typeof(string)));
+                (ITypeLifetimeManager)new ContainerControlledLifetimeManager(), new InjectionConstructor(typeof(string)));
             container.RegisterType<ICollectionLoader, CategoryCollectionLoader>(CollectionLoaderType.Category.ToString(),
-                (LifetimeManager)new ContainerControlledLifetimeManager(), new InjectionConstructor(typeof(string)));
+                (ITypeLifetimeManager)new ContainerControlledLifetimeManager(), new InjectionConstructor(typeof(string)));
 
             container.RegisterType<IMoviesSuggestionProvider, MoviesSuggestionProvider>();
 
@@ -850,7 +855,7 @@ namespace Common.Containers
             container.RegisterType<IPersonProfilPhotoPropagerFactory, PersonProfilPhotoPropagerFactory>();
 
             container.RegisterType<IAwardClassification, AwardClassification>(
-                (LifetimeManager)new ContainerControlledLifetimeManager());
+                (ITypeLifetimeManager)new ContainerControlledLifetimeManager());
 
             container.RegisterType<ISearcherFactory, GlobalSearcherFactory>(SearcherType.Global.ToString());
             container.RegisterType<ISearcherFactory, MoviesSearcherFactory>(SearcherType.Movie.ToString());

@@ -4,7 +4,6 @@ using System.Linq;
 using Common.Core.Activities.BulkLoaders;
 using Common.Core.Activities.Models;
 using Common.Core.Activities.Models.Critics;
-using Common.Core.ESeriesProviders;
 using Common.Datas.CollectionFactories.Activities;
 using Common.SharedObject;
 using Common.SharedObject.ESeries;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Common.Core.Activities.BulkLoaders;
 using Common.Core.Activities.Models;
 using Common.Core.Activities.Models.Critics;
-using Common.Core.ESeriesProviders;
 using Common.Datas.CollectionFactories.Activities;
 using Common.SharedObject;
 using Common.SharedObject.ESeries;

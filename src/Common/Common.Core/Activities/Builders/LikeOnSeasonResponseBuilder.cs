@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.Core.Activities.BulkLoaders;
 using Common.Core.Activities.Models;
+using Common.Core.Activities.Reducers;
 using Common.Datas.CollectionFactories.Activities;
 using Common.Exceptions;
 using Common.SharedObject.Conversations;

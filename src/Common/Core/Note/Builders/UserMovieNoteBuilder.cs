@@ -9,6 +9,7 @@ using Common.SharedObject.Conversations;
 using Evrifen.Service.Utilities;
 using NLog;
 using Unity;
+using Unity.Resolution;
 
 namespace Common.Core.Note.Builders
 {

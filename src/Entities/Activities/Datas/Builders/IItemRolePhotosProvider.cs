@@ -1,4 +1,3 @@
-using Common.Datas.RepositoryCollections.Serieses;
 
 using Common.SharedObject;
 using Common.SharedObject.ESeries;

@@ -175,7 +175,7 @@ namespace Common.Core.Persons.Builders
             var newFilmographyList = new List<FilmographyItem>();
             person.Filmography.ForEach(level1 =>
             {
-                var element = person.Filmography.Where(a => a.Type == level1.Type).MaxBy(a => a.Children.Count);
+                var element = person.Filmography.Where(a => a.Type == level1.Type).MaxBy(a => a.Children.Count).First();
                 if (newFilmographyList.All(a => a.Type != element.Type))
                 {
                     newFilmographyList.Add(element);

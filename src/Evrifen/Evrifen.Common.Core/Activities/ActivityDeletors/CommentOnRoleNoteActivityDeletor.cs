@@ -1,12 +1,10 @@
 using System;
 using System.Linq;
 using Common.Containers;
-using Common.Core.Activities.ActivityDeletors.Base;
 using Common.Datas.CollectionFactories.Activities;
 using Common.Exceptions;
 using Common.Providers.Movies;
 using Common.SharedObject.Conversations;
-using Common.SharedObject.Providers.Conversations;
 using Unity;
 
 namespace Common.Core.Activities.Deletors

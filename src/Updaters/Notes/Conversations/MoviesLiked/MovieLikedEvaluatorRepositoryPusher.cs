@@ -1,15 +1,14 @@
 using System;
 using System.Linq;
 using Common.Containers;
-using Common.Core.Users.Activities.Conversations.Controllers.MoviesLiked;
 using Common.Datas;
-using Common.Datas.Extentions;
 using Common.Exceptions;
 using Common.Providers.Users;
 using Common.SharedObject;
 using Common.SharedObject.Conversations;
 using Evrifen.Service.Utilities;
 using Unity;
+using Unity.Resolution;
 
 namespace Common.Updaters.Notes
 {

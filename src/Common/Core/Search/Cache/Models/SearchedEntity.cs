@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using AutoMapper;
 using MongoDB.Bson;
-using Common.Entities.Searches;
 using Common.Providers.Searches;
 using Common.Updaters.Searches;
 using Evrifen.Service.Utilities;

@@ -1,5 +1,4 @@
 using Common.Containers;
-using Common.Entities.Searches;
 using Common.Providers.Searches;
 using Common.Updaters.Searches;
 using Evrifen.Service.Utilities;

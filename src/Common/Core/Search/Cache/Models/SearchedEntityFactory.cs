@@ -1,5 +1,4 @@
 using System;
-using Common.Entities.Searches;
 
 namespace Common.Core.Search.Cache.Models
 {

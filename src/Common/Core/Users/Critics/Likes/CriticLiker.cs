@@ -1,4 +1,5 @@
 using Unity;
+using Unity.Resolution;
 using Common.Containers;
 
 namespace Common.Core.Users.Critics.Likes

@@ -9,6 +9,7 @@ using Common.Updaters.Users;
 using Common.Updaters._Series;
 using Evrifen.Service.Utilities;
 using Unity;
+using Unity.Resolution;
 
 namespace Common.Core.Users.Critics.Likes
 {

@@ -6,6 +6,7 @@ using Common.Core.Users.Notifications.ResponseModels;
 using Unity;
 using Common.Containers;
 using NLog;
+using Unity.Resolution;
 
 namespace Common.Core.Users.Notifications.ResponseBuilders
 {

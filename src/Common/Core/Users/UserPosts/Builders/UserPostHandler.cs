@@ -19,6 +19,7 @@ using Common.Containers;
 using Evrifen.Service.Utilities;
 using Unity;
 using NLog;
+using Unity.Resolution;
 
 namespace Common.Core.Users.UserPosts.Builders
 {

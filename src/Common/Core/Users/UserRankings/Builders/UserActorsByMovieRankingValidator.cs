@@ -5,6 +5,8 @@ using Common.Providers.Persons;
 using Common.SharedObject.Cinemas;
 using Common.SharedObject.Persons;
 using Common.SharedObject.PersonBases;
+using Common.Core.Users.UserRankings.Validators;
+using Unity;
 
 namespace Common.Core.Users.UserRankings.Builders
 {

@@ -4,6 +4,8 @@ using Common.Providers.Persons;
 using Common.Providers._Series;
 using Common.SharedObject.Persons;
 using Common.SharedObject.PersonBases;
+using Common.Core.Users.UserRankings.Validators;
+using Unity;
 
 namespace Common.Core.Users.UserRankings.Builders
 {

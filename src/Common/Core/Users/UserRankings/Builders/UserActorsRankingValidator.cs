@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using Common.Providers.Persons;
 using Common.SharedObject.Persons;
+using Common.Core.Users.UserRankings.Validators;
+using Unity;
 
 namespace Common.Core.Users.UserRankings.Builders
 {

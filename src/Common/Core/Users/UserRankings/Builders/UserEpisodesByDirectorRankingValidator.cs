@@ -5,6 +5,7 @@ using Common.SharedObject.ESeries;
 using Common.SharedObject.PersonBases;
 using Evrifen.Service.Utilities;
 using Unity;
+using Common.Core.Users.UserRankings.Validators;
 
 namespace Common.Core.Users.UserRankings.Builders
 {

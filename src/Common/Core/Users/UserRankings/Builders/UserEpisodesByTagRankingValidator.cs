@@ -4,6 +4,7 @@ using Common.Providers;
 using Common.SharedObject.ESeries;
 using Evrifen.Service.Utilities;
 using Unity;
+using Common.Core.Users.UserRankings.Validators;
 
 
 namespace Common.Core.Users.UserRankings.Builders

@@ -1,5 +1,6 @@
 using NLog;
 using Unity;
+using Unity.Resolution;
 
 namespace Common.Core._Series.Episodes.Notes
 {

@@ -19,6 +19,7 @@ using Common.Updaters.Users;
 using Evrifen.Service.Utilities;
 using NLog;
 using Unity;
+using Unity.Resolution;
 
 namespace Common.Core._Series.Episodes.Notes
 {

@@ -1,5 +1,4 @@
 using Common.Core.Activities;
-using Common.Core.Users.Activities.Models.ActivityItems;
 using Common.SharedObject;
 using Common.Updaters.Notes;
 using System;

@@ -4,6 +4,7 @@ using Common.SharedObject.PersonBases;
 using System;
 using System.Linq;
 using Unity;
+using Common.Core.Users.UserRankings.Validators;
 
 namespace Common.Core.Users.UserRankings.Builders
 {

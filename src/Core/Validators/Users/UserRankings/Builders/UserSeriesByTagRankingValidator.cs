@@ -4,6 +4,7 @@ using Evrifen.Service.Utilities;
 using System;
 using System.Linq;
 using Unity;
+using Common.Core.Users.UserRankings.Validators;
 
 namespace Common.Core.Users.UserRankings.Builders
 {

@@ -2,6 +2,7 @@ using Common.Providers._Series;
 using System;
 using System.Linq;
 using Unity;
+using Common.Core.Users.UserRankings.Validators;
 
 namespace Common.Core.Users.UserRankings.Builders
 {

@@ -1,5 +1,4 @@
 using System;
-using System.Extensions;
 using System.Runtime.Serialization;
 using Common.Core.Activities.Models;
 using Common.ExtendedExtensions.Enums;

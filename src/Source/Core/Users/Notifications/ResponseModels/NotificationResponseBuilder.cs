@@ -42,7 +42,7 @@ namespace Common.Core.Users.Notifications.ResponseBuilders
 			if(Utility.IsNullOrEmpty(userid))
 				throw new ArgumentNullException(nameof(userid));
 
-			var user = _container.Resolve<Providers.Users.IUserProvider>().GetUserByIdentifier(userid);
+			var user = _container.Resolve<Common.Providers.Users.IUserProvider>().GetUserByIdentifier(userid);
 
 			if(user == null)
 				throw new UserNotExistException(userid);

@@ -1,7 +1,6 @@
 using Common.Providers.Users;
 using Common.SharedObject.Cinemas;
 using Common.SharedObject.Conversations;
-using Common.SharedObject.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

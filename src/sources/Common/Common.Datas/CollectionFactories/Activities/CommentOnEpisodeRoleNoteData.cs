@@ -1,6 +1,4 @@
 using Common.Core.Activities.Models;
-using Common.Core.Movies.Models;
-using Common.Core.Notes;
 using Common.Datas.CollectionFactories.Activities;
 using System;
 using System.Runtime.Serialization;

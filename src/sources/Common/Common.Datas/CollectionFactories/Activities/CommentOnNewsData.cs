@@ -1,5 +1,4 @@
 using Common.Core.Activities.Models;
-using Common.Core.Movies.Models;
 using Common.Datas.CollectionFactories.Activities;
 using System;
 using System.Runtime.Serialization;

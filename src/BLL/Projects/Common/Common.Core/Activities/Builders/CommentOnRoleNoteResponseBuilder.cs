@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.Core.Activities.BulkLoaders;
 using Common.Core.Activities.Models;
-using Common.Core.User.Reducers;
 using Common.Datas.CollectionFactories.Activities;
 using Common.SharedObject.Conversations;
 using NLog;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common.Core.Activities.Models;
-using Common.Core.User.Providers;
 using Evrifen.Service.Utilities;
 using NLog;
 

@@ -3,7 +3,6 @@ using Common.SharedObject;
 using Common.SharedObject.ESeries;
 using Common.SharedObject.PersonBases;
 using Evrifen.Service.Utilities;
-using Evrifen.Service.Utilities.Extensions;
 using Common.Containers;
 using Common.Core.Activities.Builders;
 using Common.Resources;

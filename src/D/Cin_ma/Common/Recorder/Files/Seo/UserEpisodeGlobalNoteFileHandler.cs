@@ -3,8 +3,6 @@ using System.Linq;
 using System.Net;
 using Common.Containers;
 using Common.Providers._Series;
-using Common.Images;
-using Common.Providers.Conversations;
 using Common.Providers.Users;
 using Common.SharedObject;
 using Evrifen.Service.Utilities;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Common.Containers;
 using Common.Core.Activities.Models;
 using Common.Core.Files.Recorders;
-using Common.Core.Items;
 using Common.Datas.CollectionFactories.Activities;
 using Common.Exceptions;
 using Common.Factories;
@@ -21,6 +20,7 @@ using Common.Updaters.Users;
 using Evrifen.Service.Utilities;
 using NLog;
 using Unity;
+using Unity.Resolution;
 
 namespace Common.Core.Users.UserRankings.Builders
 {

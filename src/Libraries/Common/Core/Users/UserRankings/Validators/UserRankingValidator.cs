@@ -1,5 +1,6 @@
 using Common.Containers;
 using Unity;
+using Common.Core.Users.UserRankings.Builders;
 
 namespace Common.Core.Users.UserRankings.Validators
 {

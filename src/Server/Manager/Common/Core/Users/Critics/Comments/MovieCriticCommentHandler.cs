@@ -4,7 +4,6 @@ using System.Linq;
 using Common.Containers;
 using Common.Exceptions;
 using Common.Factories;
-using Common.Factories.Views.Converts;
 using Common.Providers.Movies;
 using Common.Providers.Users;
 using Common.SharedObject;
@@ -15,6 +14,7 @@ using Common.Updaters.Movies;
 using Common.Updaters.Notes;
 using Common.Updaters.Users;
 using Evrifen.Service.Utilities;
+using Unity;
 
 namespace Common.Core.Users.Critics.Comments
 {

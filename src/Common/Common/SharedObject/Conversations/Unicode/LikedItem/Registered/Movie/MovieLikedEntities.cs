@@ -1,4 +1,3 @@
-using MoreLinq;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,0 +1,6 @@
+namespace Common.Datas.CollectionFactories.Activities
+{
+    public interface IExtrableElement
+    {
+    }
+}

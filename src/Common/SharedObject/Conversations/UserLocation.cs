@@ -1,0 +1,11 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Common.SharedObject.Conversations
+{
+    [Serializable]
+    [DataContract]
+    public class UserLocation
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Common.SharedObject
+{
+    public class VideoFactory : IVideoFactory
+    {
+        public Video CreateVideo()
+        {
+            return new Video();
+        }
+    }
+}
