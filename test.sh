@@ -16,4 +16,9 @@ if [ -d stubs/mongo ]; then
   for i in $(seq 50); do grep -q listening "$run/mongo.log" && break; sleep 0.2; done
 fi
 
+# FTP server (Debian's pyftpdlib) on 127.0.0.1:2121 over .test-run/ftp, with the user and password of the tests' App.config
+mkdir -p "$run/ftp"
+/usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 2121 -w -d "$run/ftp" -u common -P common > "$run/ftp.log" 2>&1 &
+pids+=($!)
+
 dotnet test tests/Common.Tests -nologo
