@@ -148,9 +148,11 @@ function removeDoc(c, doc) { c.docs.splice(c.docs.indexOf(doc), 1); c.ids.delete
 
 // ---------- querying --------------------------------------------------------------------------
 function sortSpec(s) { if (!s) return null; const o = {}; for (const k of Object.keys(s)) o[k] = num(s[k]) < 0 ? -1 : 1; return Object.keys(o).length ? o : null; }
+const queryForms = new WeakMap(); // stored doc -> its query form (stored docs are replaced, never changed, by writes)
+const queryForm = d => queryForms.get(d) || queryForms.set(d, toQ(d)).get(d);
 function matching(c, filter, { sort, skip, limit } = {}) { // original docs in result order
   if (!c) return [];
-  const qs = c.docs.map(d => toQ(d)), query = new mingo.Query(toQ(filter || {}));
+  const qs = c.docs.map(queryForm), query = new mingo.Query(toQ(filter || {}));
   let cur = query.find(qs);
   if ((sort = sortSpec(sort))) cur = cur.sort(sort);
   if (num(skip)) cur = cur.skip(num(skip));

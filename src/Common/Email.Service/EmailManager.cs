@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using Common.SharedObject.Conversations;
@@ -56,7 +57,7 @@ namespace Common.Email.Service
             };
             using (WebClient client = new WebClient())
             {
-                message.Body = client.DownloadString("http://bot.service.example/Files/welcome.html");
+                message.Body = client.DownloadString($"{ConfigurationManager.AppSettings["email-templates-location"]}/welcome.html");
                 message.Body = message.Body.Replace("{userid}", user.Id);
             }
             await _emailService.SendAsync(message);
@@ -71,7 +72,7 @@ namespace Common.Email.Service
             };
             using (WebClient client = new WebClient())
             {
-                message.Body = client.DownloadString("http://webpagetemplates.example/torretor.welcome.html");
+                message.Body = client.DownloadString($"{ConfigurationManager.AppSettings["email-templates-location"]}/torretor.welcome.html");
                 message.Body = message.Body.Replace("{username}", WebUtility.HtmlEncode(user.GetName()));
                 message.Body = message.Body.Replace("{userid}", user.Id);
                 message.Body = message.Body.Replace("{code}", user.ActivateAccountCode);
@@ -88,7 +89,7 @@ namespace Common.Email.Service
             };
             using (WebClient client = new WebClient())
             {
-                message.Body = client.DownloadString("http://webpagetemplates.example/torretor.activate.email.html");
+                message.Body = client.DownloadString($"{ConfigurationManager.AppSettings["email-templates-location"]}/torretor.activate.email.html");
                 message.Body = message.Body.Replace("{userid}", user.Id);
                 message.Body = message.Body.Replace("{code}", user.ActivateAccountCode);
             }
@@ -109,23 +110,23 @@ namespace Common.Email.Service
             };
             using (WebClient client = new WebClient())
             {
-                message.Body = client.DownloadString("http://webpagetemplates.example/torretor.invite.contact.html");
+                message.Body = client.DownloadString($"{ConfigurationManager.AppSettings["email-templates-location"]}/torretor.invite.contact.html");
                 message.Body = message.Body.Replace("{userid}", user.Id);
                 message.Body = message.Body.Replace("{username}", WebUtility.HtmlEncode(user.GetName()));
             }
             await _emailService.SendAsync(message);
         }
 
-        public async void SendClientSiteFollowedEmailMessage(UserConversations user)
+        public async void SendClientSiteFollowedEmailMessage(UserConversations user, UserConversations followedUser)
         {
             var message = new IdentityMessage
             {
-                Destination = user.Email.Email,
+                Destination = followedUser.Email.Email,
                 Subject = $"{user.GetName()} vous suit sur Torretor.com"
             };
             using (WebClient client = new WebClient())
             {
-                message.Body = client.DownloadString("http://webpagetemplates.example/torretor.follow.user.html");
+                message.Body = client.DownloadString($"{ConfigurationManager.AppSettings["email-templates-location"]}/torretor.follow.user.html");
                 message.Body = message.Body.Replace("{userid}", user.Id);
                 message.Body = message.Body.Replace("{username}", WebUtility.HtmlEncode(user.GetName()));
             }
@@ -146,7 +147,7 @@ namespace Common.Email.Service
             };
             using (WebClient client = new WebClient())
             {
-                message.Body = client.DownloadString("http://webpagetemplates.example/torretor.reset.password.email.html");
+                message.Body = client.DownloadString($"{ConfigurationManager.AppSettings["email-templates-location"]}/torretor.reset.password.email.html");
                 message.Body = message.Body.Replace("{userid}", user.Id);
                 message.Body = message.Body.Replace("{code}", user.ResetPasswordCode);
             }
@@ -163,7 +164,7 @@ namespace Common.Email.Service
 
             var emailBody =
               File.ReadAllText(
-                @"\\fileserver.example\Shared\Belnevan\Production\Reporting\html\welcometobelnevan.html");
+                $"{ConfigurationManager.AppSettings["email-templates-location"]}/welcometobelnevan.html");
 
             emailBody = emailBody.Replace("{username}", WebUtility.HtmlEncode(username));
             welcomeEmailMessage.Body = emailBody;
@@ -182,7 +183,7 @@ namespace Common.Email.Service
             welcomeMessage.Subject = $"{name}: {user.GetName()} vous invite à rejoindre Evrifen\u200F";
             using (WebClient client = new WebClient())
             {
-                welcomeMessage.Body = client.DownloadString("http://bot.service.example/Files/invitation.html");
+                welcomeMessage.Body = client.DownloadString($"{ConfigurationManager.AppSettings["email-templates-location"]}/invitation.html");
                 welcomeMessage.Body = welcomeMessage.Body.Replace("{invite_username}", WebUtility.HtmlEncode(user.GetName()));
                 welcomeMessage.Body = welcomeMessage.Body.Replace("{invite_useremail}", WebUtility.HtmlEncode(user.GetName()));
                 welcomeMessage.Body = welcomeMessage.Body.Replace("{username}", WebUtility.HtmlEncode(name));

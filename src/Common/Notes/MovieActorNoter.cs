@@ -122,7 +122,7 @@ namespace Common.Notes
 
             if (toLike)
             {
-                Container.Resolve<ILikeOnMovieRoleNoteActivityUpdater>(GetUserParameter(userWhoLike)).Add(movie.Id, elementId ,liker, userWhoLike.Id);
+                Container.Resolve<ILikeOnMovieRoleNoteActivityUpdater>(GetUserParameter(userWhoLike)).Add(movie.Id, elementId ,liker, localNote.Noter);
             }
             else
             {

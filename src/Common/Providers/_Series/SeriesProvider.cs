@@ -70,7 +70,7 @@ namespace Common.Providers._Series
         public List<Series> GetSeriesByYear(int year, int start, int offset)
         {
             var fb = Builders<Series>.Filter;
-            var filterIn = fb.Gte(x => x.ProductionYear, year) & fb.Lte(x => x.ProductionYear + x.Seasons.Count, year);
+            var filterIn = fb.Lte(x => x.ProductionYear, year) & fb.Where(x => x.ProductionYear + x.Seasons.Count >= year);
             return
                 MongoContext.Instance.SeriesFactory.GetCollection()
                     .Find(filterIn).Skip(start).Limit(offset).ToList();
@@ -81,8 +81,7 @@ namespace Common.Providers._Series
             var filterBuilder = Builders<Series>.Filter;
             var categoriesFilter = filterBuilder.ElemMatch(x => x.Categories,
                 a => a.Name.ToLower().Equals(tag.ToLower()));
-            var tagFilter = filterBuilder.ElemMatch(x => x.Tags,
-                a => a.ToLower().Equals(tag.ToLower()));
+            var tagFilter = filterBuilder.Where(x => x.Tags.Any(a => a.ToLower() == tag.ToLower()));
             var firstFilterIn = categoriesFilter | tagFilter;
             return
                 MongoContext.Instance.SeriesFactory.GetCollection()

@@ -21,7 +21,7 @@ namespace Common.SharedObject.Conversations
     [Serializable]
     [DataContract]
     [BsonIgnoreExtraElements]
-    public class UserConversations : Data, ISearcheable, IUserSuggestable, IActivityEntityItem
+    public class UserConversations : Data, ISearcheable, IPertinence, IUserSuggestable, IActivityEntityItem
     {
         /// <summary>
         /// From this note (excellent, monumental) a role makes its actor one of the user's favorites

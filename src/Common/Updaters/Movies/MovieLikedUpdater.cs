@@ -55,9 +55,10 @@ namespace Common.Updaters.Movies
 
         public void Remove(string pattern , Cinema movie)
         {
-            if (_user.Movies.Elements.Any()) return;
+            if (!_user.Movies.Elements.Any()) return;
             MovieLiked = _user.Movies.Elements.SingleOrDefault(a => a.Movie.Link == movie.GetLink());
-            MovieLiked?.StatusHistoricalItems.RemoveAll(a => a.Pattern != pattern);
+            MovieLiked?.StatusHistoricalItems.RemoveAll(a => a.Pattern == pattern);
+            _userUpdater.UpdateUser(_user);
         }
     }
 }

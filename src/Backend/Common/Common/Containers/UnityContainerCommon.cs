@@ -286,6 +286,7 @@ namespace Common.Containers
             container.RegisterType<IUserActivityDeletor, CommentOnPersonActivityDeletor>(ActivityModelType.CommentOnPerson.ToString());
             container.RegisterType<IUserActivityDeletor, LikeOnPersonActivityDeletor>(ActivityModelType.LikeOnPerson.ToString());
             container.RegisterType<IUserActivityDeletor, CommentOnEpisodeRoleActivityDeletor>(ActivityModelType.CommentOnEpisodeRole.ToString());
+            container.RegisterType<IUserActivityDeletor, CommentOnEpisodeCategoryActivityDeletor>(ActivityModelType.CommentOnEpisodeCategory.ToString());
             container.RegisterType<IUserActivityDeletor, LikeOnEpisodeCategoryActivityDeletor>(ActivityModelType.LikeOnEpisodeCategory.ToString());
             container.RegisterType<IUserActivityDeletor, LikeOnEpisodeRoleActivityDeletor>(ActivityModelType.LikeOnEpisodeRole.ToString());
             container.RegisterType<IUserActivityDeletor, NoteOnEpisodeRoleActivityDeletor>(ActivityModelType.NoteOnEpisodeRole.ToString());
@@ -837,6 +838,7 @@ namespace Common.Containers
             container.RegisterType<IEntityLiker, SeriesLiker>(EntityLikerType.Series.ToString());
 
             container.RegisterType<IMoviesProvider, MoviesProvider>();
+            container.RegisterType<IUserMoviesProvider, UserMoviesProvider>();
 
             container.RegisterType<IValidator, EmailValidator>(ValidatorType.Email.ToString());
             container.RegisterType<IValidator, PhoneNumberValidator>(ValidatorType.PhoneNumber.ToString());
@@ -853,6 +855,7 @@ namespace Common.Containers
 
             container.RegisterType<ILevelItemSearchableClassifier, LevelItemSearchableClassifier>();
             container.RegisterType<IPersonProfilPhotoPropagerFactory, PersonProfilPhotoPropagerFactory>();
+            container.RegisterType<IPersonPhotosPropager, PersonPhotosPropager>();
 
             container.RegisterType<IAwardClassification, AwardClassification>(
                 (ITypeLifetimeManager)new ContainerControlledLifetimeManager());

@@ -45,7 +45,7 @@ namespace Common.Core.Activities.Deletors
 
             var critic = movie.Critics?.Find ( a => a.Id == CriticOnMovieActivity.CriticId ) ;
 
-            if ( critic == null )
+            if ( critic != null )
             {
                 return false ;
             }

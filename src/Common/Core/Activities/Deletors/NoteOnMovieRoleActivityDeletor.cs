@@ -45,7 +45,7 @@ namespace Common.Core.Activities.Deletors
             var roleNote = Container.Resolve<IEvaluatedItemFinder> ( )
                                     .GetResponse ( movie.Actors , NoteOnMovieRoleActivity.RoleNote ) ;
 
-            if ( roleNote == null )
+            if ( roleNote != null )
             {
                 return false ;
             }

@@ -31,7 +31,7 @@ namespace Common.Core.Users.Notifications
 			using(var client = new WebClient())
 			{
 				message.Body =
-					client.DownloadString("http://templates.example/advise.movie.to.html").Replace("{{user.url}}",
+					client.DownloadString($"{ConfigurationManager.AppSettings["email-templates-location"]}/advise.movie.to.html").Replace("{{user.url}}",
 						string.Format("{0}profil/{1}", publicClientEndpoint, userSender.Id))
 						.Replace("{{user.photo}}", WebUtility.HtmlEncode(userSender.Photo))
 						.Replace("{{user.name}}", WebUtility.HtmlEncode(userSender.Name))

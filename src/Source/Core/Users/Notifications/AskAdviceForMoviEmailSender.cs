@@ -33,7 +33,7 @@ namespace Common.Core.Users.Notifications
 			{
 				message.Body =
 					client.DownloadString(
-						"http://templates.example/ask.advice.for.movie.html")
+						$"{ConfigurationManager.AppSettings["email-templates-location"]}/ask.advice.for.movie.html")
 						.Replace("{{user.url}}", string.Format("{0}/profil/{1}", publicClientEndpoint, userSender.Id))
 						.Replace("{{user.photo}}", WebUtility.HtmlEncode(userSender.Photo))
 						.Replace("{{user.name}}", WebUtility.HtmlEncode(userSender.Name))

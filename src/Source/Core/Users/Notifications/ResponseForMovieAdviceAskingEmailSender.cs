@@ -49,7 +49,7 @@ namespace Common.Core.Users.Notifications
 			using(var client = new WebClient())
 			{
 				message.Body =
-					client.DownloadString("http://templates.example/response.for.movie.advice.asking.html")
+					client.DownloadString($"{ConfigurationManager.AppSettings["email-templates-location"]}/response.for.movie.advice.asking.html")
 						.Replace("{{user.url}}", string.Format("{0}profil/{1}" ,publicClientEndpoint, userSender.Id))
 						.Replace("{{user.photo}}", WebUtility.HtmlEncode(userSender.Photo))
 						.Replace("{{user.name}}", WebUtility.HtmlEncode(userSender.Name))

@@ -38,7 +38,7 @@ namespace Common.Core.Users.UserRankings.Builders
 
         if (season == null)
         {
-          Message += $"{ranking.SeriesId} isn't season valid";
+          Message += $"{ranking.SeasonId} isn't season valid";
 
           result = false;
           return;
@@ -47,7 +47,7 @@ namespace Common.Core.Users.UserRankings.Builders
         result &= season.Episodes.Any(a => a.Id == item.EpisodeId);
 
         if (!result)
-          Message += $"{item.SeriesId} isn't episode for season {ranking.SeasonId}; ";
+          Message += $"{item.EpisodeId} isn't episode for season {ranking.SeasonId}; ";
       });
 
       result &= !ranking.Tag.IsNullOrEmpty();

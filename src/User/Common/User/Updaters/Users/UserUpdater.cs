@@ -117,7 +117,7 @@ namespace Common.Updaters.Users
 
         public void UpdateUser(UserConversations user)
         {
-            if (user.Id.IsNullOrEmpty())
+            if (!user.Id.IsNullOrEmpty())
             {
                 this._container.Resolve<ISearchedEntityBuilder>().Build(user, SearchedEntityType.User);
             }

@@ -52,7 +52,7 @@ namespace Common.Updaters.Users
             }
 
             this.Subscribe(subscriberUser.Id, subscriberUser.Subscribtions.Users, subscriptionUser.Id, subscriptionUser.Subscribtions.Users);
-            Email.Service.EmailManager.Instance.SendClientSiteFollowedEmailMessage(subscriberUser);
+            Email.Service.EmailManager.Instance.SendClientSiteFollowedEmailMessage(subscriberUser, subscriptionUser);
 
             this.UserUpdater.UpdateUser(subscriberUser);
             this.UserUpdater.UpdateUser(subscriptionUser);

@@ -50,7 +50,7 @@ namespace Common.Core.Activities.Deletors
             }
 
             var critic = episode.Critics?.Find(a => a.Id == CriticOnEpisodeActivity.CriticId);
-            if (critic == null)
+            if (critic != null)
             {
                 return false;
             }

@@ -44,7 +44,7 @@ namespace Common.Core.Activities.Deletors
             }
 
             var critic = season.Critics?.Find(a => a.Id == CriticOnSeasonActivity.CriticId);
-            if (critic == null)
+            if (critic != null)
             {
                 return false;
             }

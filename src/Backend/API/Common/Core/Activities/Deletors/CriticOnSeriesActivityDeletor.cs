@@ -38,7 +38,7 @@ namespace Common.Core.Activities.Deletors
             }
 
             var critic = series.Critics?.Find(a => a.Id == CriticOnSeriesActivity.CriticId);
-            if (critic == null)
+            if (critic != null)
             {
                 return false;
             }

@@ -36,7 +36,13 @@ namespace Common.Core.Activities.Deletors
                                           {
                                               ActivityModelType.AddAsFavoriteMovie,
                                               ActivityModelType.AddAsMovieAreadyWatched,
-                                              ActivityModelType.AddAsMovieToWatch
+                                              ActivityModelType.AddAsMovieToWatch,
+                                              ActivityModelType.UserRanking,
+                                              ActivityModelType.CommentOnUserRanking,
+                                              ActivityModelType.LikeOnUserRanking,
+                                              ActivityModelType.UserPost,
+                                              ActivityModelType.CommentOnUserPost,
+                                              ActivityModelType.LikeOnUserPost
                                           };
             foreach (var user in users.ToList())
             {
