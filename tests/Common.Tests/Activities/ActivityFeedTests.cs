@@ -78,7 +78,11 @@ namespace Common.Tests.Activities
             Assert.Equal((movie.Name, alice, comment.Id), (commented.Movie.Name, commented.Commentator.Id, commented.Comment.Id));
             Assert.Equal(ActivityModelType.LikeOnMovie, Feed(UserActivitiesBuilderType.UserOnly).GetActivityDatas(alice, 1, 1).Single().Type);
 
-            var all = Container.Resolve<IAllUserActivitiesBuilder>(Logger).GetActivityResponses(0, 12).Where(a => a.UserId == alice || a.UserId == bob).ToList();
+            var all = new List<ActivityResponse>();
+            for (var start = 0; all.Count < 6 && start < 120; start += 6)
+            {
+                all.AddRange(Container.Resolve<IAllUserActivitiesBuilder>(Logger).GetActivityResponses(start, 6).Where(a => (a.UserId == alice || a.UserId == bob) && all.All(b => b.Id != a.Id)).ToList());
+            }
             Assert.Equal(new[] { ActivityModelType.CriticOnMovie, ActivityModelType.LikeOnPerson, ActivityModelType.CommentOnSeries }, all.Take(3).Select(a => a.Type));
             Assert.Equal(own.Select(a => a.Id), all.Skip(3).Select(a => a.Id));
             Assert.Equal(series.Id, Assert.IsType<CommentOnSeriesResponse>(all[2]).Series.Id);

@@ -16,23 +16,14 @@ using Common.SharedObject.Cinemas;
 using Common.SharedObject.Conversations;
 using Common.SharedObject.PersonBases;
 using MongoDB.Bson;
-using NLog;
 using Unity;
-using Unity.Resolution;
 using Xunit;
+using static Common.Tests.Notes.EpisodeNoteTests;
 
 namespace Common.Tests.Notes
 {
     public class MovieNoteTests
     {
-        private static readonly ParameterOverride Logger = new ParameterOverride("logger", LogManager.GetCurrentClassLogger());
-
-        private static string NewUser()
-        {
-            var tag = Guid.NewGuid().ToString("N");
-            return MongoContext.Instance.UserConversationFactory.CreateAccount("U" + tag, "N", tag + "@mail.test", new byte[] { 1 }, new byte[] { 2 });
-        }
-
         private static Cinema NewMovie(Action<Cinema> prepare = null)
         {
             var tag = Guid.NewGuid().ToString("N");
@@ -67,7 +58,7 @@ namespace Common.Tests.Notes
             Assert.Single(item.Comments.Single().Likes);
             var userNote = container.Resolve<IUserProvider>().GetUserByIdentifier(noter).Movies.Elements.Single().LocalCritics.Elements.Single();
             Assert.Equal("desc", userNote.Comment);
-            var types = EpisodeNoteTests.Types(noter, other);
+            var types = Types(noter, other);
             Assert.Contains(ActivityModelType.NoteOnMovieCategory, types);
             Assert.Equal(noter, MongoContext.Instance.Activities.GetCollectionQuery().Where(a => a.UserId == other).ToList().OfType<LikeOnCategoryNoteData>().Single().CategoryNoterId);
             Assert.Contains(ActivityModelType.CommentOnCategoryNote, types);
@@ -78,7 +69,7 @@ namespace Common.Tests.Notes
             item = container.Resolve<IMoviesProvider>().GetMovieById(movie.Id).LocalCritics.EvaluateElements.Single().Items.Single();
             Assert.Empty(item.Comments);
             Assert.Empty(item.Likes);
-            Assert.DoesNotContain(EpisodeNoteTests.Types(noter, other), a => a == ActivityModelType.LikeOnCategoryNote || a == ActivityModelType.CommentOnCategoryNote);
+            Assert.DoesNotContain(Types(noter, other), a => a == ActivityModelType.LikeOnCategoryNote || a == ActivityModelType.CommentOnCategoryNote);
         }
 
         [Fact]
@@ -107,7 +98,7 @@ namespace Common.Tests.Notes
             var userNote = container.Resolve<IUserProvider>().GetUserByIdentifier(noter).Movies.Elements.Single().Roles.Single();
             Assert.Equal("desc", userNote.Comment);
             Assert.Equal(actor.Id, userNote.Person.Id);
-            var types = EpisodeNoteTests.Types(noter, other);
+            var types = Types(noter, other);
             Assert.Contains(ActivityModelType.NoteOnMovieRole, types);
             Assert.Equal(noter, MongoContext.Instance.Activities.GetCollectionQuery().Where(a => a.UserId == other).ToList().OfType<LikeOnMovieRoleNoteData>().Single().RoleNoterId);
             Assert.Contains(ActivityModelType.CommentOnRoleNote, types);
@@ -118,7 +109,7 @@ namespace Common.Tests.Notes
             item = container.Resolve<IMoviesProvider>().GetMovieById(movie.Id).Actors.Single().EvaluateElement.Items.Single();
             Assert.Empty(item.Comments);
             Assert.Empty(item.Likes);
-            Assert.DoesNotContain(EpisodeNoteTests.Types(noter, other), a => a == ActivityModelType.LikeOnRoleNote || a == ActivityModelType.CommentOnRoleNote);
+            Assert.DoesNotContain(Types(noter, other), a => a == ActivityModelType.LikeOnRoleNote || a == ActivityModelType.CommentOnRoleNote);
 
             var user = container.Resolve<IUserProvider>().GetUserByIdentifier(other);
             var built = container.Resolve<IRoleLikedBuilder>(Logger).Build(user, null, movie, 5, "p", actor.Link);

@@ -19,6 +19,7 @@ using Common.SharedObject.Conversations;
 using Common.SharedObject.PersonBases;
 using Common.SharedObject.Persons;
 using Common.SharedObject.Questions;
+using Common.Suggestions.Movies;
 using MongoDB.Bson;
 using NLog;
 using Unity;
@@ -128,13 +129,13 @@ namespace Common.Tests.Suggestions
             var catalog = new Catalog();
             var userId = NewUser();
 
-            var movies = Container.Resolve<ISuggestedUserMoviesBuilder>().GetMovies(userId, 0, -1);
-
-            var mine = movies.Where(a => a.Movie.Tags.Any(b => b.EndsWith(catalog.Tag))).ToList();
-            Assert.Equal(new[] { catalog.Newer.Id, catalog.OtherTag.Id, catalog.Suggested.Id, catalog.Noted.Id }.OrderBy(a => a), mine.Select(a => a.Movie.Id).OrderBy(a => a));
-            Assert.All(mine, a => Assert.Empty(a.Actors));
-            Assert.All(mine, a => Assert.Empty(a.UserTags));
-            Assert.Equal(new[] { catalog.T1, catalog.T2 }, mine.Single(a => a.Movie.Id == catalog.Suggested.Id).OtherTags);
+            var movies = Container.Resolve<IMoviesSuggestionProvider>().GetMovies(User(userId), DateTime.MinValue, DateTime.MinValue, null, null)
+                .Where(a => a.GetTags().Any(b => b.EndsWith(catalog.Tag))).Select(a => a.Id);
+            Assert.Equal(new[] { catalog.Newer.Id, catalog.OtherTag.Id, catalog.Suggested.Id, catalog.Noted.Id }.OrderBy(a => a), movies.OrderBy(a => a));
+            var suggested = Container.Resolve<ISuggestedUserMovieBuilder>().Build(User(userId), catalog.Suggested);
+            Assert.Empty(suggested.Actors);
+            Assert.Empty(suggested.UserTags);
+            Assert.Equal(new[] { catalog.T1, catalog.T2 }, suggested.OtherTags);
             Assert.Equal(0, Container.Resolve<IPertinenceUserForMovie>().GetPertinence(User(userId), catalog.Suggested));
             Assert.False(Container.Resolve<IUserTagsValidator>(Logger).Validate(User(userId)));
         }

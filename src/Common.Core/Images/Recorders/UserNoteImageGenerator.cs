@@ -33,11 +33,11 @@ namespace Common.Core.Images.Recorders
         private string GetLocalImage(string userId, string noteId, string noteUrl)
         {
             if (userId.IsNullOrEmpty()) throw new ArgumentNullException("userId");
-            if (userId.IsNullOrEmpty()) throw new ArgumentNullException("noteId");
+            if (noteId.IsNullOrEmpty()) throw new ArgumentNullException("noteId");
 
             using (var driver = new ChromeDriver(ConfigurationManager.AppSettings["chrome-driver-location"], ChromeOptionsProvider.GetChromeOptions()))
             {
-                var localRecorder = Container.Resolve<IUserRankingImageLocalRecorder>();
+                var localRecorder = Container.Resolve<IUserNoteImageLocalRecorder>();
 
                 Logger.Info("init data");
                 localRecorder.InitData(userId, noteId);

@@ -39,6 +39,7 @@ namespace Common.Core.Images.Recorders
                 if (ranking == null) throw new UserRankingNotExistException(rankingId);
                  
                 var localRecorder = Container.Resolve<IUserRankingImageLocalRecorder>();
+                localRecorder.InitData(userId, rankingId);
 
                 var url = string.Format("{0}/seo.user.ranking/{1}", ConfigurationManager.AppSettings["public-client-location"], rankingId);
 
@@ -54,7 +55,7 @@ namespace Common.Core.Images.Recorders
                 var image = Container.Resolve<IPhotoFactory>().CreatePhoto();
                 image.Image = localRecorder.GetPublicPathFile();
 
-                return null;
+                return image;
             }
             catch (Exception e)
             {

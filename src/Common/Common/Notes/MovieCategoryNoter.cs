@@ -158,7 +158,7 @@ namespace Common.Notes
                 .UpdateUser(user);
             if (toLike)
                 Container.Resolve<ILikeOnCategoryNoteActivityUpdater>(GetUserParameter(user))
-                    .Add(movie.Id, elementId, liker, user.Id);
+                    .Add(movie.Id, elementId, liker, critics.Noter);
             else
                 Container.Resolve<ILikeOnCategoryNoteActivityUpdater>(GetUserParameter(user))
                     .Remove(elementId, liker, ElementNoterType.Category);

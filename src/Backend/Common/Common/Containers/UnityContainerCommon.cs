@@ -169,6 +169,7 @@ namespace Common.Containers
             container.RegisterType<IUserRankingResponseHandler, UserRankingResponseHandler>();
 
             container.RegisterType<IUserNoteImageGenerator, UserNoteImageGenerator>(injectionConstructor);
+            container.RegisterType<IUserRankingsImageHandler, UserRankingsImageHandler>(injectionConstructor);
             container.RegisterType<IUserPostHandler, UserPostHandler>(injectionConstructor);
             container.RegisterType<IUserPostFactory, UserPostFactory>();
             container.RegisterType<IUserPostsProvider, UserPostsProvider>();
