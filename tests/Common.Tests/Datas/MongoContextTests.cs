@@ -75,9 +75,10 @@ namespace Common.Tests.Datas
             Assert.Equal("Charlie" + tag, page.Single().Name);
 
             var userId = NewId();
+            var movieId = NewId();
             var commentId = Guid.NewGuid();
-            context.Activities.Add(new CommentOnMovieData(new ActivityData { UserId = userId, Date = DateTime.UtcNow }) { MovieId = "m" + tag, CommentId = commentId, CommentatorId = userId });
-            context.Activities.Add(new LikeOnMovieData(new ActivityData { UserId = userId, Date = DateTime.UtcNow }) { MovieId = "m" + tag, LikerId = userId });
+            context.Activities.Add(new CommentOnMovieData(new ActivityData { UserId = userId, Date = DateTime.UtcNow }) { MovieId = movieId, CommentId = commentId, CommentatorId = userId });
+            context.Activities.Add(new LikeOnMovieData(new ActivityData { UserId = userId, Date = DateTime.UtcNow }) { MovieId = movieId, LikerId = userId });
 
             var activities = context.Activities.GetCollectionQuery().Where(a => a.UserId == userId).ToList();
             Assert.Equal(2, activities.Count);
@@ -85,8 +86,10 @@ namespace Common.Tests.Datas
             Assert.Equal(commentId, comment.CommentId);
             Assert.Single(context.Activities.GetCollectionQuery().Where(a => a.UserId == userId && a is LikeOnMovieData).ToList());
 
-            context.Activities.RemoveLikeOnMovie(userId, "m" + tag);
+            context.Activities.RemoveLikeOnMovie(userId, movieId);
             Assert.Single(context.Activities.GetCollectionQuery().Where(a => a.UserId == userId).ToList());
+            context.Activities.Remove(comment.Id);
+            Assert.False(context.Activities.GetCollectionQuery().Any(a => a.UserId == userId));
         }
     }
 }

@@ -281,19 +281,6 @@ namespace Common.SharedObject.Conversations
         /// <summary>
         /// The user reduced to his identity, to be carried by the responses
         /// </summary>
-        public UserConversations GetUser()
-        {
-            return new UserConversations
-            {
-                Id = Id,
-                Name = Name,
-                FirstName = FirstName,
-                LastName = LastName,
-                Email = Email,
-                Photo = Photo,
-                Subscribtions = Subscribtions,
-            };
-        }
 
         public override string GetName()
         {

@@ -1,5 +1,6 @@
 using Common.Containers;
 using Common.SharedObject.Cinemas;
+using Common.SharedObject.Conversations;
 using Common.SharedObject.ESeries;
 using Common.SharedObject.Persons;
 using Unity;
@@ -31,6 +32,11 @@ namespace Common.Core.Activities.Reducers
         public static Episode GetEpisode(this Episode episode)
         {
             return UnityContainerCommon.GetContainer().Resolve<IEpisodeDataReducer>().GetEpisode(episode);
+        }
+
+        public static UserConversations GetUser(this UserConversations user)
+        {
+            return UnityContainerCommon.GetContainer().Resolve<IUserDataReducer>().GetUser(user);
         }
 
         public static Person GetPerson(this Person person)

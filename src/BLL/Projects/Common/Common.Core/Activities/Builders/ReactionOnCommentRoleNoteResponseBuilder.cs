@@ -1,3 +1,4 @@
+using Common.Core.Activities.Reducers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
