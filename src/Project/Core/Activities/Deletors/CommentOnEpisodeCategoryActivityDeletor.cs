@@ -42,7 +42,7 @@ namespace Common.Core.Activities.Deletors
             if (episode is null)
                 throw new EpisodeNotExistException(CommentOnEpisodeCategoryActivity.SeriesId, CommentOnEpisodeCategoryActivity.SeasonId, CommentOnEpisodeCategoryActivity.EpisodeId);
 
-            var response = Container.Resolve<IEvaluatedItemFinder>().GetResponse(episode.Actors, CommentOnEpisodeCategoryActivity.CategoryNoteId);
+            var response = Container.Resolve<IEvaluatedItemFinder>().GetResponse(episode.LocalCritics, CommentOnEpisodeCategoryActivity.CategoryNoteId);
             if (response is null)
             {
                 user.Activities.RemoveAll(a => a.Id == CommentOnEpisodeCategoryActivity.Id);
