@@ -2,7 +2,7 @@
 // Serves on 127.0.0.1 only the pages the image generators open in Chrome and the elements they wait for and cut out:
 // the note card (/seo.movie.note/..., /seo.episode.note/...: div.note-card > div.seo-note-container, 600x315) and the
 // ranking (/seo.user.ranking/ID: #ranking-container, 500x400, holding div.items-container), with a poster image
-// (/poster.png, 400x200) and some text. Repeated slashes in a path count as one. No dependencies.
+// (/poster.png, 400x200, named by its full address) and some text. Repeated slashes in a path count as one. No dependencies.
 // Usage: node server.js PORT
 'use strict';
 const http = require('http');
@@ -13,14 +13,14 @@ const page = (body) => `<!DOCTYPE html><html><head><meta charset="utf-8"><title>
 <style>body{margin:0} .seo-note-container{width:600px;height:315px;background:#fff} #ranking-container{width:500px;height:400px;background:#eee}</style>
 </head><body>${body}</body></html>`;
 
-const note = (ids) => page(`<div class="note-card"><div class="seo-note-container">
-<p>Note <b>${ids[ids.length - 1]}</b> &amp; critique</p><img src="/poster.png"></div></div>`);
+const note = (ids, host) => page(`<div class="note-card"><div class="seo-note-container">
+<p>Note <b>${ids[ids.length - 1]}</b> &amp; critique</p><img src="http://${host}/poster.png"></div></div>`);
 
 const routes = [
-  [/^\/seo\.movie\.note\/([^/]+)\/([^/]+)\/([^/]+)$/, (m) => note(m.slice(1))],
-  [/^\/seo\.episode\.note\/([^/]+)\/([^/]+)\/([^/]+)\/([^/]+)\/([^/]+)$/, (m) => note(m.slice(1))],
-  [/^\/seo\.user\.ranking\/([^/]+)$/, (m) => page(`<div id="ranking-container"><h1>Classement ${m[1]}</h1>
-<div class="items-container"><img src="/poster.png"></div></div>`)],
+  [/^\/seo\.movie\.note\/([^/]+)\/([^/]+)\/([^/]+)$/, (m, host) => note(m.slice(1), host)],
+  [/^\/seo\.episode\.note\/([^/]+)\/([^/]+)\/([^/]+)\/([^/]+)\/([^/]+)$/, (m, host) => note(m.slice(1), host)],
+  [/^\/seo\.user\.ranking\/([^/]+)$/, (m, host) => page(`<div id="ranking-container"><h1>Classement ${m[1]}</h1>
+<div class="items-container"><img src="http://${host}/poster.png"></div></div>`)],
 ];
 
 http.createServer((req, res) => {
@@ -33,7 +33,7 @@ http.createServer((req, res) => {
     const m = path.match(re);
     if (m) {
       res.writeHead(200, { 'Content-Type': 'text/html; charset=utf-8' });
-      return res.end(render(m));
+      return res.end(render(m, req.headers.host));
     }
   }
   res.writeHead(404, { 'Content-Type': 'text/plain' });

@@ -9,7 +9,7 @@ using Common.Containers;
 using Common.Core.Files.Recorders;
 using Common.Core.Images.Recorders;
 using Common.Core.Users.UserPosts.Builders;
-using Common.Core.Users.UserPosts.Models;
+using Common.Core.Activities.Models;
 using Common.Datas;
 using Common.Exceptions;
 using Common.Notes;
