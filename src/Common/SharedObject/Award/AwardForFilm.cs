@@ -1,8 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Runtime.Serialization;
-using Common.SharedObject.Cinemas;
 using MongoDB.Bson.Serialization.Attributes;
 
 namespace Common.SharedObject.Award
@@ -14,38 +11,14 @@ namespace Common.SharedObject.Award
     [DataContract]
     [KnownType(typeof(AwardForFilmWithImage))]
     [BsonKnownTypes(typeof(AwardForFilmWithImage))]
-    public class AwardForFilm : IPertinence
+    public class AwardForFilm : AwardBase
     {
         public AwardForFilm()
         {
-            Items = new List<AwardItem>();
         }
 
-        public AwardForFilm(AwardForFilm parent)
+        public AwardForFilm(AwardForFilm parent) : base(parent)
         {
-            Name = parent.Name;
-            Items = parent.Items;
-        }
-
-        [DataMember]
-        public string Name { get; set; }
-
-        [DataMember]
-        public List<AwardItem> Items { get; set; }
-
-        public int GetPertinence()
-        {
-            if (Items == null)
-            {
-                return 0;
-            }
-            return Items.Count(a => a.Status == AwardType.won) * 10 + Items.Count(a => a.Status == AwardType.appointed);
-        }
-
-        public override string ToString()
-        {
-            var items = Items == null ? string.Empty : string.Join(", ", Items.Select(a => a.ToString()));
-            return $"{Name} : {items}";
         }
     }
 }
