@@ -38,15 +38,16 @@ namespace Common.Updaters._News
             if (news == null) throw new NewsNotExistException(entityId);
 
           
+            var user = Container.Resolve<IUserProvider>().GetUserByIdentifier(liker);
+
+            if (user == null)
+                throw new UserNotExistException(liker);
+
             Container.Resolve<IElementLikeBuilder>().BuildLike(news, liker, tolike);
 
 
             Container.Resolve<INewsUpdater>().Update(news);
 
-            var user = Container.Resolve<IUserProvider>().GetUserByIdentifier(liker);
-
-            if (user == null)
-                throw new UserNotExistException(liker);
             
 
             if (tolike)

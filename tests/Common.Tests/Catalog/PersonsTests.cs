@@ -95,7 +95,9 @@ namespace Common.Tests.Catalog
             var summaries = container.Resolve<IPersonSummariesBuilder>().Build(stored);
             var awards = summaries.Single(a => a.Type == PersonSummaryType.Award).Values;
             Assert.Equal(new[] { "nomination:1", "remportée:1", "oscar:2" }, awards.Select(a => a.Label + ":" + a.Count));
-            Assert.Equal(new[] { "acteur:3", "réalisateur:2" }, summaries.Single(a => a.Type == PersonSummaryType.Movie).Values.Select(a => a.Label + ":" + a.Count));
+            Assert.Equal(new[] { "acteur:2", "réalisateur:1" }, summaries.Single(a => a.Type == PersonSummaryType.Movie).Values.Select(a => a.Label + ":" + a.Count));
+            var seriesSummary = summaries.Single(a => a.Type == PersonSummaryType.Series);
+            Assert.Equal(new[] { "Séries", "acteur:1", "réalisateur:1" }, seriesSummary.Values.Select(a => a.Label + ":" + a.Count).Prepend(seriesSummary.Label));
 
             var builder = container.Resolve<ICompletePersonBuilder>(new ParameterOverride("logger", LogManager.GetCurrentClassLogger()));
             Assert.Throws<ArgumentNullException>(() => builder.GetCompletePerson(null));

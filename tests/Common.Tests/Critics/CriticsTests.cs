@@ -202,6 +202,14 @@ namespace Common.Tests.Critics
             Assert.Throws<CommentMovieCriticNotExistException>(() => comments.AddCommentToComment(movie.Id, critic, Guid.NewGuid(), alice, "x"));
             Assert.Throws<SeriesCriticNotExistException>(() => Container.Resolve<IFilmCriticCommentHandler>(CriticFilmType.Series.ToString()).LikeComment(alice, series.Id, Guid.NewGuid(), Guid.NewGuid(), true));
             Assert.Throws<NotSupportedException>(() => Container.Resolve<IFilmCriticLiker>(CriticFilmType.Movie.ToString()).Like(alice, movie.Id, critic, "bob", true));
+            // on an unknown critic, the comments and the like are refused before anything is saved on the commenter's record
+            var bob = NewUser();
+            var unknownCritic = Guid.NewGuid();
+            Assert.Throws<Exception>(() => comments.AddComment(alice, movie.Id, unknownCritic, bob, "x"));
+            Assert.Throws<Exception>(() => Container.Resolve<IFilmCriticCommentHandler>(CriticFilmType.Series.ToString()).AddComment(alice, series.Id, unknownCritic, bob, "x"));
+            Assert.Throws<Exception>(() => Container.Resolve<IFilmCriticLiker>(CriticFilmType.Movie.ToString()).Like(alice, movie.Id, unknownCritic, bob, true));
+            Assert.Null(Container.Resolve<IUserFilmCriticFinder>(CriticFilmType.Movie.ToString()).Find(User(bob), movie.Id, unknownCritic));
+            Assert.Null(Container.Resolve<IUserFilmCriticFinder>(CriticFilmType.Series.ToString()).Find(User(bob), series.Id, unknownCritic));
             Assert.Throws<MovieNotExistException>(() => Container.Resolve<IMovieCriticsSummaryResponseBuilder>(Logger).Build(NewId()));
             Assert.Throws<SeasonNotExistException>(() => Container.Resolve<ISeasonCriticsResponseBuilder>(Logger).Build(series.Id, 9, 0, 5));
             Assert.Throws<EpisodeNotExistException>(() => Container.Resolve<IEpisodeCriticsSummaryResponseBuilder>(Logger).Build(series.Id, 1, 9));

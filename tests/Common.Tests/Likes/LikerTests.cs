@@ -158,7 +158,9 @@ namespace Common.Tests.Likes
             Assert.Throws<Exception>(() => movie.Like(NewId(), NewMovie().Id));
             Assert.Throws<PersonNotExistException>(() => container.Resolve<IEntityLiker>(EntityLikerType.Person.ToString()).Like(userId, NewId()));
             Assert.Throws<NewsNotExistException>(() => container.Resolve<IEntityLiker>(EntityLikerType.News.ToString()).Like(userId, NewId()));
-            Assert.Throws<UserNotExistException>(() => container.Resolve<IEntityLiker>(EntityLikerType.News.ToString()).Like(NewId(), NewEntity(EntityLikerType.News)));
+            var newsId = NewEntity(EntityLikerType.News);
+            Assert.Throws<UserNotExistException>(() => container.Resolve<IEntityLiker>(EntityLikerType.News.ToString()).Like(NewId(), newsId));
+            Assert.Empty(container.Resolve<INewsProvider>().GetNews(newsId).Likes);
             Assert.Throws<SeriesNotExistException>(() => container.Resolve<ISeasonLiker>().Like(userId, NewId(), season.Id, true));
             Assert.Throws<SeasonNotExistException>(() => container.Resolve<ISeasonLiker>().Like(userId, series.Id, NewId(), true));
             Assert.Throws<UserNotExistException>(() => container.Resolve<ISeasonLiker>().Like(NewId(), series.Id, season.Id, true));

@@ -58,7 +58,10 @@ namespace Common.Tests.Posts
             post = Container.Resolve<IUserPostsProvider>().GetUserPost(postId);
             Assert.Empty(post.Comments);
             Assert.Empty(post.Likes);
-            Assert.Empty(MongoContext.Instance.Activities.GetCollectionQuery().Where(a => a.UserId == alice).ToList().OfType<LikeOnUserPostData>());
+            activities = MongoContext.Instance.Activities.GetCollectionQuery().Where(a => a.UserId == alice).ToList();
+            Assert.Empty(activities.OfType<LikeOnUserPostData>());
+            Assert.Empty(activities.OfType<CommentOnUserPostData>());
+            Assert.Empty(Container.Resolve<IUserProvider>().GetUserByIdentifier(alice).InterestedUserPosts.Elements.Single().Comments);
         }
 
         [Fact]

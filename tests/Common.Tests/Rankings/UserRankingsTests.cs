@@ -113,7 +113,10 @@ namespace Common.Tests.Rankings
             var after = Container.Resolve<IUserRankingsProvider>().GetUserRankings(new List<string> { ranking.Id }).Single();
             Assert.Empty(after.Comments);
             Assert.Empty(after.Likes);
-            Assert.Empty(MongoContext.Instance.Activities.GetCollectionQuery().Where(a => a.UserId == alice).ToList().OfType<LikeOnUserRankingData>());
+            activities = MongoContext.Instance.Activities.GetCollectionQuery().Where(a => a.UserId == alice).ToList();
+            Assert.Empty(activities.OfType<LikeOnUserRankingData>());
+            Assert.Empty(activities.OfType<CommentOnUserRankingData>());
+            Assert.Empty(Container.Resolve<IUserProvider>().GetUserByIdentifier(alice).InterestedUserRankings.Elements.Single().Comments);
         }
 
         [Fact]

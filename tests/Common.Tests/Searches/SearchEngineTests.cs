@@ -42,10 +42,8 @@ namespace Common.Tests.Searches
             p.PromotionalPhotos.Add(new Photo { Image = "p-" + tag });
             var u = new UserConversations("Zorvex", tag, tag + "@mail.test", null, null);
 
+            // m1 is stored before, m2, s and p are new: the batch updaters add them, each with its own entry
             MongoContext.Instance.CinemaFactory.Add(m1);
-            MongoContext.Instance.CinemaFactory.Add(m2);
-            MongoContext.Instance.SeriesFactory.Add(s);
-            MongoContext.Instance.PersonFactory.Add(p);
             MongoContext.Instance.UserConversationFactory.Add(u);
             container.Resolve<IMovieUpdater>(batch).Update(m1);
             container.Resolve<IMovieUpdater>(batch).Update(m2);

@@ -6,9 +6,9 @@ namespace Common.Core.Persons.Builders
 {
     public class PersonSeriesSummaryBuilder : IPersonSeriesSummaryBuilder
     {
-        public PersonSummary Build(List<FilmographyItem> films)
+        public PersonSummary Build(List<FilmographyItem> films, List<string> crafts)
         {
-            return null;
+            return PersonFilmsSummaryBuilder.Build(films, crafts, new PersonSummary { Type = PersonSummaryType.Series, Label = "Séries" }, a => a.Series != null);
         }
     }
 }

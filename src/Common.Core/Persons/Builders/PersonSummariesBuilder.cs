@@ -35,7 +35,7 @@ namespace Common.Core.Persons.Builders
                 summaries.Add(films);
             }
 
-            var series = _container.Resolve<IPersonSeriesSummaryBuilder>().Build(person.Filmography);
+            var series = _container.Resolve<IPersonSeriesSummaryBuilder>().Build(person.Filmography, person.Crafts.Select(a => a.ToLower()).ToList());
             if (series != null)
             {
                 summaries.Add(series);

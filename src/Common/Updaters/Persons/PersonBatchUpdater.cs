@@ -16,8 +16,6 @@ namespace Common.Updaters.Persons
         {
             if (person == null) throw new ArgumentNullException(nameof(person));
 
-            Container.Resolve<Core.Search.Cache.Models.ISearchedEntityBuilder>().Build(person, SearchedEntityType.Person);
-
             if (Utility.IsNullOrEmpty(person.Id))
             {
                 MongoContext.Instance.PersonFactory.AddPerson(person);
@@ -32,6 +30,8 @@ namespace Common.Updaters.Persons
 
                 MongoContext.Instance.PersonFactory.Update(existingPerson);
             }
+
+            Container.Resolve<Core.Search.Cache.Models.ISearchedEntityBuilder>().Build(person, SearchedEntityType.Person);
         }
     }
 }

@@ -15,8 +15,6 @@ namespace Common.Updaters._Series
         {
             if (series == null) throw new ArgumentNullException(nameof(series));
 
-            Container.Resolve<ISearchedEntityBuilder>().Build(series, SearchedEntityType.Series);
-
             if (Utility.IsNullOrEmpty(series.Id))
             {
                 MongoContext.Instance.SeriesFactory.Add(series);
@@ -31,6 +29,8 @@ namespace Common.Updaters._Series
 
                 MongoContext.Instance.SeriesFactory.UpdateSeries(existingSeries);
             }
+
+            Container.Resolve<ISearchedEntityBuilder>().Build(series, SearchedEntityType.Series);
         }
     }
 }

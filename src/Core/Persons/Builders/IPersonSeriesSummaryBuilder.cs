@@ -7,6 +7,6 @@ namespace Common.Core.Persons.Builders
 {
     public interface IPersonSeriesSummaryBuilder
     {
-        PersonSummary Build(List<FilmographyItem> films);
+        PersonSummary Build(List<FilmographyItem> films, List<string> crafts);
     }
 }

@@ -26,8 +26,6 @@ namespace Common.Updaters.Movies
     {
         public void Update(SharedObject.Cinemas.Cinema movie)
         {
-            this.Container.Resolve<ISearchedEntityBuilder>().Build(movie, SearchedEntityType.Movie);
-
             if (movie.Id.IsNullOrEmpty())
             {
                 MongoContext.Instance.CinemaFactory.Add(movie);
@@ -42,6 +40,8 @@ namespace Common.Updaters.Movies
                 this.Container.Resolve<_Series.IFilmDataCopier>().Copy(movie, cinema);
                 MongoContext.Instance.CinemaFactory.Update(cinema);
             }
+
+            this.Container.Resolve<ISearchedEntityBuilder>().Build(movie, SearchedEntityType.Movie);
         }
     }
 }

@@ -38,6 +38,11 @@ namespace Common.Core.Users.Critics.Comments
             if (user == null)
                 throw new System.Exception($"user with {commentatorId} does longer exist");
 
+            var criticBase = serie.Critics?.FirstOrDefault(a => a.Id == criticId);
+
+            if (criticBase == null)
+                throw new System.Exception($"critic {criticId} for series {serie.Id} does longer exist");
+
             var seriesAdder = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user));
             var seriesLiked = seriesAdder.GetSeries(serie);
 
@@ -55,11 +60,6 @@ namespace Common.Core.Users.Critics.Comments
             updater.UpdateUser(user);
 
             
-            var criticBase = serie.Critics?.FirstOrDefault(a => a.Id == criticId);
-
-            if (criticBase == null)
-                throw new System.Exception($"critic {criticId} for series {serie.Id} does longer exist");
-
             commentsBuilder.AddComment(criticBase, comm);
 
             var updaterSeries = Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString());

@@ -35,17 +35,17 @@ namespace Common.Core.Users.Critics.Likes
             {
                 throw new Exception($"user with {likerId} does longer exist");
             }
+            var movieCriticFromSeries = movie.Critics?.FirstOrDefault(a => a.Id == criticId);
+            if (movieCriticFromSeries == null)
+            {
+                throw new Exception($"critic {criticId} for movie {movie.Id} does longer exist");
+            }
             var movieLiked = Container.Resolve<IMovieLikedAdderProvider>(GetUserParameter(user))
                 .GetMovie(movie);
             var movieCritic = Container.Resolve<ICriticAdderProvider>().GetCritic(movieLiked, criticId);
             var likeBuilder = Container.Resolve<IElementLikeBuilder>();
             likeBuilder.BuildLike(movieCritic, likerId, toLike);
             Container.Resolve<IUserUpdater>().UpdateUser(user);
-            var movieCriticFromSeries = movie.Critics?.FirstOrDefault(a => a.Id == criticId);
-            if (movieCriticFromSeries == null)
-            {
-                throw new Exception($"critic {criticId} for movie {movie.Id} does longer exist");
-            }
             likeBuilder.BuildLike(movieCriticFromSeries, likerId, toLike);
             Container.Resolve<IMovieUpdater>(EntityUpdaterType.Normal.ToString()).Update(movie);
             if (toLike)

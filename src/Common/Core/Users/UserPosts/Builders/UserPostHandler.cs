@@ -251,7 +251,7 @@ namespace Common.Core.Users.UserPosts.Builders
 
             var commentBuilder = _container.Resolve<IElementCommentBuilder>();
 
-            var user = _container.Resolve<IUserProvider>().GetUserByIdentifier(comment.Commentator);
+            var user = _container.Resolve<IUserProvider>().GetUserByIdentifier(userPost.UserId);
             var userLiked = user?.InterestedUserPosts.Elements.FirstOrDefault(liked => liked.UserPostId == userPostId);
             if (userLiked != null)
             {

@@ -171,7 +171,7 @@ namespace Common.Core.Users.UserRankings.Builders
                 return;
 
             var elementCommentBuilder = _container.Resolve<IElementCommentBuilder>();
-            var user = _container.Resolve<IUserProvider>().GetUserByIdentifier(comment.Commentator);
+            var user = _container.Resolve<IUserProvider>().GetUserByIdentifier(userRanking.UserId);
 
             var queue = user?.InterestedUserRankings.Elements.FirstOrDefault(a => a.UserRankingId == userRankingId);
             if (queue != null)

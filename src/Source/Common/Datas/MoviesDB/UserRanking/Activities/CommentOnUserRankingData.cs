@@ -5,7 +5,7 @@ using Common.Core.Activities.Models;
 namespace Common.Datas.CollectionFactories.Activities
 {
 	[DataContract]
-	public class CommentOnUserRankingData : ActivityData, IExtrableUserRanking
+	public class CommentOnUserRankingData : ActivityData, IExtrableUserRanking, IExtrableComment
 	{
 		public CommentOnUserRankingData(ActivityData parent)
 			: base(parent)

@@ -6,7 +6,7 @@ using Common.Core.Activities.Models;
 namespace Common.Datas.CollectionFactories.Activities
 {
   [DataContract]
-  public class CommentOnUserPostData : ActivityData, IExtrableUserPost
+  public class CommentOnUserPostData : ActivityData, IExtrableUserPost, IExtrableComment
   {
     public CommentOnUserPostData(ActivityData parent) : base(parent)
     {

@@ -45,16 +45,16 @@ namespace Common.Core.Users.Critics.Comments
             {
                 throw new Exception($"user with {commentatorId} does longer exist");
             }
-            var movieLike = Container.Resolve<IMovieLikedAdderProvider>(GetUserParameter(commentator)).GetMovie(movie);
-            var criticLike = Container.Resolve<ICriticAdderProvider>().GetCritic(movieLike, criticId);
-            var lComment = Container.Resolve<ICommentFactory>().CreateComment(commentatorId, comment);
-            Container.Resolve<IElementCommentBuilder>().AddComment(criticLike, lComment);
-            Container.Resolve<IUserUpdater>().UpdateUser(commentator);
             var critic = movie.Critics?.FirstOrDefault(a => a.Id == criticId);
             if (critic == null)
             {
                 throw new Exception($"critic {criticId} for movie {movie.Id} does longer exist");
             }
+            var movieLike = Container.Resolve<IMovieLikedAdderProvider>(GetUserParameter(commentator)).GetMovie(movie);
+            var criticLike = Container.Resolve<ICriticAdderProvider>().GetCritic(movieLike, criticId);
+            var lComment = Container.Resolve<ICommentFactory>().CreateComment(commentatorId, comment);
+            Container.Resolve<IElementCommentBuilder>().AddComment(criticLike, lComment);
+            Container.Resolve<IUserUpdater>().UpdateUser(commentator);
             Container.Resolve<IElementCommentBuilder>().AddComment(critic, lComment);
             Container.Resolve<IMovieUpdater>(EntityUpdaterType.Normal.ToString()).Update(movie);
             var userp = GetUserParameter(commentator);
