@@ -29,13 +29,14 @@ namespace Common.Core.Persons.Builders
             {
                 summaries.Add(awards);
             }
-            var films = _container.Resolve<IPersonFilmsSummaryBuilder>().Build(person.Filmography, person.Crafts.Select(a => a.ToLower()).ToList());
+            var crafts = person.Crafts.Select(a => a.ToLower()).ToList();
+            var films = _container.Resolve<IPersonFilmsSummaryBuilder>().Build(person.Filmography, crafts);
             if (films != null)
             {
                 summaries.Add(films);
             }
 
-            var series = _container.Resolve<IPersonSeriesSummaryBuilder>().Build(person.Filmography, person.Crafts.Select(a => a.ToLower()).ToList());
+            var series = _container.Resolve<IPersonSeriesSummaryBuilder>().Build(person.Filmography, crafts);
             if (series != null)
             {
                 summaries.Add(series);
