@@ -19,7 +19,7 @@ namespace Common.Providers.Persons
             }
 
             return persons?.Where(a => !Utility.IsNullOrEmpty(a.FullName) && !Utility.IsNumeric(a.FullName) &&
-                    text.ToLower().
+                    (" " + text.ToLower() + " ").
                         Contains(" " + (a.FullName.ToLower()) + " ")
                 ).Select(a => a.Id).ToList() ?? new List<string>();
         }
