@@ -18,7 +18,7 @@ namespace Common.Providers.Persons
 
         public List<PersonBase> GetPersonInText(string text)
         {
-            return MongoContext.Instance.PersonBaseFactory.GetPersonWithNames().Where(a => a.FullName != null && text.ToLower().
+            return MongoContext.Instance.PersonBaseFactory.GetPersonWithNames().Where(a => a.FullName != null && (" " + text + " ").ToLower().
                         Contains(" " + (a.FullName.ToLower()) + " ")
                 ).ToList();
         }
