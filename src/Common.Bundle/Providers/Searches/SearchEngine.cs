@@ -68,12 +68,23 @@ namespace Common.Providers.Searches
                 ToList();
 
 
-            Random rnd = new Random();
+            Random rnd = new Random(StableSeed(term));
             return
                 moviePhotos.
                     Union(personPhotos).
                     Union(seriesPhotos).
                     OrderBy(a => rnd.Next()).Skip(start).Take(offset).ToList();
+        }
+
+        private static int StableSeed(string s)
+        {
+            unchecked
+            {
+                int h = 17;
+                foreach (char c in s ?? string.Empty)
+                    h = h * 31 + c;
+                return h;
+            }
         }
 
         public GroupedSearchEntities SearchGroupEntities(string term)
