@@ -84,6 +84,7 @@ namespace Common.Core.Images.Recorders
 
 
                 var photo = user.Photos.FirstOrDefault(a => a.Image == imageUrl);
+                if (photo == null) return;
 
                 var localRecorder = Container.Resolve<IUserProfileImagelocalRecorder>();
 
