@@ -77,6 +77,10 @@ namespace Common.Core.Users.AdviseTos
 
         private void Build(UserConversations userDest, UserConversations user, AdviseMovieToRequest request, Cinema movie)
         {
+            if (userDest.Contacts == null)
+                userDest.Contacts = new UserContactsSystem();
+            if (userDest.Contacts.ProposedItems == null)
+                userDest.Contacts.ProposedItems = new List<UserPropagatedItems>();
             _container.Resolve<IMoviesSharedBuilder>().AddMovieByUser(userDest.Contacts.ProposedItems, user.Id, request.EntityId, Common.SharedObject.Conversations.Contacts.UserPropagatedItemState.received);
             _container.Resolve<IAdviseMovieToNotificationBuilder>().Build(userDest, user.Id, movie.Id);
             if (userDest.Email?.Email.IsNullOrEmpty() == false)
