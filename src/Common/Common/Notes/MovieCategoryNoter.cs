@@ -351,6 +351,8 @@ namespace Common.Notes
                 throw new CommentMovieRoleNoteCriticNotExistException(elementId.ToString(), entityId,
                     commentParentId.ToString());
             var movieComment = givenComment.Comments?.FirstOrDefault(a => a.Id == commentId);
+            if (movieComment == null)
+                return;
             var elementCommentBuilder = Container.Resolve<IElementCommentBuilder>();
             elementCommentBuilder.RemoveComment(givenComment, commentId);
 
