@@ -41,7 +41,7 @@ namespace Common.SharedObject.Conversations
         {
             if (Elements.Any())
             {
-                return Elements.TakeLast(count).All(a => a.Pattern == ElementFilmType.NotInterested.ToString());
+                return Elements.TakeLast(count).All(a => a.Pattern == type.ToString());
             }
             return false;
         }
