@@ -38,6 +38,10 @@ namespace Common.Core.Movies.Builders
             {
                 throw new MovieNotExistException(movieid);
             }
+            if (movie.Awards == null)
+            {
+                return movie;
+            }
             var awardsData = movie.Awards.Where(a => !Utility.IsNullOrEmpty(a.Name)).Select(awardForFilm => new AwardForFilmWithImage(awardForFilm) { Image = this._collectionLoader.GetImage(awardForFilm.Name) }).Cast<AwardForFilm>().ToList();
             movie.Awards = awardsData.DistinctBy(a => a.Name).OrderByDescending(a => a.GetPertinence()).Select(a =>
             {
