@@ -85,6 +85,11 @@ namespace Common.Core.Users.AskAdvices
 
         private void Build(UserConversations userDest,UserConversations user, AskAdviceRequest request, SharedObject.Cinemas.Cinema movie)
         {
+            if (userDest.Contacts == null)
+                userDest.Contacts = new UserContactsSystem();
+
+            if (userDest.Contacts.AskAdviceItems == null)
+                userDest.Contacts.AskAdviceItems = new List<UserPropagatedItems>();
             _container.Resolve<IMoviesSharedBuilder>()
                         .AddMovieByUser(userDest.Contacts.AskAdviceItems,user.Id,request.EntityId, UserPropagatedItemState.received);
 
