@@ -317,6 +317,7 @@ namespace Common.Core._Series.Episodes.Notes
             if (rootCommentDomain == null) throw new CommentEpisodeRoleNoteCriticNotExistException(noteElementId.ToString(), seriesId, seasonId, episodeId, parentCommentId.ToString());
            
             var commentRemoved = rootCommentDomain.Comments?.FirstOrDefault(a => a.Id == commentId);
+            if (commentRemoved == null) return;
             var commentBuilder = Container.Resolve<IElementCommentBuilder>();
             commentBuilder.RemoveComment(rootCommentDomain, commentId);
 
