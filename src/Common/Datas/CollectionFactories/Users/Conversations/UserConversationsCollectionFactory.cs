@@ -21,7 +21,7 @@ namespace Common.Datas.CollectionFactories.Users
             var user = new UserConversations(firstName, lastName, email, passwordHash, passwordSalt) { Photo = ImagesResources.UserEmpty };
             Add(user);
 
-            var userCreated = GetCollectionQuery().SingleOrDefault(a => a.FirstName == firstName && a.LastName == lastName);
+            var userCreated = GetCollectionQuery().SingleOrDefault(a => a.FirstName == firstName && a.LastName == lastName && a.Email != null && a.Email.Email == email);
             if(userCreated == null)
                 throw new Exception(string.Format("User {0} {1} just created doesn't longer exist.", firstName, lastName));
 
@@ -180,9 +180,15 @@ namespace Common.Datas.CollectionFactories.Users
         public UserConversations GetUserByPhoneNumber(string phoneNumber)
         {
             return GetItems().SingleOrDefault(a => a.PhoneNumber != null && !a.PhoneNumber.PhoneNumber.IsNullOrEmpty() &&
-                    a.PhoneNumber.PhoneNumber.Replace("00", string.Empty).Replace("+", string.Empty)
+                    NormalizePhoneNumber(a.PhoneNumber.PhoneNumber)
                      ==
-                     phoneNumber.Replace("00", string.Empty).Replace("+", string.Empty));
+                     NormalizePhoneNumber(phoneNumber));
+        }
+
+        private static string NormalizePhoneNumber(string phoneNumber)
+        {
+            var normalized = phoneNumber.Replace("+", string.Empty);
+            return normalized.StartsWith("00") ? normalized.Substring(2) : normalized;
         }
 
         public System.Collections.Generic.List<UserConversations> GetUsersByEmails(System.Collections.Generic.List<string> emails)
