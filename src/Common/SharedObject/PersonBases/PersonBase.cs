@@ -67,7 +67,7 @@ namespace Common.SharedObject.PersonBases
                 return false;
             if (ReferenceEquals(this, other))
                 return true;
-            return FullName.Equals(other.FullName);
+            return string.Equals(FullName, other.FullName);
         }
 
         public virtual int GetPertinence()
