@@ -114,9 +114,10 @@ namespace Common.SharedObject.Persons
         {
             if (Crafts == null || !Crafts.Any())
                 return string.Empty;
-            return Crafts.Count == 1
-                ? Crafts.First()
-                : Crafts.Take(count).WithoutLast().Aggregate((a, b) => a + ", " + b) + $" {separator} " + Crafts.Last();
+            var crafts = Crafts.Take(Math.Max(count, 1)).ToList();
+            return crafts.Count == 1
+                ? crafts.First()
+                : crafts.WithoutLast().Aggregate((a, b) => a + ", " + b) + $" {separator} " + crafts.Last();
         }
 
         public int GetAge()
