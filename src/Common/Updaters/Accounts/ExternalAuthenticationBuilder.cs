@@ -29,7 +29,10 @@ namespace Common.Updaters.Accounts
             var user = _userProvider.GetUserByIdentifier(email) ?? new UserConversations(firstName, lastName, email,
                            passwordHash, passwordSalt);
 
-            user.Photo = ImagesResources.UserEmpty;
+            if (Utility.IsNullOrEmpty(user.Id))
+            {
+                user.Photo = ImagesResources.UserEmpty;
+            }
             if (user.Authentications == null)
             {
                 user.Authentications = new ExternalAuthentications();
