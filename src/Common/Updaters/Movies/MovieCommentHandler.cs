@@ -136,7 +136,7 @@ namespace Common.Updaters.Movies
                 throw new Exception($"movieLiked with  {movie.Link} does longer exist");
 
             var movieLikedAlreadyLikedComment =
-                movieLiked.Comments.FirstOrDefault(a => a.Id == commentParentId);
+                Container.Resolve<IItemLikedCommentAdderProvider>().GetComment(movieLiked, parentComment);
 
             if (movieLikedAlreadyLikedComment == null)
             {
