@@ -63,7 +63,7 @@ namespace Common.Core.PhotoPropagers
         var filmGroup = _filmsLoader.Load(actors.Select(a => a.Id).ToList());
         var propager = UnityContainerCommon.GetContainer().Resolve<IPersonProfilPhotoPropagerFactory>().GetPersonProfilPhotoPropager(_users.Select(a => a.Id).ToList(), filmGroup);
 
-        foreach (var person in _persons)
+        foreach (var person in actors)
         {
           try
           {
