@@ -34,7 +34,7 @@ namespace Common.Core.Activities.Builders
             }
 
             if ((user.Contacts?.Users == null || !user.Contacts.Users.Any()) &&
-                !user.Subscribtions?.Users?.Subscriptions.Any() == true && (user.Activities == null || !user.Activities.Any()))
+                !user.Subscribtions?.Users?.Subscriptions?.Any() == true && (user.Activities == null || !user.Activities.Any()))
             {
                 return new List<ActivityResponse>();
             }
