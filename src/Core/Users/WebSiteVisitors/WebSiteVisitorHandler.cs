@@ -74,7 +74,7 @@ namespace Common.Core.Users.WebSiteVisitors
                 visitor.Sessions = new System.Collections.Generic.List<WebsiteVisitorSession>();
             }
 
-            visitor.IsActive = true;
+            visitor.IsActive = isActive;
             visitor.UpdatedDate = DateTime.Now;
             visitor.AuthUserId = authUserId;
             visitor.IsAuthUser = !authUserId.IsNullOrEmpty();
