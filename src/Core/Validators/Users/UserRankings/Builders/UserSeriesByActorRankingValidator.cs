@@ -53,6 +53,8 @@ namespace Common.Core.Users.UserRankings.Builders
             });
 
 
+            if(item.Actor == null) { return false; }
+
             var person = Container.Resolve<IPersonsProvider>().GetPersonById(item.Actor.Id);
             if(person != null)
             {
