@@ -51,6 +51,8 @@ namespace Common.Core.Users.UserRankings.Builders
                 }
             });
 
+            if(item.Creator == null) { return false; }
+
             var creator = Container.Resolve<IPersonsProvider>().GetPersonById(item.Creator.Id);
             if(creator != null)
             {
