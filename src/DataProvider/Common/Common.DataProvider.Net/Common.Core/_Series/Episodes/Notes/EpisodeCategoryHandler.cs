@@ -616,10 +616,10 @@ namespace Common.Core._Series.Episodes.Notes
             var seriesLiked = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(userConversations)).GetSeries(series);
             var seasonLiked = Container.Resolve<ISeasonAdderProvider>().GetSeason(seriesLiked, seasonSeries);
             var episodeLiked = Container.Resolve<IEpisodeAdderProvider>().GetEpisode(seasonLiked, episodeSeries);
-            var filmLikedRole = episodeLiked.LocalCritics.Elements.FirstOrDefault(a => a.Id == elementId);
+            var categoryNote = Container.Resolve<IEvaluatedItemFinder>().GetResponse(episodeSeries.LocalCritics, elementId);
 
 
-            var filmCategoryNote = Container.Resolve<IFilmCategoryNoteAdderProvider>().GetItem(episodeLiked, evaluatedItem.Id.Value, filmLikedRole.Type);
+            var filmCategoryNote = Container.Resolve<IFilmCategoryNoteAdderProvider>().GetItem(episodeLiked, evaluatedItem.Id.Value, categoryNote.Type);
             var commentLike = Container.Resolve<ICommentAdderProvider>().GetComment(filmCategoryNote, commentRole);
             elementLikeBuilder.BuildLike(commentLike, liker, tolike);
 
