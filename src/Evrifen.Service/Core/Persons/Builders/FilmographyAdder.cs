@@ -99,7 +99,7 @@ namespace Common.Core.Persons.Builders
                 new FilmographyItem() { Type = type };
 
             if (filmographyItem.Children.All(a => a.Series == null) ||
-                filmographyItem.Children.All(a => a.Series?.SeriesId != series.Id && a.Series?.SeasonId != season.Id))
+                filmographyItem.Children.All(a => !(a.Series?.SeriesId == series.Id && a.Series?.SeasonId == season.Id)))
             {
                 filmographyItem.Children.Add(new FilmographyItemChild()
                 {
@@ -137,7 +137,7 @@ namespace Common.Core.Persons.Builders
                 new FilmographyItem() { Type = type };
 
             if (filmographyItem.Children.All(a => a.Series == null) ||
-                filmographyItem.Children.All(a => a.Series?.SeriesId != series.Id && a.Series?.SeasonId != season.Id && a.Series?.EpisodeId != episode.Id))
+                filmographyItem.Children.All(a => !(a.Series?.SeriesId == series.Id && a.Series?.SeasonId == season.Id && a.Series?.EpisodeId == episode.Id)))
             {
                 filmographyItem.Children.Add(new FilmographyItemChild()
                 {
@@ -158,7 +158,8 @@ namespace Common.Core.Persons.Builders
                         EpisodePosition = episode.Position,
                         EpisodPhoto = episode.Photos.FirstOrDefault()?.Image
                     },
-                    LabelType = type == FilmographyType.Actor ? FilmographyChildLabelType.Character : FilmographyChildLabelType.Undefined
+                    LabelType = type == FilmographyType.Actor ? FilmographyChildLabelType.Character : FilmographyChildLabelType.Undefined,
+                    Value = value
                 });
             }
             if (person.Filmography.All(a => a.Type != type))
