@@ -26,7 +26,7 @@ namespace Common.Core.Activities.Deletors
             if (movie == null)
                 throw new MovieNotExistException(ReactionOnCommentCategoryNoteActivity.MovieId);
 
-            var comment = Container.Resolve<IEvaluatedItemFinder>().GetResponse(movie.LocalCritics, ReactionOnCommentCategoryNoteActivity.CategoryNoteId).Comments.FirstOrDefault(a => a.Id == ReactionOnCommentCategoryNoteActivity.CommentParentId);
+            var comment = Container.Resolve<IEvaluatedItemFinder>().GetResponse(movie.LocalCritics, ReactionOnCommentCategoryNoteActivity.CategoryNoteId)?.Comments.FirstOrDefault(a => a.Id == ReactionOnCommentCategoryNoteActivity.CommentParentId);
             if (comment == null)
             {
                 user.Activities.RemoveAll(a=>a.Id==ReactionOnCommentCategoryNoteActivity.Id);
