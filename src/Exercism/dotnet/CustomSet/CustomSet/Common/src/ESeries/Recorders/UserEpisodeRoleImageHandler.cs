@@ -209,7 +209,8 @@ namespace Common.Core.Images.Recorders
 				Logger.Info("commit user data");
 				Container.Resolve<IUserUpdater>().UpdateUser(user);
 
-				evaluatedItem.Photos = evaluatedItem.Photos?.Where(a => a.Image != photo.Image).ToList();
+				if (evaluatedItem != null)
+					evaluatedItem.Photos = evaluatedItem.Photos?.Where(a => a.Image != photo.Image).ToList();
 
 				Logger.Info("commit series data");
 				Container.Resolve<ISeriesUpdater>(nameof(EntityUpdaterType.Normal)).Update(series);
