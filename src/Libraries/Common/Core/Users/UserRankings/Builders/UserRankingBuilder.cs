@@ -222,7 +222,7 @@ namespace Common.Core.Users.UserRankings.Builders
             if (commentatorUser == null)
                 throw new UserNotExistException(commentator);
 
-            var likedQueue = _container.Resolve<IUserRankingAdderProvider>().GetUserRankingLiked(user, ranking);
+            var likedQueue = _container.Resolve<IUserRankingAdderProvider>().GetUserRankingLiked(commentatorUser, ranking);
             var queuItemComment = _container.Resolve<IItemLikedCommentAdderProvider>().GetComment(likedQueue, comm);
             elementCommentBuilder.AddComment(queuItemComment, localComment);
 
