@@ -18,6 +18,11 @@ namespace Common.Core.Users.UserRankings.Validators
 
             var ranking = (UserSeasonsByTagRanking)userRanking;
             var series = Container.Resolve<Providers._Series.ISeriesProvider>().GetSeriesId(ranking.SeriesId);
+            if (series == null)
+            {
+                Message += $"{ranking.SeriesId} isn't valid series; ";
+                return false;
+            }
 
             ranking.Items.ForEach(item =>
             {
