@@ -28,8 +28,8 @@ namespace Common.Core.Users.UserRankings.Validators
 
             ranking.Items.ForEach(item =>
             {
-                valid &= series.Seasons.Any(a => a.Id == item.SeasonId);
-                var season = series.Seasons.FirstOrDefault(a => a.Id == item.SeasonId);
+                valid &= series != null && series.Seasons.Any(a => a.Id == item.SeasonId);
+                var season = series?.Seasons.FirstOrDefault(a => a.Id == item.SeasonId);
                 if (season != null)
                 {
                     item.SeasonId = season.Id;
