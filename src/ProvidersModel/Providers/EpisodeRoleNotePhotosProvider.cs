@@ -58,7 +58,7 @@ namespace Common.Core.Images.Providers
                 if (episodeRoleNote != null)
                 {
                     var notePhotos = episodeRoleNote.Photos?.Select(a => new FilmNotePhoto {Photo = a, Type = FilmNotePhotoType.User}).ToList() ?? new List<FilmNotePhoto>();
-                    result.AddRange(notePhotos);
+                    (result ?? (result = new List<FilmNotePhoto>())).AddRange(notePhotos);
                 }
             }
 
