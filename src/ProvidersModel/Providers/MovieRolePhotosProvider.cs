@@ -42,7 +42,7 @@ namespace Common.Core.Images.Providers
                 if (movieRoleNote != null)
                 {
                     var notePhotos = movieRoleNote.Photos?.Select(a => new FilmNotePhoto { Photo = a, Type = FilmNotePhotoType.User }).ToList() ?? new List<FilmNotePhoto>();
-                    result.AddRange(notePhotos);
+                    (result = result ?? new List<FilmNotePhoto>()).AddRange(notePhotos);
                 }
             }
 
