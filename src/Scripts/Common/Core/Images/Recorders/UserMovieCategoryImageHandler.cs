@@ -91,6 +91,7 @@ namespace Common.Core.Images.Recorders
                 Container.Resolve<IUserUpdater>().UpdateUser(user);
 
                 var movieCategoryNote = Container.Resolve<IEvaluatedItemFinder>().FindCategoryNote(movie.LocalCritics, categoryNoteId);
+                if (movieCategoryNote == null) return image;
 
                 if (movieCategoryNote.Photos == null)
                 {
