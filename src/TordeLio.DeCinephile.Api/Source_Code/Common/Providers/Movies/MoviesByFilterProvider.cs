@@ -45,6 +45,7 @@ namespace Common.Providers.Movies
 
 
             categories = categories.Select(a => a.ToLower().Trim()).ToList();
+            tags = tags.Select(a => a.ToLower()).ToList();
             var cinemas = CinemaEntitiesCache.Instance.OrderByDescending(a => a.ReleaseDate)
                 .Where(
                     a =>
