@@ -28,7 +28,7 @@ namespace Common.Updaters.Notes
                 throw new Exception("User.Movies is null");
 
             Movie = User.Movies.Elements
-                .SingleOrDefault(a => a.GetLink() == movieUrl);
+                .FirstOrDefault(a => a.GetLink() == movieUrl);
 
             if (Movie == null)
                 throw new Exception(string.Format("{0} is not exist from user's movie list", movieUrl));
