@@ -151,9 +151,9 @@ namespace Common.Datas.CollectionFactories.Activities
 
         public void RemoveNoteCategoryOnEpisode(Guid noteId)
         {
-            var noteCollection = Db.GetCollection<NoteOnEpisodeRoleData>(CollectionName);
+            var noteCollection = Db.GetCollection<NoteOnEpisodeCategoryData>(CollectionName);
 
-            var removeNoteFilter = Builders<NoteOnEpisodeRoleData>.Filter.Eq(s => s.RoleNote, noteId);
+            var removeNoteFilter = Builders<NoteOnEpisodeCategoryData>.Filter.Eq(s => s.CategoryNoteId, noteId);
 
             noteCollection.DeleteManyAsync(removeNoteFilter).Wait();
         }
