@@ -17,7 +17,7 @@ namespace Common.Core.Activities.Builders
                 throw new ArgumentNullException(nameof(item));
             }
             var photos = item.Photos;
-            return photos?.Where(a => a.Persons.Any(b => b == actorId)).Cast<Photo>().ToList();
+            return photos?.Where(a => a.Persons.Any(b => b == actorId)).Cast<Photo>().ToList() ?? new List<Photo>();
         }
 
         #endregion
