@@ -91,6 +91,7 @@ namespace Common.Core.Images.Recorders
                 Container.Resolve<IUserUpdater>().UpdateUser(user);
 
                 var movieRoleNote = Container.Resolve<IEvaluatedItemFinder>().FindRoleNote(movie.Actors, roleNoteId);
+                if (movieRoleNote == null) return image;
 
                 if (movieRoleNote.Photos == null)
                 {

@@ -108,6 +108,7 @@ namespace Common.Core.Images.Recorders
 				Container.Resolve<IUserUpdater>().UpdateUser(user);
 
 				var evaluatedItem = Container.Resolve<IEvaluatedItemFinder>().FindCategoryNote(episode.LocalCritics, categoryNoteId);
+				if (evaluatedItem == null) return photo;
 
 				if (evaluatedItem.Photos == null)
 					evaluatedItem.Photos = new System.Collections.Generic.List<Photo>();

@@ -107,6 +107,7 @@ namespace Common.Core.Images.Recorders
 				Container.Resolve<IUserUpdater>().UpdateUser(user);
 
 				var evaluatedItem = Container.Resolve<IEvaluatedItemFinder>().FindRoleNote(episode.Actors, roleNoteId);
+				if (evaluatedItem == null) return photo;
 
 				if (evaluatedItem.Photos == null)
 					evaluatedItem.Photos = new System.Collections.Generic.List<Photo>();
