@@ -139,7 +139,7 @@ namespace Common.Updaters.Persons
             if (userPerson == null) throw new Exception($"userPerson with  {entity.Link} does longer exist");
 
             // comment for user 
-            var commentRecursiveUser = userPerson.Comments.FirstOrDefault(a => a.Id == commentParentId);
+            var commentRecursiveUser = Container.Resolve<IItemLikedCommentAdderProvider>().GetComment(userPerson, commentRecursive);
 
             if (commentRecursiveUser==null) return localComment;
 

@@ -142,7 +142,7 @@ namespace Common.Updaters._Series.Seasons.Episodes
             var seires = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user)).GetSeries(series);
             var season_ = Container.Resolve<ISeasonAdderProvider>().GetSeason(seires, season);
             var episode_ = Container.Resolve<IEpisodeAdderProvider>().GetEpisode(season_, episode);
-            var comment_parent_ = episode_.Comments.FirstOrDefault(a => a.Id == commentParentId);
+            var comment_parent_ = Container.Resolve<IItemLikedCommentAdderProvider>().GetComment(episode_, comment_parent);
 
             if (comment_parent_ == null)
                 return comment_;

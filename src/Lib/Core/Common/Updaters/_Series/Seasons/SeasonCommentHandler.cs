@@ -100,7 +100,7 @@ namespace Common.Updaters._Series.Seasons
             }
             var seriesLiked = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user)).GetSeries(series);
             var seasonLikeOnParent = Container.Resolve<ISeasonAdderProvider>().GetSeason(seriesLiked, season);
-           var originalParent =  seasonLikeOnParent.Comments.FirstOrDefault(a => a.Id == commentParentId);
+           var originalParent =  Container.Resolve<IItemLikedCommentAdderProvider>().GetComment(seasonLikeOnParent, commentParent);
             if (originalParent == null)
                 return newComment;
             elementCommentBuilder.AddComment(originalParent, newComment);
