@@ -535,6 +535,7 @@ namespace Common.Core._Series.Episodes.Notes
                 throw new CommentEpisodeRoleNoteCriticNotExistException(noteElementId.ToString(), seriesId, seasonId, episodeId, parentCommentId.ToString());
             }
             var commentToRemove = parentComment.Comments?.FirstOrDefault(a => a.Id == commentId);
+            if (commentToRemove == null) return;
 
 
 
