@@ -26,7 +26,7 @@ namespace Common.Core.Activities.Deletors
 				throw new MovieNotExistException(ReactionOnCommentRoleNoteActivity.MovieId);
 
 			var comment =
-				 Container.Resolve<IEvaluatedItemFinder>().GetResponse(movie.Actors, ReactionOnCommentRoleNoteActivity.RoleNoteId).Comments
+				 Container.Resolve<IEvaluatedItemFinder>().GetResponse(movie.Actors, ReactionOnCommentRoleNoteActivity.RoleNoteId)?.Comments
 					 .FirstOrDefault(jo => jo.Id == ReactionOnCommentRoleNoteActivity.CommentParentId);
 			if (comment == null)
 			{
