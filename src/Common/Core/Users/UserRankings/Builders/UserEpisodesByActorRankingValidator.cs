@@ -73,6 +73,8 @@ namespace Common.Core.Users.UserRankings.Builders
           Message += $"{item.EpisodeId} isn't episode for season {ranking.SeasonId}; ";
       });
 
+      if (ranking.Actor == null) return false;
+
       var person = Container.Resolve<Providers.Persons.IPersonsProvider>().GetPersonById(ranking.Actor.Id);
 
       if (person != null)

@@ -72,6 +72,8 @@ namespace Common.Core.Users.UserRankings.Builders
           Message += $"{item.EpisodeId} isn't episode for season {ranking.SeasonId}; ";
       });
 
+      if (ranking.Director == null) return false;
+
       var person = Container.Resolve<Providers.Persons.IPersonsProvider>().GetPersonById(ranking.Director.Id);
 
       if (person != null)

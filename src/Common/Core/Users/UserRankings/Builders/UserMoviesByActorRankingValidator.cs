@@ -40,6 +40,8 @@ namespace Common.Core.Users.UserRankings.Builders
           Message += $"{item.MovieId} isn't movie; ";
       });
 
+      if (ranking.Actor == null) return false;
+
       var person = Container.Resolve<Providers.Persons.IPersonsProvider>().GetPersonById(ranking.Actor.Id);
 
       if (person != null)

@@ -40,6 +40,8 @@ namespace Common.Core.Users.UserRankings.Builders
           Message += $"{item.MovieId} isn't movie; ";
       });
 
+      if (ranking.Director == null) return false;
+
       var person = Container.Resolve<Providers.Persons.IPersonsProvider>().GetPersonById(ranking.Director.Id);
 
       if (person != null)

@@ -47,6 +47,8 @@ namespace Common.Core.Users.UserRankings.Validators
             });
 
 
+            if (ranking.Actor == null)
+                return false;
             var person = Container.Resolve<Providers.Persons.IPersonsProvider>().GetPersonById(ranking.Actor.Id);
             if (person == null)
             {
