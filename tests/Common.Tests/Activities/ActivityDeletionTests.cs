@@ -13,6 +13,7 @@ using Common.SharedObject.ENews;
 using Common.SharedObject.ESeries;
 using Common.SharedObject.PersonBases;
 using Common.SharedObject.Persons;
+using Common.Updaters.Activities;
 using Common.Updaters.Comments;
 using Common.Updaters.Likers;
 using MongoDB.Bson;
@@ -76,6 +77,8 @@ namespace Common.Tests.Activities
                 Isolated(alice, a => new CommentOnSeriesData(a) { SeriesId = series.Id, CommentId = Guid.NewGuid(), CommentatorId = alice }),
                 Isolated(alice, a => new LikeOnPersonData(a) { PersonId = person.Id, LikerId = NewId() }),
                 Isolated(alice, a => new LikeOnNewsData(a) { NewsId = news.Id, LikerId = NewId() }),
+                Isolated(alice, a => new ReactionOnCommentCategoryData(a) { MovieId = movie.Id, CategoryNoteId = Guid.NewGuid(), CommentParentId = Guid.NewGuid() }),
+                Isolated(alice, a => new ReactionOnCommentRoleNoteData(a) { MovieId = movie.Id, RoleNoteId = Guid.NewGuid(), CommentParentId = Guid.NewGuid() }),
             };
             user.Activities.AddRange(isolated);
 
@@ -123,6 +126,17 @@ namespace Common.Tests.Activities
             Assert.True(activities.ExistByMovieCommentId(comment.Id));
             Assert.All(live, id => Assert.NotNull(activities.GetActivityData(id)));
             Assert.Null(activities.GetActivityData(isolated.Id));
+        }
+
+        [Fact]
+        public void ActivityUpdaterRemovesTheNoteOfAnEpisodeCategory()
+        {
+            var note = Isolated(ActivityFeedTests.NewUser(), a => new NoteOnEpisodeCategoryData(a) { SeriesId = NewId(), CategoryNoteId = Guid.NewGuid() });
+            MongoContext.Instance.Activities.Add(note);
+
+            Container.Resolve<IActivityUpdater>().RemoveNoteCategoryEpisode(note.CategoryNoteId);
+
+            Assert.Null(Container.Resolve<IUserActivitiesProvider>().GetActivityData(note.Id));
         }
     }
 }

@@ -99,6 +99,12 @@ namespace Common.Tests.Catalog
             var seriesSummary = summaries.Single(a => a.Type == PersonSummaryType.Series);
             Assert.Equal(new[] { "Séries", "acteur:1", "réalisateur:1" }, seriesSummary.Values.Select(a => a.Label + ":" + a.Count).Prepend(seriesSummary.Label));
 
+            adder.AddSkilllFromSeason(person, series, series.Seasons[1], FilmographyType.Director, null);
+            adder.AddSkillFromEpisode(person, series, series.Seasons[1], series.Seasons[1].Episodes[1], FilmographyType.ScriptWriter, "Writer");
+            stored = container.Resolve<IPersonsProvider>().GetPersonById(person.Id);
+            Assert.Equal(series.Seasons[1].Id, stored.Filmography[1].Children[2].Series.SeasonId);
+            Assert.Equal((series.Seasons[1].Episodes[1].Id, "Writer"), (stored.Filmography[2].Children[1].Series.EpisodeId, stored.Filmography[2].Children[1].Value));
+
             var builder = container.Resolve<ICompletePersonBuilder>(new ParameterOverride("logger", LogManager.GetCurrentClassLogger()));
             Assert.Throws<ArgumentNullException>(() => builder.GetCompletePerson(null));
             Assert.Throws<PersonNotExistException>(() => builder.GetCompletePerson(NewId()));

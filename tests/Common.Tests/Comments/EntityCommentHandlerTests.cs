@@ -53,6 +53,8 @@ namespace Common.Tests.Comments
             Assert.Equal(user, liked.Likes.Single().Liker);
             Assert.True(activities.ExistByMovieCommentId(comment.Id));
             Assert.True(activities.ExistByMovieRectionId(answer.Id));
+            var nested = handler.AddCommentToComment(movie.Id, answer.Id, NewUser(), "c3");
+            Assert.True(activities.ExistByMovieRectionId(nested.Id));
 
             handler.LikeComment(user, movie.Id, comment.Id, false);
             Assert.Empty(movies.GetMovieById(movie.Id).Comments.Single().Likes);

@@ -82,6 +82,10 @@ namespace Common.Tests.Notes
             Assert.Contains(ActivityModelType.NoteOnEpisodeCategory, types);
             Assert.Contains(ActivityModelType.LikeOnEpisodeCategory, types);
             Assert.Contains(ActivityModelType.CommentOnEpisodeCategory, types);
+            var stranger = NewUser();
+            handler.LikeComment(se, sa, ep, note.Id.Value, comment.Id, stranger, true);
+            var strangerNote = container.Resolve<IUserProvider>().GetUserByIdentifier(stranger).Series.Elements.Single().SeasonLikeds.Single().EpisodeLikeds.Single().LocalCritics.Elements.Single();
+            Assert.Equal(stranger, strangerNote.Comments.Single().Likes.Single().Liker);
 
             handler.RemoveCommentFromComment(noter, se, sa, ep, note.Id.Value, comment.Id, answer.Id);
             handler.RemoveComment(se, sa, ep, note.Id.Value, comment.Id);

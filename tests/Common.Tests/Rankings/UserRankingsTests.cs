@@ -106,6 +106,11 @@ namespace Common.Tests.Rankings
             Assert.Equal(ranking.Id, activities.OfType<UserRankingData>().Single().UserRankingId);
             Assert.Equal(bob, activities.OfType<LikeOnUserRankingData>().Single().LikerId);
             Assert.Equal(comment.Id, activities.OfType<CommentOnUserRankingData>().Single().CommentId);
+            var reply = handler.AddCommentToComment(ranking.Id, comment.Id, bob, "welcome");
+            Common.SharedObject.LocalComment BobsCopy() => Container.Resolve<IUserProvider>().GetUserByIdentifier(bob).InterestedUserRankings.Elements.Single().Comments.Single();
+            Assert.Equal(reply.Id, BobsCopy().Comments.Single().Id);
+            handler.RemoveCommentFromComment(reply.Id, comment.Id, ranking.Id);
+            Assert.Empty(BobsCopy().Comments);
 
             handler.RemoveCommentFromComment(answer.Id, comment.Id, ranking.Id);
             handler.Remove(comment.Id, ranking.Id);

@@ -27,6 +27,7 @@ namespace Common.Tests.Users
             handler.Build(ip, "Europe", "France", "Paris", null, true);
             handler.Build(ip, "Europe", "France", "Paris", userId, true);
             handler.Build(otherIp, "Africa", "Tunisia", "Tunis", null, true);
+            handler.Build(otherIp, "Africa", "Tunisia", "Tunis", null, false);
             handler.TrackAction(ip, userId, "/movie/1", true);
             handler.DesactiveSession(ip, userId);
             handler.ActiveSession(ip, userId);
@@ -38,7 +39,7 @@ namespace Common.Tests.Users
             Assert.Equal(2, visitor.Sessions.Count);
             Assert.NotEqual(DateTime.MinValue, visitor.Sessions[0].SessionFinished);
             Assert.Equal(DateTime.MinValue, visitor.Sessions[1].SessionFinished);
-            Assert.Equal(("Tunis", false), (provider.GetVisitor(otherIp).Region, provider.GetVisitor(otherIp).IsAuthUser));
+            Assert.Equal(("Tunis", false, false), (provider.GetVisitor(otherIp).Region, provider.GetVisitor(otherIp).IsAuthUser, provider.GetVisitor(otherIp).IsActive));
             Assert.Null(provider.GetVisitor(ip + "unknown"));
             Assert.Throws<ArgumentNullException>(() => handler.Build(ip, "Europe", null, "Paris", userId, true));
         }
@@ -58,12 +59,12 @@ namespace Common.Tests.Users
                 Assert.Equal(user.Id, provider.GetUserByIdentifier(email).Id);
             }
 
-            var existing = new UserConversations("Bob", "Known", Guid.NewGuid().ToString("N") + "@mail.test", new byte[] { 3 }, new byte[] { 4 });
+            var existing = new UserConversations("Bob", "Known", Guid.NewGuid().ToString("N") + "@mail.test", new byte[] { 3 }, new byte[] { 4 }) { Photo = "/bob.png" };
             container.Resolve<IAccountBuilder>().CreateAccount(existing);
             var googleId = Guid.NewGuid().ToString("N");
             builder.CreateAccount(ExternalAuthProvider.Google, googleId, "Other", "Name", existing.Email.Email, new byte[] { 5 }, new byte[] { 6 });
             var joined = provider.GetUserByExternalAuthId(ExternalAuthProvider.Google, googleId);
-            Assert.Equal((existing.Id, "Bob", (byte)3), (joined.Id, joined.FirstName, joined.PasswordHash.Single()));
+            Assert.Equal((existing.Id, "Bob", (byte)3, "/bob.png"), (joined.Id, joined.FirstName, joined.PasswordHash.Single(), joined.Photo));
             Assert.Throws<Exception>(() => container.Resolve<IAccountBuilder>().CreateAccount(existing));
         }
 
