@@ -124,7 +124,7 @@ namespace Common.Core.Critics
 
             UserUpdater.UpdateUser(user);
 
-            var seriesCritic =
+            var episodeCritic =
                 CriticsBuilder.Build(episode, noter, episodeLikedCritics.Id.Value, value, comment);
 
             _seriesUpdater.Update(series);
@@ -152,7 +152,7 @@ namespace Common.Core.Critics
 
 
 
-            return seriesCritic;
+            return episodeCritic;
         }                       
     }
 }

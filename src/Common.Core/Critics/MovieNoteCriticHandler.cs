@@ -61,7 +61,7 @@ namespace Common.Core.Critics
             var concreteElement = UserCriticsBuilder.Build(movieLiked, noter, elementId, value, comment);
 
             UserUpdater.UpdateUser(user);
-            var film = CriticsBuilder.Build(movie, noter, concreteElement.Id.Value, value, comment);
+            var critic = CriticsBuilder.Build(movie, noter, concreteElement.Id.Value, value, comment);
 
             _movieUpdater.Update(movie);
 
@@ -74,7 +74,7 @@ namespace Common.Core.Critics
                 Container.Resolve<IUserMovieGlobalNoteFileHandler>(GetLoggerParam()).Upload(noter, movie.Id);
             });
 
-            return film;
+            return critic;
         }
     }
 }

@@ -78,7 +78,7 @@ namespace Common.Core.Critics
             var concreteElement = UserCriticsBuilder.Build(seasonLiked, noter, criticId, value, comment);
 
             UserUpdater.UpdateUser(user);
-            var film = CriticsBuilder.Build(season, noter, concreteElement.Id.Value, value, comment);
+            var critic = CriticsBuilder.Build(season, noter, concreteElement.Id.Value, value, comment);
 
             _seriesUpdater.Update(series);
 
@@ -92,7 +92,7 @@ namespace Common.Core.Critics
                 Container.Resolve<IUserSeasonGlobalNoteFileHandler>(GetLoggerParam()).Upload(noter, filmId, seasonId);
             });
 
-            return film;
+            return critic;
         }
     }
 }

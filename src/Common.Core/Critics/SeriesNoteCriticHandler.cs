@@ -42,18 +42,18 @@ namespace Common.Core.Critics
             if (user.Series == null)
                 user.Series = new SharedObject.Conversations.SeriesLikedEntities();
 
-            var movieLiked = user.Series.Elements.FirstOrDefault(a => a.Series.Id == filmId);
-            if (movieLiked == null)
+            var seriesLiked = user.Series.Elements.FirstOrDefault(a => a.Series.Id == filmId);
+            if (seriesLiked == null)
             {
-                movieLiked = _seriesLikedFactory.Create(series);
+                seriesLiked = _seriesLikedFactory.Create(series);
 
-                user.Series.Elements.Add(movieLiked);
+                user.Series.Elements.Add(seriesLiked);
             }
 
-            var elment = UserCriticsBuilder.Build(movieLiked, noter, elementId, value, comment);
+            var concreteElement = UserCriticsBuilder.Build(seriesLiked, noter, elementId, value, comment);
 
             UserUpdater.UpdateUser(user);
-            var film = CriticsBuilder.Build(series, noter, elment.Id.Value, value, comment);
+            var critic = CriticsBuilder.Build(series, noter, concreteElement.Id.Value, value, comment);
 
             _seriesUpdater.Update(series);
 
@@ -64,9 +64,9 @@ namespace Common.Core.Critics
             });
 
             var updater = Container.Resolve<ICriticOnFilmActivityUpdater>(GetUserParameter(user));
-            updater.Add(elment.Id.Value, filmId, noter, ICriticOnEnityType.CriticOnSeries);
+            updater.Add(concreteElement.Id.Value, filmId, noter, ICriticOnEnityType.CriticOnSeries);
 
-            return film;
+            return critic;
         }
     }
 }

@@ -51,9 +51,9 @@ namespace Common.Notes
                 ? container.Resolve<IRoleLikedFactory>().Create(degree, pattern, actor)
                 : roleLikedFinder.Find(movie.Link, elementId.Value);
 
-            var roleLikedByUserFinder = container.Resolve<IMovieLikedByUserFinder>(new ParameterOverride("logger", _logger));
+            var movieLikedByUserFinder = container.Resolve<IMovieLikedByUserFinder>(new ParameterOverride("logger", _logger));
 
-            MovieLiked movieLiked = roleLikedByUserFinder.Find(user, movie.Id)
+            MovieLiked movieLiked = movieLikedByUserFinder.Find(user, movie.Id)
                                     ?? container.Resolve<IMovieLikedFactory>().Create(movie);
 
             if (movieLiked.Roles.All(a => a.Person.Link != actorLink))

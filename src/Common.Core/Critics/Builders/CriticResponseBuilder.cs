@@ -23,18 +23,18 @@ namespace Common.Core.Critics.Builders
 
         protected Models.CriticsSummaryResponse Build(List<EvaluatedItem> critics)
         {
-            var f = Container.Resolve<ICriticItemSummaryResponseBuilder>();
+            var summaryBuilder = Container.Resolve<ICriticItemSummaryResponseBuilder>();
 
             var resp = new Models.CriticsSummaryResponse()
             {
-                GlobalCritic = f.GetResponse(critics, 0,5, MetricType.Average)
+                GlobalCritic = summaryBuilder.GetResponse(critics, 0,5, MetricType.Average)
             };
 
             for (var i = 5; i > 0; i--)
             {
-                var r = f.GetResponse(critics, i-1, i, MetricType.Max);
-                if (r != null)
-                    resp.ItemCritics.Add(r);
+                var itemSummary = summaryBuilder.GetResponse(critics, i-1, i, MetricType.Max);
+                if (itemSummary != null)
+                    resp.ItemCritics.Add(itemSummary);
             }
 
             return resp;

@@ -18,8 +18,8 @@ namespace Common.Core.Critics.Builders
             if (movie == null)
                 throw new MovieNotExistException(movieId);
 
-            var f = Container.Resolve<IUserEvaluatedItemsCompressor>().GetList(movie);
-            return movie.Critics != null ? Build(f) : null;
+            var critics = Container.Resolve<IUserEvaluatedItemsCompressor>().GetList(movie);
+            return movie.Critics != null ? Build(critics) : null;
         }
     }
 }

@@ -68,10 +68,10 @@ namespace Common.Core.Files.Recorders
 
             var title = $"{note.Note}/5 pour {actor.FullName} dans Ep{episode.Position}-S{season.Position} de {series.GetName()}";
 
-            var roleGames = actor.Role.IsNullOrEmpty() ? "" : $"({actor.Role})";
+            var roleLabel = actor.Role.IsNullOrEmpty() ? "" : $"({actor.Role})";
 
             var description = note.Comment.IsNullOrEmpty()
-                ? GetComputedDescription( $"{note.Note}/5 pour la performance de {actor.FullName} {roleGames} dans l'Ep{episode.Position}-S{season.Position}  de série {series.GetName()}")
+                ? GetComputedDescription( $"{note.Note}/5 pour la performance de {actor.FullName} {roleLabel} dans l'Ep{episode.Position}-S{season.Position}  de série {series.GetName()}")
                 : note.Comment;
 
 
@@ -89,15 +89,15 @@ namespace Common.Core.Files.Recorders
                 .Replace("{{image}}", imageUrl)
                 .Replace("{{redirect_url}}", GetActivityRedirectUrl(userId,activityId));
 
-            var initialized = Container
+            var recorder = Container
                 .Resolve<IUserNoteFileRecorder>(
                     GetLoggerParam());
 
             Logger.Info("Initialize recorder data...");
-            initialized.InitData(userId, roleNoteId);
+            recorder.InitData(userId, roleNoteId);
 
             Logger.Info("Saving file by ftp");
-                initialized
+                recorder
                         .SaveFileByFtp(seoTemplateContent);
 
             Logger.Info("update global note seo file");

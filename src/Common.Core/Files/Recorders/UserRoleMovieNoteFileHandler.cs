@@ -51,10 +51,10 @@ namespace Common.Core.Files.Recorders
 
             var actor = movie.Actors.FirstOrDefault(a => a.Id == note.Person.Id);
             
-            var roleGames = actor.Role.IsNullOrEmpty() ? "" : $"({actor.Role})";
+            var roleLabel = actor.Role.IsNullOrEmpty() ? "" : $"({actor.Role})";
 
             var description = note.Comment.IsNullOrEmpty()
-                ? GetComputedDescription($"{note.Note}/5 pour la performance de {note.Person.GetName()} {roleGames} dans {movie.GetName()} sortis le {movie.ReleaseDate:dd/MM/yyyy}")
+                ? GetComputedDescription($"{note.Note}/5 pour la performance de {note.Person.GetName()} {roleLabel} dans {movie.GetName()} sortis le {movie.ReleaseDate:dd/MM/yyyy}")
                 : note.Comment;
 
 
@@ -71,15 +71,15 @@ namespace Common.Core.Files.Recorders
                 .Replace("{{image}}", imageUrl)
                 .Replace("{{redirect_url}}", GetActivityRedirectUrl(userId, activityId));
 
-            var initialized = Container
+            var recorder = Container
                 .Resolve<IUserNoteFileRecorder>(
                     GetLoggerParam());
 
             Logger.Info("Initialize recorder data...");
-            initialized.InitData(userId, roleNoteId);
+            recorder.InitData(userId, roleNoteId);
 
             Logger.Info("Saving file by ftp");
-                initialized
+                recorder
                     .SaveFileByFtp(seoTemplateContent);
 
             Logger.Info("update global note seo file");

@@ -50,28 +50,28 @@ namespace Common.Core.Files.Recorders
                 throw new MovieLikedNotExistException(user.Id, series.Id);
             }
 
-            var csriticValue = seriesLiked.Critics.FirstOrDefault()?.Degree;
+            var criticValue = seriesLiked.Critics.FirstOrDefault()?.Degree;
 
-            var defaultTitle = $"{csriticValue}/5 pour le film {series.GetName()}";
+            var defaultTitle = $"{criticValue}/5 pour le film {series.GetName()}";
 
             var description = series.Synopsis.IsNullOrEmpty() ? defaultTitle : series.Synopsis;
 
 
-            var scenarioCritic = series.Critics.FirstOrDefault(a => a.Noter == userId);
+            var userCritic = series.Critics.FirstOrDefault(a => a.Noter == userId);
 
-            var localCriticScenarioCritic = Container.Resolve<IEvaluatedItemFinder>()
+            var scenarioCritic = Container.Resolve<IEvaluatedItemFinder>()
                 .GetResponse(series.LocalCritics, userId, EvaluateElementType.Scenario);
 
 
-            if (scenarioCritic != null && !scenarioCritic.Comment.IsNullOrEmpty())
+            if (userCritic != null && !userCritic.Comment.IsNullOrEmpty())
             {
-                description = scenarioCritic.Comment;
+                description = userCritic.Comment;
             }
 
 
-            if (scenarioCritic == null && localCriticScenarioCritic != null && !localCriticScenarioCritic.Comment.IsNullOrEmpty())
+            if (userCritic == null && scenarioCritic != null && !scenarioCritic.Comment.IsNullOrEmpty())
             {
-                description = localCriticScenarioCritic.Comment;
+                description = scenarioCritic.Comment;
             }
 
 
@@ -89,15 +89,15 @@ namespace Common.Core.Files.Recorders
                 .Replace("{{image}}", twitterInfo.Image)
                 .Replace("{{redirect_url}}", GetUserMovieRedirectUrl(userId,series.Id));
 
-            var initialized = Container
+            var recorder = Container
                 .Resolve<IUserGlobalNoteFileRecorder>(
                     GetLoggerParam());
 
             Logger.Info("Initialize recorder data...");
-            initialized.InitData(userId, series.Id);
+            recorder.InitData(userId, series.Id);
 
             Logger.Info("Saving file by ftp");
-            initialized
+            recorder
                 .SaveFileByFtp(seoTemplateContent);
         }
     }

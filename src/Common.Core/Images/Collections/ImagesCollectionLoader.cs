@@ -74,13 +74,13 @@ namespace Common.Core.Images.Collections
 
         public string GetImage(string name)
         {
-            var tmp = Model.Images.FirstOrDefault(a => name.ToLower().Trim().Contains(a.Image.Name.ToLower().Trim()));
-            if (tmp == null)
+            var imageElement = Model.Images.FirstOrDefault(a => name.ToLower().Trim().Contains(a.Image.Name.ToLower().Trim()));
+            if (imageElement == null)
             {
                 return ImagesResources.DefaultAward;
             }
             var directory = GetDirectory();
-            var path = tmp.Image.Path;
+            var path = imageElement.Image.Path;
             return $"{directory}{path}";
         }
 

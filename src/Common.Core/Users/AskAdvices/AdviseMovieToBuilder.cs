@@ -54,10 +54,10 @@ namespace Common.Core.Users.AdviseTos
             });
             request.Emails.ForEach(item =>
             {
-                var usetDest = _container.Resolve<IUserProvider>().GetUserByIdentifier(item);               
-                if (usetDest != null)
+                var userDest = _container.Resolve<IUserProvider>().GetUserByIdentifier(item);               
+                if (userDest != null)
                 {
-                    Build(usetDest, user, request, movie);
+                    Build(userDest, user, request, movie);
                 }
                 else
                 {

@@ -25,12 +25,12 @@ namespace Common.Core.Users.Critics.Comments
             if (!Utility.IsObjectId(commentatorId))
                 throw new NotSupportedException("commentatorId");
             var seriesProvider = Container.Resolve<ISeriesProvider>();
-            var seasonProvider = Container.Resolve<ISeasonAdderProvider>();
+            var seasonLikedAdder = Container.Resolve<ISeasonAdderProvider>();
             var commentFactory = Container.Resolve<ICommentFactory>();
             var commentAdder = Container.Resolve<IElementCommentBuilder>();
             var userProvider = Container.Resolve<IUserProvider>();
             var userUpdater = Container.Resolve<IUserUpdater>();
-            var movieUpdater = Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString());
+            var seriesUpdater = Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString());
             var series = seriesProvider.GetSeriesId(filmId);
 
             if (series == null)
@@ -43,7 +43,7 @@ namespace Common.Core.Users.Critics.Comments
                 throw new Exception(string.Format("user with {0} does longer exist", commentatorId));
             var seriesAdder = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(commentator));
             var seriesLiked = seriesAdder.GetSeries(series);
-            var seasonLiked = seasonProvider.GetSeason(seriesLiked, season);
+            var seasonLiked = seasonLikedAdder.GetSeason(seriesLiked, season);
             var criticAdder = Container.Resolve<ICriticAdderProvider>();
             var criticLiked = criticAdder.GetCritic(seasonLiked, criticId);
             var localComment = commentFactory.CreateComment(commentatorId, comment);
@@ -55,10 +55,10 @@ namespace Common.Core.Users.Critics.Comments
                 throw new Exception(string.Format("critic {0} for movie {1} does longer exist", criticId, series.Id));
             // critics comments
             commentAdder.AddComment(critic, localComment);
-            movieUpdater.Update(series);
+            seriesUpdater.Update(series);
 
-            var commentOnCritricActivityUpdater = Container.Resolve<ICommentOnCritricSeasonActivityUpdater>(GetUserParameter(commentator));
-            commentOnCritricActivityUpdater.Add(filmId, ownerCritic, criticId, localComment.Id, localComment.Commentator, seasonId);
+            var commentOnCriticActivityUpdater = Container.Resolve<ICommentOnCritricSeasonActivityUpdater>(GetUserParameter(commentator));
+            commentOnCriticActivityUpdater.Add(filmId, ownerCritic, criticId, localComment.Id, localComment.Commentator, seasonId);
             return localComment;
         }
 
@@ -81,28 +81,28 @@ namespace Common.Core.Users.Critics.Comments
 
             if (criticComment == null)
                 return;
-            var commentFactory = Container.Resolve<IElementCommentBuilder>();
+            var commentBuilder = Container.Resolve<IElementCommentBuilder>();
             var seriesUpdater = Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString());
-            commentFactory.RemoveComment(critic, id);
+            commentBuilder.RemoveComment(critic, id);
             seriesUpdater.Update(series);
             var userProvider = Container.Resolve<IUserProvider>();
             var commentator = userProvider.GetUserByIdentifier(criticComment.Commentator);
 
-            var critics =
+            var seasonLiked =
                 commentator?.Series.Elements.FirstOrDefault(a => a.Series.Id == series.Id)?
                     .SeasonLikeds?.FirstOrDefault(a => a.Season?.Id == seasonId);
-            var criticOld = critics?.Critics?.FirstOrDefault(a => a.Id == criticId);
-            if (criticOld != null)
+            var userCritic = seasonLiked?.Critics?.FirstOrDefault(a => a.Id == criticId);
+            if (userCritic != null)
             {
-                commentFactory.RemoveComment(criticOld, id);
+                commentBuilder.RemoveComment(userCritic, id);
                 var userUpdater = Container.Resolve<IUserUpdater>();
                 userUpdater.UpdateUser(commentator);
             }
             var container = Containers.UnityContainerCommon.GetContainer();
             if (commentator == null)
                 return;
-            var commentOnCritricActivityUpdater = container.Resolve<ICommentOnCritricSeasonActivityUpdater>(GetUserParameter(commentator));
-            commentOnCritricActivityUpdater.Remove(id);
+            var commentOnCriticActivityUpdater = container.Resolve<ICommentOnCritricSeasonActivityUpdater>(GetUserParameter(commentator));
+            commentOnCriticActivityUpdater.Remove(id);
         }
 
         public LocalComment AddCommentToComment(string filmId, string seasonId, Guid criticId, Guid commentParentId, string commentator, string comment)
@@ -129,8 +129,8 @@ namespace Common.Core.Users.Critics.Comments
             var commentFactory = Container.Resolve<ICommentFactory>();
             var newComment = commentFactory.CreateComment(commentator, comment);
             var commentBuilder = Container.Resolve<IElementCommentBuilder>();
-            var find = Container.Resolve<ICommentRecursiveFinder>();
-            var commentParent = find.Find(critic, commentParentId);
+            var commentFinder = Container.Resolve<ICommentRecursiveFinder>();
+            var commentParent = commentFinder.Find(critic, commentParentId);
 
             if (commentParent == null)
                 throw new CommentSeriesCriticNotExistException(criticId.ToString(), filmId, commentParentId.ToString());
@@ -163,8 +163,8 @@ namespace Common.Core.Users.Critics.Comments
 
             if (critic == null)
                 throw new SeriesCriticNotExistException(criticId.ToString(), entityId);
-            var find = Container.Resolve<ICommentRecursiveFinder>();
-            var commentParent = find.Find(critic, commentParentId);
+            var commentFinder = Container.Resolve<ICommentRecursiveFinder>();
+            var commentParent = commentFinder.Find(critic, commentParentId);
 
             if (commentParent == null)
                 throw new CommentSeriesCriticNotExistException(criticId.ToString(), entityId, commentParentId.ToString());
@@ -176,8 +176,8 @@ namespace Common.Core.Users.Critics.Comments
             var seriesCommentBuilder = Container.Resolve<IElementCommentBuilder>();
             var userProvider = Container.Resolve<IUserProvider>();
             seriesCommentBuilder.RemoveComment(commentParent, commentId);
-            var movieUpdater = Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString());
-            movieUpdater.Update(series);
+            var seriesUpdater = Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString());
+            seriesUpdater.Update(series);
             var commentator = userProvider.GetUserByIdentifier(comment.Commentator);
 
             if (commentator == null)
