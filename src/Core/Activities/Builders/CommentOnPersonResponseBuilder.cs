@@ -36,13 +36,13 @@ namespace Common.Core.Activities.Builders
             var comment = person.Comments.FirstOrDefault(a => a.Id == localActivity.CommentId);
             if (comment != null)
             {
-                var r =new CommentOnPersonResponse(ActivityResponseFactory.Create(localActivity));
-                r.Person = PersonDataReducer.GetPerson(person);
-                r.Summaries=Container.Resolve<IPersonSummariesBuilder>().Build(person);
-                r.Commentator = UserDataReducer.GetUser(commentator);
-                r.Comment = comment;
+                var response =new CommentOnPersonResponse(ActivityResponseFactory.Create(localActivity));
+                response.Person = PersonDataReducer.GetPerson(person);
+                response.Summaries=Container.Resolve<IPersonSummariesBuilder>().Build(person);
+                response.Commentator = UserDataReducer.GetUser(commentator);
+                response.Comment = comment;
               
-                return r;
+                return response;
 
             }
             Logger.Error(string.Format("activity with {0} related comment does longer exist", localActivity.CommentId));

@@ -25,9 +25,9 @@ namespace Common.Core.Activities.Builders
             {
                 throw new InvalidCastException("ActivityData");
             }
-            var userRankingLoader = GetUserPostLoader();
+            var userPostLoader = GetUserPostLoader();
             var userLoader = GetUserLoader();
-            var userPost = userRankingLoader.GetEntityItem(localActivity.UserPostId) as UserPost;
+            var userPost = userPostLoader.GetEntityItem(localActivity.UserPostId) as UserPost;
             if (userPost == null)
             {
                 throw new Exception($"UserRanking with {localActivity.UserPostId} does longer exist");

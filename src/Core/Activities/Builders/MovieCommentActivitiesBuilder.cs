@@ -24,11 +24,11 @@ namespace Common.Core.Activities.Builders
                 throw new ArgumentNullException(string.Format("user with id {0} does londer exist", userid));
 
             var types = ActivitiesTypesProvider.GetMovieDirectCommentTypes();
-            var activitieDatas =
+            var activities =
                 userData.Activities.Where(a => types.Contains(a.Type))
                     .Where(a => a is Datas.CollectionFactories.Activities.IExtrableMovie && ((Datas.CollectionFactories.Activities.IExtrableMovie) a).MovieId == movieId).Skip(start).Take(offset)
                     .ToList();
-            return GetLocalActivityDatas(activitieDatas);
+            return GetLocalActivityDatas(activities);
         }
 
         #endregion

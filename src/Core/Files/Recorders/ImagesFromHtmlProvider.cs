@@ -12,12 +12,12 @@ namespace Common.Core.Files.Recorders
         {
             var htmlDoc = new HtmlDocument();
             htmlDoc.LoadHtml(html);
-            var imgLink = htmlDoc.DocumentNode.SelectNodes("//img[@src]");
-            if (imgLink == null)
+            var imageNodes = htmlDoc.DocumentNode.SelectNodes("//img[@src]");
+            if (imageNodes == null)
             {
                 return new List<Photo>();
             }
-            return imgLink.Select(img => img.Attributes["src"].Value).Select(src => new {src, result = Utility.GetHeigthWidthImage(src)}).Select(a => new Photo {Height = a.result.Item1, Width = a.result.Item2, Image = a.src}).ToList();
+            return imageNodes.Select(img => img.Attributes["src"].Value).Select(src => new {src, result = Utility.GetHeigthWidthImage(src)}).Select(a => new Photo {Height = a.result.Item1, Width = a.result.Item2, Image = a.src}).ToList();
         }
     }
 }

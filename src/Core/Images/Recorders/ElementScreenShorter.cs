@@ -28,15 +28,15 @@ namespace Common.Core.Images.Recorders
             }
             try
             {
-                var cropped = Image.FromStream(new MemoryStream(((ITakesScreenshot)driver).GetScreenshot().AsByteArray)) as Bitmap;
-                if (cropped == null)
+                var screenshot = Image.FromStream(new MemoryStream(((ITakesScreenshot)driver).GetScreenshot().AsByteArray)) as Bitmap;
+                if (screenshot == null)
                 {
                     throw new NullReferenceException();
                 }
-                var image = cropped.Clone(new Rectangle(element.Location, element.Size), cropped.PixelFormat);
-                cropped.Dispose();
+                var cropped = screenshot.Clone(new Rectangle(element.Location, element.Size), screenshot.PixelFormat);
+                screenshot.Dispose();
                 var temporaryPath = Path.Combine(Path.GetTempPath(), $"{Guid.NewGuid()}.png");
-                image.Save(temporaryPath, ImageFormat.Png);
+                cropped.Save(temporaryPath, ImageFormat.Png);
                 recorder.SaveFileByFtp(File.ReadAllBytes(temporaryPath));
                 var path = recorder.GetPublicPathFile();
                 return path;

@@ -178,7 +178,7 @@ namespace Common.Core.Images.Recorders
 				if (episode == null)
 					throw new EpisodeNotExistException(seriesId, seasonId, episodeId);
 
-				var movieLiked = Container.Resolve<IEpisodeItemFinder>().Find(user, seriesId, seasonId, episodeId, categoryNoteId);
+				var episodeLike = Container.Resolve<IEpisodeItemFinder>().Find(user, seriesId, seasonId, episodeId, categoryNoteId);
 
 				var evaluatedItem = Container.Resolve<IEvaluatedItemFinder>().FindCategoryNote(episode.LocalCritics, categoryNoteId);
 
@@ -188,7 +188,7 @@ namespace Common.Core.Images.Recorders
 					photo = evaluatedItem.Photos?.FirstOrDefault(a => a.Image == imageUrl);
 
 				if (photo == null)
-					photo = movieLiked.Photos?.FirstOrDefault(a => a.Image == imageUrl);
+					photo = episodeLike.Photos?.FirstOrDefault(a => a.Image == imageUrl);
 
 				if (photo == null)
 				{
@@ -206,7 +206,7 @@ namespace Common.Core.Images.Recorders
 
 				recorder.DeleteFile(photo.Image);
 
-				movieLiked.Photos = movieLiked.Photos?.Where(a => a.Image != photo.Image).ToList();
+				episodeLike.Photos = episodeLike.Photos?.Where(a => a.Image != photo.Image).ToList();
 
 				Logger.Info("commit user data");
 				Container.Resolve<IUserUpdater>().UpdateUser(user);

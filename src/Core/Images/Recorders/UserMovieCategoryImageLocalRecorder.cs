@@ -11,7 +11,7 @@ namespace Common.Core.Images.Recorders
 
         private string _userId;
         private string _movieId;
-        private string _roleNoteId;
+        private string _categoryNoteId;
         private string _photoId;
 
         #endregion Private Fields
@@ -22,7 +22,7 @@ namespace Common.Core.Images.Recorders
         {
             _userId = userId;
             _movieId = movieId;
-            _roleNoteId = roleNoteId;
+            _categoryNoteId = roleNoteId;
             _photoId = photoId;
         }
 
@@ -43,17 +43,17 @@ namespace Common.Core.Images.Recorders
 
         public override string GetLocalPathFile()
         {
-            return string.Format("{0}\\Users\\{1}\\Movies\\{2}\\CategoryNotes\\{3}\\Images\\{4}{5}", ConfigurationManager.AppSettings["images-local-location"], _userId, _movieId, _roleNoteId, _photoId, GetExtension());
+            return string.Format("{0}\\Users\\{1}\\Movies\\{2}\\CategoryNotes\\{3}\\Images\\{4}{5}", ConfigurationManager.AppSettings["images-local-location"], _userId, _movieId, _categoryNoteId, _photoId, GetExtension());
         }
 
         public override string GetPublicPathFile()
         {
-            return string.Format("{0}/Users/{1}/Movies/{2}/CategoryNotes/{3}/Images/{4}{5}", ConfigurationManager.AppSettings["images-public-location"], _userId, _movieId, _roleNoteId, _photoId, GetExtension());
+            return string.Format("{0}/Users/{1}/Movies/{2}/CategoryNotes/{3}/Images/{4}{5}", ConfigurationManager.AppSettings["images-public-location"], _userId, _movieId, _categoryNoteId, _photoId, GetExtension());
         }
 
         public override string GetFtpDirectoryPath()
         {
-            return string.Format("{0}/Users/{1}/Movies/{2}/CategoryNotes/{3}/Images", ConfigurationManager.AppSettings["ftp-host"], _userId, _movieId, _roleNoteId);
+            return string.Format("{0}/Users/{1}/Movies/{2}/CategoryNotes/{3}/Images", ConfigurationManager.AppSettings["ftp-host"], _userId, _movieId, _categoryNoteId);
         }
 
         public override string GetFtpFilePath()

@@ -174,9 +174,9 @@ namespace Common.Core.Persons.Builders
         private void ClearFilmography(Person person)
         {
             var newFilmographyList = new List<FilmographyItem>();
-            person.Filmography.ForEach(level1 =>
+            person.Filmography.ForEach(filmographyItem =>
             {
-                var element = person.Filmography.Where(a => a.Type == level1.Type).MaxBy(a => a.Children.Count).First();
+                var element = person.Filmography.Where(a => a.Type == filmographyItem.Type).MaxBy(a => a.Children.Count).First();
                 if (newFilmographyList.All(a => a.Type != element.Type))
                 {
                     newFilmographyList.Add(element);

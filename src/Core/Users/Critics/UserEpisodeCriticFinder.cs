@@ -26,12 +26,12 @@ namespace Common.Core.Users.Critics
         {
             if (user==null) throw new ArgumentNullException("user");
 
-            var episode = user.Series?.Elements?.FirstOrDefault(a=>a.Series?.Id == filmId)?.
+            var episodeLiked = user.Series?.Elements?.FirstOrDefault(a=>a.Series?.Id == filmId)?.
                 SeasonLikeds?.FirstOrDefault(a=> a.Season?.Id == seasonId)?.
                 EpisodeLikeds?.FirstOrDefault(a => a.Episode?.Id == episodeId);
 
-            if (episode == null) return null;
-            return episode.Critics?.Find(a => a.Id == criticId);
+            if (episodeLiked == null) return null;
+            return episodeLiked.Critics?.Find(a => a.Id == criticId);
         }
 
         #endregion

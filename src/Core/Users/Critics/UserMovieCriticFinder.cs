@@ -19,10 +19,10 @@ namespace Common.Core.Users.Critics
         {
             if (user == null) throw new ArgumentNullException("user");
             
-            var movie = user.Movies?.Elements?.FirstOrDefault(a => a.Movie?.Id == filmId);
+            var movieLiked = user.Movies?.Elements?.FirstOrDefault(a => a.Movie?.Id == filmId);
 
-            if (movie == null) return null;
-            return movie.Critics?.Find(a => a.Id == criticId);
+            if (movieLiked == null) return null;
+            return movieLiked.Critics?.Find(a => a.Id == criticId);
         }
         #endregion
     }

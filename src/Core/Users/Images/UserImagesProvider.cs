@@ -33,11 +33,11 @@ namespace Common.Core.Users.Images
         {
             if (userId.IsNullOrEmpty()) throw new ArgumentNullException("userId");
 
-			var conversation = _container.Resolve<IUserProvider>().GetUserByIdentifier(userId);
-			if (conversation == null)
+			var user = _container.Resolve<IUserProvider>().GetUserByIdentifier(userId);
+			if (user == null)
 				throw new UserNotExistException(userId);
             List<Photo> photos = new List<Photo>() ;
-            conversation.Movies?.Elements?.ForEach(movie =>
+            user.Movies?.Elements?.ForEach(movie =>
                                                    {
                                                        movie.LocalCritics?.Elements?.ForEach(element =>
                                                                                              {
@@ -51,7 +51,7 @@ namespace Common.Core.Users.Images
                                                                                     photos.AddRange(role.Photos);
                                                                             });
                                                    });
-            conversation.Series?.Elements?.ForEach(series =>
+            user.Series?.Elements?.ForEach(series =>
                                                    {
                                                        series.SeasonLikeds?.ForEach(season =>
                                                                                     {
@@ -72,7 +72,7 @@ namespace Common.Core.Users.Images
                                                                                     });
                                                    });
 
-	        return photos.Union(conversation.Images ?? new List<PhotoWithPersons>())
+	        return photos.Union(user.Images ?? new List<PhotoWithPersons>())
 		        .OrderByDescending(a => a.Date)
 		        .Skip(start)
 		        .Take(offset)

@@ -30,9 +30,9 @@ namespace Common.Core.Users.ResponseAskAdvices
 			if (Utility.IsNullOrEmpty(movieId))
 				throw new ArgumentNullException(nameof(movieId));
 
-			var responserUser = _container.Resolve<IUserProvider>().GetUserByIdentifier(responderId);
+			var responderUser = _container.Resolve<IUserProvider>().GetUserByIdentifier(responderId);
 
-			if (responserUser == null)
+			if (responderUser == null)
 				throw new UserNotExistException(responderId);
 
 			var askerUser = _container.Resolve<IUserProvider>().GetUserByIdentifier(askerId);
@@ -46,22 +46,22 @@ namespace Common.Core.Users.ResponseAskAdvices
 				throw new MovieNotExistException(movieId);
 
 			_container.Resolve<IMoviesSharedBuilder>()
-				.RemoveMovieByUser(responserUser.Contacts.AskAdviceItems, askerId, movieId);
+				.RemoveMovieByUser(responderUser.Contacts.AskAdviceItems, askerId, movieId);
 
 			_container.Resolve<IMoviesSharedBuilder>()
 				.RemoveMovieByUser(askerUser.Contacts.AskAdviceItems, responderId, movieId);
 
 			_container.Resolve<IAskAdviceForMovieUserNotificationBuilder>()
-				.Remove(responserUser, askerId, movie.Id);
+				.Remove(responderUser, askerId, movie.Id);
 
 			_container.Resolve<IResponseForMovieAdviceAskingNotificationBuilder>()
 				.Build(askerUser, responderId, movie.Id, responseType);
 
 			_container.Resolve<IResponseForMovieAdviceAskingEmailSender>()
-				.Send(responserUser, askerUser.Email.Email, movie, responseType);
+				.Send(responderUser, askerUser.Email.Email, movie, responseType);
 
 			_container.Resolve<IUserUpdater>()
-				.UpdateUser(responserUser);
+				.UpdateUser(responderUser);
 
 			_container.Resolve<IUserUpdater>()
 				.UpdateUser(askerUser);

@@ -26,10 +26,10 @@ namespace Common.Core.Activities.Builders
                 throw new InvalidCastException("ActivityData");
             }
 
-            var userRankingLoader = this.GetUserPostLoader();
+            var userPostLoader = this.GetUserPostLoader();
             var userLoader = this.GetUserLoader();
 
-            var userPost = userRankingLoader.GetEntityItem(localActivity.UserPostId) as UserPost;
+            var userPost = userPostLoader.GetEntityItem(localActivity.UserPostId) as UserPost;
             if (userPost == null)
             {
                 throw new Exception($"UserPost with {localActivity.UserPostId} does longer exist");

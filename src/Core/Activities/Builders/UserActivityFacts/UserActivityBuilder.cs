@@ -32,14 +32,14 @@ namespace Common.Core.Activities.Builders
                 throw new UserNotExistException(userid);
             }
 
-            var matchActivites = user.Activities.SingleOrDefault(a => a.Id == activityId);
-            if (matchActivites == null)
+            var activity = user.Activities.SingleOrDefault(a => a.Id == activityId);
+            if (activity == null)
             {
                 throw new ActivityNotExistException(activityId.ToString(), userid);
             }
 
-            var localActvity = GetLocalActivityDatas(new List<ActivityData>() { matchActivites });
-            return localActvity.SingleOrDefault();
+            var activityResponses = GetLocalActivityDatas(new List<ActivityData>() { activity });
+            return activityResponses.SingleOrDefault();
         }
         #endregion
     }

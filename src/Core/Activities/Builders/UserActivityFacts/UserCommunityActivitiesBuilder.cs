@@ -50,8 +50,8 @@ namespace Common.Core.Activities.Builders
 
             var union = users.Union(subscribedUsers).Union(new List<UserConversations>() { user });
             var activities = union.SelectMany(a => a.Activities).OrderByDescending(a => a.Date).Skip(start).Take(offset).ToList();
-            var localActvities = GetLocalActivityDatas(activities);
-            return localActvities;
+            var activityResponses = GetLocalActivityDatas(activities);
+            return activityResponses;
         }
         #endregion
     }

@@ -210,17 +210,17 @@ namespace Common.Core.Users.Critics.Comments
                 throw new UserNotExistException(commentator);
             }
 
-            var combinedCommentFactory = Container.Resolve<ICommentFactory>();
-            var combinedComment = combinedCommentFactory.CreateComment(commentator, comment);
+            var commentFactory = Container.Resolve<ICommentFactory>();
+            var newComment = commentFactory.CreateComment(commentator, comment);
 
-            var combinedRecursiveCommentBuilder = Container.Resolve<IElementCommentBuilder>();
-            var recursiveComment = Container.Resolve<ICommentRecursiveFinder>().Find(critic, commentParentId);
-            if (recursiveComment == null)
+            var commentBuilder = Container.Resolve<IElementCommentBuilder>();
+            var parentComment = Container.Resolve<ICommentRecursiveFinder>().Find(critic, commentParentId);
+            if (parentComment == null)
             {
                 throw new CommentSeriesCriticNotExistException(criticId.ToString(), filmId, commentParentId.ToString());
             }
             
-            combinedRecursiveCommentBuilder.AddComment(recursiveComment, combinedComment);
+            commentBuilder.AddComment(parentComment, newComment);
 
             var seriesUpdater = Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString());
             seriesUpdater.Update(series);
@@ -237,12 +237,12 @@ namespace Common.Core.Users.Critics.Comments
             var criticLiked = criticLikedAdder.GetCritic(episodeLiked, criticId);
             
             var episodeCriticCommentBuilder = Container.Resolve<IElementCommentBuilder>();
-            episodeCriticCommentBuilder.AddComment(criticLiked, combinedComment);
+            episodeCriticCommentBuilder.AddComment(criticLiked, newComment);
 
             var userUpdater = Container.Resolve<IUserUpdater>();
             userUpdater.UpdateUser(user);
 
-            return combinedComment;
+            return newComment;
         }
 
         public void RemoveCommentFromComment(Guid commentId, Guid commentParentId, string entityId, string seasonId, string episodeId, Guid criticId)
@@ -369,8 +369,8 @@ namespace Common.Core.Users.Critics.Comments
                 throw new CommentSeriesNotExistException(filmId, commentId.ToString());
             }
 
-            var updater = Container.Resolve<IElementLikeBuilder>();
-            updater.BuildLike(criticComment, liker, tolike);
+            var likeBuilder = Container.Resolve<IElementLikeBuilder>();
+            likeBuilder.BuildLike(criticComment, liker, tolike);
 
             var seriesUpdater = Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString());
             seriesUpdater.Update(series);
@@ -387,7 +387,7 @@ namespace Common.Core.Users.Critics.Comments
             var criticLiked = criticLikedAdder.GetCritic(episodeLiked, criticId);
             var criticCommentLiked = commentLikedAdder.GetComment(criticLiked, criticComment);
             
-            updater.BuildLike(criticCommentLiked, liker, tolike);
+            likeBuilder.BuildLike(criticCommentLiked, liker, tolike);
 
             var userUpdater = Container.Resolve<IUserUpdater>();
             userUpdater.UpdateUser(user);

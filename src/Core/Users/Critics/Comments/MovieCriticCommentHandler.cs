@@ -57,8 +57,8 @@ namespace Common.Core.Users.Critics.Comments
             Container.Resolve<IUserUpdater>().UpdateUser(commentator);
             Container.Resolve<IElementCommentBuilder>().AddComment(critic, lComment);
             Container.Resolve<IMovieUpdater>(EntityUpdaterType.Normal.ToString()).Update(movie);
-            var userp = GetUserParameter(commentator);
-            UnityContainerCommon.GetContainer().Resolve<ICommentOnCriticFilmActivityUpdater>(userp).Add(criticId, filmId, ownerCritic, lComment.Id, lComment.Commentator, CommentOnCriticFilmType.Movie);
+            var userParameter = GetUserParameter(commentator);
+            UnityContainerCommon.GetContainer().Resolve<ICommentOnCriticFilmActivityUpdater>(userParameter).Add(criticId, filmId, ownerCritic, lComment.Id, lComment.Commentator, CommentOnCriticFilmType.Movie);
             return lComment;
         }
 
@@ -78,17 +78,17 @@ namespace Common.Core.Users.Critics.Comments
             if (lComment == null) return;
             Container.Resolve<IElementCommentBuilder>().RemoveComment(critic, id);
             Container.Resolve<IMovieUpdater>(EntityUpdaterType.Normal.ToString()).Update(movie);
-            var critcUser = Container.Resolve<IUserProvider>().GetUserByIdentifier(lComment.Commentator);
-            var criticFilm = critcUser?.Movies.Elements.FirstOrDefault(a => a.GetLink() == movie.GetLink());
-            var ecritic = criticFilm?.Critics?.FirstOrDefault(a => a.Id == criticId);
-            if (ecritic != null)
+            var commentatorUser = Container.Resolve<IUserProvider>().GetUserByIdentifier(lComment.Commentator);
+            var criticFilm = commentatorUser?.Movies.Elements.FirstOrDefault(a => a.GetLink() == movie.GetLink());
+            var commentatorCritic = criticFilm?.Critics?.FirstOrDefault(a => a.Id == criticId);
+            if (commentatorCritic != null)
             {
-                Container.Resolve<IElementCommentBuilder>().RemoveComment(ecritic, id);
-                Container.Resolve<IUserUpdater>().UpdateUser(critcUser);
+                Container.Resolve<IElementCommentBuilder>().RemoveComment(commentatorCritic, id);
+                Container.Resolve<IUserUpdater>().UpdateUser(commentatorUser);
             }
-            if (critcUser == null) return;
-            var userp = GetUserParameter(critcUser);
-            UnityContainerCommon.GetContainer().Resolve<ICommentOnCriticFilmActivityUpdater>(userp).Remove(id);
+            if (commentatorUser == null) return;
+            var userParameter = GetUserParameter(commentatorUser);
+            UnityContainerCommon.GetContainer().Resolve<ICommentOnCriticFilmActivityUpdater>(userParameter).Remove(id);
         }
 
         public LocalComment AddCommentToComment(string filmId, Guid criticId, Guid commentParentId, string commentator, string comment)
@@ -114,12 +114,12 @@ namespace Common.Core.Users.Critics.Comments
             }
             var lComment = Container.Resolve<ICommentFactory>().CreateComment(commentator, comment);
             var builder = Container.Resolve<IElementCommentBuilder>();
-            var commentFind = Container.Resolve<ICommentRecursiveFinder>().Find(eCritic, commentParentId);
-            if (commentFind == null)
+            var parentComment = Container.Resolve<ICommentRecursiveFinder>().Find(eCritic, commentParentId);
+            if (parentComment == null)
             {
                 throw new CommentMovieCriticNotExistException(criticId.ToString(), filmId, commentParentId.ToString());
             }
-            builder.AddComment(commentFind, lComment);
+            builder.AddComment(parentComment, lComment);
             Container.Resolve<IMovieUpdater>(EntityUpdaterType.Normal.ToString()).Update(movie);
             var movieLike = Container.Resolve<IMovieLikedAdderProvider>(GetUserParameter(user)).GetMovie(movie);
             var criticLike = Container.Resolve<ICriticAdderProvider>().GetCritic(movieLike, criticId);
@@ -140,19 +140,19 @@ namespace Common.Core.Users.Critics.Comments
             {
                 throw new MovieCriticNotExistException(criticId.ToString(), entityId);
             }
-            var commentFind = Container.Resolve<ICommentRecursiveFinder>().Find(eCritic, commentParentId);
-            if (commentFind == null)
+            var parentComment = Container.Resolve<ICommentRecursiveFinder>().Find(eCritic, commentParentId);
+            if (parentComment == null)
             {
                 throw new CommentMovieCriticNotExistException(criticId.ToString(), entityId, commentParentId.ToString());
             }
-            var lComment = commentFind.Comments.FirstOrDefault(a => a.Id == commentId);
+            var lComment = parentComment.Comments.FirstOrDefault(a => a.Id == commentId);
             if (lComment == null)
             {
                 throw new Exception($"comment with {commentParentId} does longer contain comment with {commentId}");
             }
             var builder = Container.Resolve<IElementCommentBuilder>();
             var userProvider = Container.Resolve<IUserProvider>();
-            builder.RemoveComment(commentFind, commentId);
+            builder.RemoveComment(parentComment, commentId);
             Container.Resolve<IMovieUpdater>(EntityUpdaterType.Normal.ToString()).Update(movie);
             var user = userProvider.GetUserByIdentifier(lComment.Commentator);
             if (user == null)
@@ -196,8 +196,8 @@ namespace Common.Core.Users.Critics.Comments
             Container.Resolve<IMovieUpdater>(EntityUpdaterType.Normal.ToString()).Update(movie);
             var movieLike = Container.Resolve<IMovieLikedAdderProvider>(GetUserParameter(user)).GetMovie(movie);
             var criticLike = Container.Resolve<ICriticAdderProvider>().GetCritic(movieLike, criticId);
-            var test = Container.Resolve<IItemLikedCommentAdderProvider>().GetComment(criticLike, comment);
-            builder.BuildLike(test, liker, tolike);
+            var likedComment = Container.Resolve<IItemLikedCommentAdderProvider>().GetComment(criticLike, comment);
+            builder.BuildLike(likedComment, liker, tolike);
             Container.Resolve<IUserUpdater>().UpdateUser(user);
         }
     }

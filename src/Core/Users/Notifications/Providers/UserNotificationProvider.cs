@@ -30,11 +30,11 @@ namespace Common.Core.Users.Notifications.Providers
         {
             if (userid.IsNullOrEmpty()) throw new ArgumentNullException("userid");
 
-			var conversation = _container.Resolve<IUserProvider>().GetUserByIdentifier(userid);
-			if (conversation == null)
+			var user = _container.Resolve<IUserProvider>().GetUserByIdentifier(userid);
+			if (user == null)
 				throw new UserNotExistException(userid);
 
-            return conversation.Notifications.Count(a => !a.View);
+            return user.Notifications.Count(a => !a.View);
         }
 
         #endregion

@@ -36,16 +36,16 @@ namespace Common.Core.Users.Notifications.ResponseBuilders
 			var moviesLoader = enititiesBulkLoaderProvider.GetMovieLoader();
 			var usersLoader = enititiesBulkLoaderProvider.GetUserLoader();
 
-			var enitityMovie = moviesLoader.GetEntityItem(adviseMovieToUserNotificationData.MovieId);
+			var entityMovie = moviesLoader.GetEntityItem(adviseMovieToUserNotificationData.MovieId);
 
-			var movie = enitityMovie as Cinema;
+			var movie = entityMovie as Cinema;
 
 			if(movie == null)
 				throw new MovieNotExistException(adviseMovieToUserNotificationData.MovieId);
 
-			var enititySender = usersLoader.GetEntityItem(adviseMovieToUserNotificationData.UserSender);
+			var entitySender = usersLoader.GetEntityItem(adviseMovieToUserNotificationData.UserSender);
 
-			var userSender = enititySender as UserConversations;
+			var userSender = entitySender as UserConversations;
 
 			if(userSender == null)
 				throw new UserNotExistException(adviseMovieToUserNotificationData.UserSender);
@@ -53,14 +53,14 @@ namespace Common.Core.Users.Notifications.ResponseBuilders
 			// Step 1: Create notification adapter
 			var adapter = _container.Resolve<INotificationResponseFactory>().Create(adviseMovieToUserNotificationData);
 
-			var aviseMovieToUserNotificationData = new AdviseMovieToUserNotificationResponse(adapter)
+			var response = new AdviseMovieToUserNotificationResponse(adapter)
             {
 				UserSender = _container.Resolve<IUserDataReducer>().GetUser(userSender),
 				Movie = _container.Resolve<IMovieDataReducer>(MovieDataReducerType.Basic.ToString()).GetMovie(movie)
 			};
 
 			// Step 2: finish
-			return aviseMovieToUserNotificationData;
+			return response;
 		}
 	}
 }

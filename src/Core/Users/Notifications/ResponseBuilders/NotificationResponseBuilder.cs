@@ -64,9 +64,9 @@ namespace Common.Core.Users.Notifications.ResponseBuilders
 			if(notification == null)
 				throw new ArgumentNullException(nameof(notification));
 
-			var AdviceForMovieUserNotification = notification as AskAdviceForMovieUserNotificationData;
+			var askAdviceForMovieUserNotificationData = notification as AskAdviceForMovieUserNotificationData;
 
-			if(AdviceForMovieUserNotification == null)
+			if(askAdviceForMovieUserNotificationData == null)
 				throw new InvalidCastException(nameof(notification));
 
 			var enititiesBulkLoaderProvider = _container.Resolve<IEnititiesBulkLoaderProvider>();
@@ -76,31 +76,31 @@ namespace Common.Core.Users.Notifications.ResponseBuilders
 			var moviesLoader = enititiesBulkLoaderProvider.GetMovieLoader();
 			var usersLoader = enititiesBulkLoaderProvider.GetUserLoader();
 
-			var enitityMovie = moviesLoader.GetEntityItem(AdviceForMovieUserNotification.MovieId);
+			var entityMovie = moviesLoader.GetEntityItem(askAdviceForMovieUserNotificationData.MovieId);
 
-			var movie = enitityMovie as Cinema;
+			var movie = entityMovie as Cinema;
 
 			if(movie == null)
-				throw new MovieNotExistException(AdviceForMovieUserNotification.MovieId);
+				throw new MovieNotExistException(askAdviceForMovieUserNotificationData.MovieId);
 
-			var enititySender = usersLoader.GetEntityItem(AdviceForMovieUserNotification.UserSender);
+			var entitySender = usersLoader.GetEntityItem(askAdviceForMovieUserNotificationData.UserSender);
 
-			var userSender = enititySender as UserConversations;
+			var userSender = entitySender as UserConversations;
 
 			if(userSender == null)
-				throw new UserNotExistException(AdviceForMovieUserNotification.UserSender);
+				throw new UserNotExistException(askAdviceForMovieUserNotificationData.UserSender);
 
 			// Step 1: Create notification adapter
-			var adapter = _container.Resolve<INotificationResponseFactory>().Create(AdviceForMovieUserNotification);
+			var adapter = _container.Resolve<INotificationResponseFactory>().Create(askAdviceForMovieUserNotificationData);
 
-			var adviceForMovieUserNotification = new AskAdviceForMovieUserNotificationResponse(adapter)
+			var response = new AskAdviceForMovieUserNotificationResponse(adapter)
              {
 				UserSender = _container.Resolve<IUserDataReducer>().GetUser(userSender),
 				Movie = _container.Resolve<IMovieDataReducer>(MovieDataReducerType.Basic.ToString()).GetMovie(movie)
 			};
 
 			// Step 2: finish
-			return adviceForMovieUserNotification;
+			return response;
 		}
 	}
 }

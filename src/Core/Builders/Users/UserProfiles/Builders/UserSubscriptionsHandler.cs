@@ -96,9 +96,9 @@ namespace Common.Core.Users.UserProfiles.Builders
                 throw new UserNotExistException(visitedUserId);
             }
 
-            var subscripionUsersIds = visitedUser.Subscribtions?.Users?.Subscriptions?.Skip(start).Take(offset).ToList();
+            var subscriptionUserIds = visitedUser.Subscribtions?.Users?.Subscriptions?.Skip(start).Take(offset).ToList();
 
-            var subscriptionUsers = _container.Resolve<IUserProvider>().GetUsers(subscripionUsersIds).ToList()
+            var subscriptionUsers = _container.Resolve<IUserProvider>().GetUsers(subscriptionUserIds).ToList()
                     .Select(a=>Common.Bootstraps.AutomapBootstrap.GetMapper().Map<UserProfile>(a)).ToList();
 
             CompleteSubscription(subscriptionUsers, authUserId);
@@ -127,14 +127,14 @@ namespace Common.Core.Users.UserProfiles.Builders
             {
                 throw new UserNotExistException(visitedUserId);
             }
-            var subscripiersUserIds = visitedUser.Subscribtions?.Users?.Subscribers?.Skip(start).Take(offset).ToList();
+            var subscriberUserIds = visitedUser.Subscribtions?.Users?.Subscribers?.Skip(start).Take(offset).ToList();
 
-            var subscripersUsers = _container.Resolve<IUserProvider>().GetUsers(subscripiersUserIds).ToList()
+            var subscriberUsers = _container.Resolve<IUserProvider>().GetUsers(subscriberUserIds).ToList()
                     .Select(a=>Common.Bootstraps.AutomapBootstrap.GetMapper().Map<UserProfile>(a)).ToList();
 
-            CompleteSubscription(subscripersUsers, authUserId);
+            CompleteSubscription(subscriberUsers, authUserId);
 
-            return subscripersUsers;
+            return subscriberUsers;
         }
 
         /// <summary>

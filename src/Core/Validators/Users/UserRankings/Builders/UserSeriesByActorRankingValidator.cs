@@ -30,11 +30,11 @@ namespace Common.Core.Users.UserRankings.Builders
             
             if(!isValid) { return false; }
 
-            var item = (UserSeriesByActorRanking)userRanking;
+            var ranking = (UserSeriesByActorRanking)userRanking;
 
-            var series = Container.Resolve<ISeriesProvider>().GetSeriesListByIds(item.Items.Select(a => a.SeriesId));
+            var series = Container.Resolve<ISeriesProvider>().GetSeriesListByIds(ranking.Items.Select(a => a.SeriesId));
 
-            item.Items.ForEach(a =>
+            ranking.Items.ForEach(a =>
             {
                 isValid &= series.Any(b => b.Id == a.SeriesId);
                 var s = series.FirstOrDefault(b => b.Id == a.SeriesId);
@@ -53,12 +53,12 @@ namespace Common.Core.Users.UserRankings.Builders
             });
 
 
-            if(item.Actor == null) { return false; }
+            if(ranking.Actor == null) { return false; }
 
-            var person = Container.Resolve<IPersonsProvider>().GetPersonById(item.Actor.Id);
+            var person = Container.Resolve<IPersonsProvider>().GetPersonById(ranking.Actor.Id);
             if(person != null)
             {
-                item.Actor = new ActorBase()
+                ranking.Actor = new ActorBase()
                 {
                     Id = person.Id,
                     FullName = person.FullName,
@@ -69,7 +69,7 @@ namespace Common.Core.Users.UserRankings.Builders
 
             if(!isValid)
             {
-                Message += string.Format("{0} isn't person; ", item.Actor.Id);
+                Message += string.Format("{0} isn't person; ", ranking.Actor.Id);
             }
 
             return isValid;

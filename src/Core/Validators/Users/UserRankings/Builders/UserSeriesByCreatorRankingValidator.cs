@@ -30,10 +30,10 @@ namespace Common.Core.Users.UserRankings.Builders
             
             if(!isValid) { return false; }
 
-            var item = (UserSeriesByCreatorRanking)userRanking;
+            var ranking = (UserSeriesByCreatorRanking)userRanking;
 
-            var series = Container.Resolve<ISeriesProvider>().GetSeriesListByIds(item.Items.Select(a => a.SeriesId));
-            item.Items.ForEach(a =>
+            var series = Container.Resolve<ISeriesProvider>().GetSeriesListByIds(ranking.Items.Select(a => a.SeriesId));
+            ranking.Items.ForEach(a =>
             {
                 isValid &= series.Any(b => b.Id == a.SeriesId);
                 var s = series.FirstOrDefault(b => b.Id == a.SeriesId);
@@ -51,12 +51,12 @@ namespace Common.Core.Users.UserRankings.Builders
                 }
             });
 
-            if(item.Creator == null) { return false; }
+            if(ranking.Creator == null) { return false; }
 
-            var creator = Container.Resolve<IPersonsProvider>().GetPersonById(item.Creator.Id);
+            var creator = Container.Resolve<IPersonsProvider>().GetPersonById(ranking.Creator.Id);
             if(creator != null)
             {
-                item.Creator = new Creator()
+                ranking.Creator = new Creator()
                 {
                     Id = creator.Id,
                     FullName = creator.FullName,
@@ -67,7 +67,7 @@ namespace Common.Core.Users.UserRankings.Builders
 
             if(!isValid)
             {
-                Message += string.Format("{0} isn't person; ", item.Creator.Id);
+                Message += string.Format("{0} isn't person; ", ranking.Creator.Id);
             }
 
             return isValid;

@@ -34,10 +34,10 @@ namespace Common.Core.Users.UserRankings.Builders
                 return false;
             }
 
-            var item = (UserSeriesByTagRanking)userRanking;
-            var series = Container.Resolve<ISeriesProvider>().GetSeriesListByIds(item.Items.Select(a => a.SeriesId));
+            var ranking = (UserSeriesByTagRanking)userRanking;
+            var series = Container.Resolve<ISeriesProvider>().GetSeriesListByIds(ranking.Items.Select(a => a.SeriesId));
             
-            item.Items.ForEach(a =>
+            ranking.Items.ForEach(a =>
             {   
                 isValid &= series.Any(b => b.Id == a.SeriesId);
 
@@ -47,7 +47,7 @@ namespace Common.Core.Users.UserRankings.Builders
                 }
             });
 
-            isValid &= !Utility.IsNullOrEmpty(item.Tag);
+            isValid &= !Utility.IsNullOrEmpty(ranking.Tag);
 
             if (!isValid)
             {

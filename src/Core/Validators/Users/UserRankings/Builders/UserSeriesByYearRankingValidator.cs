@@ -27,11 +27,11 @@ namespace Common.Core.Users.UserRankings.Builders
             
             if(!isValid) { return false; }
 
-            var item = (UserSeriesByYearRanking)userRanking;
+            var ranking = (UserSeriesByYearRanking)userRanking;
 
-            var series = Container.Resolve<ISeriesProvider>().GetSeriesListByIds(item.Items.Select(a => a.SeriesId));
+            var series = Container.Resolve<ISeriesProvider>().GetSeriesListByIds(ranking.Items.Select(a => a.SeriesId));
 
-            item.Items.ForEach(a =>
+            ranking.Items.ForEach(a =>
             {
                 isValid &= series.Any(b => b.Id == a.SeriesId);
                 var s = series.FirstOrDefault(b => b.Id == a.SeriesId);
@@ -49,7 +49,7 @@ namespace Common.Core.Users.UserRankings.Builders
                 }
             });
 
-            isValid &= item.Year > 1900;
+            isValid &= ranking.Year > 1900;
 
             if(!isValid)
             {

@@ -32,11 +32,11 @@ namespace Common.Core.Users.UserRankings.Builders
                 return false;
             }
 
-            var item = (UserSeriesRanking)userRanking;
+            var ranking = (UserSeriesRanking)userRanking;
 
-            var series = Container.Resolve<ISeriesProvider> ().GetSeriesListByIds (item.Items.Select (a => a.SeriesId));
+            var series = Container.Resolve<ISeriesProvider> ().GetSeriesListByIds (ranking.Items.Select (a => a.SeriesId));
             
-            item.Items.ForEach (a =>
+            ranking.Items.ForEach (a =>
             {
                 isValid &= series.Any (b => b.Id == a.SeriesId);
                 var s = series.FirstOrDefault (b => b.Id == a.SeriesId);
