@@ -30,9 +30,9 @@ namespace Common.Datas
                 // Find in text persons links
                 var personInTextFinder = UnityContainerCommon.GetContainer().Resolve<IPersonInTextFinder>();
                 var personIdsFromProvider = personInTextFinder.FindPersonsInText(_text);
-                var personpProvider = UnityContainerCommon.GetContainer().Resolve<IPersonsProvider>();
+                var personsProvider = UnityContainerCommon.GetContainer().Resolve<IPersonsProvider>();
 
-                Persons.AddRange(personpProvider.GetPersonsByIds(personIdsFromProvider).Select(a => new PersonBase()
+                Persons.AddRange(personsProvider.GetPersonsByIds(personIdsFromProvider).Select(a => new PersonBase()
                 {
                     Id = a.Id,
                     FullName = a.FullName,

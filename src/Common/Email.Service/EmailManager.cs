@@ -26,23 +26,23 @@ namespace Common.Email.Service
 
         public async void SendEmail(string destination, string subject, string body)
         {
-            var welcomeMessage = new IdentityMessage()
+            var message = new IdentityMessage()
             {
                 Destination = destination,
                 Subject = subject,
                 Body = body
             };
-            await _emailService.SendAsync(welcomeMessage);
+            await _emailService.SendAsync(message);
         }
         public async void SendException(string email, string exception)
         {
-            var welcomeMessage = new IdentityMessage()
+            var message = new IdentityMessage()
             {
                 Destination = email,
                 Subject = "Exception",
                 Body = exception
             };
-            await _emailService.SendAsync(welcomeMessage);
+            await _emailService.SendAsync(message);
         }
 
 
@@ -175,20 +175,20 @@ namespace Common.Email.Service
 
         public async void SendInviteEmailMessage(UserConversations user, string email)
         {
-            var welcomeMessage = new IdentityMessage
+            var message = new IdentityMessage
             {
                 Destination = email
             };
             var name = Utility.GetUserNameOfEmail(email);
-            welcomeMessage.Subject = $"{name}: {user.GetName()} vous invite à rejoindre Evrifen\u200F";
+            message.Subject = $"{name}: {user.GetName()} vous invite à rejoindre Evrifen\u200F";
             using (WebClient client = new WebClient())
             {
-                welcomeMessage.Body = client.DownloadString($"{ConfigurationManager.AppSettings["email-templates-location"]}/invitation.html");
-                welcomeMessage.Body = welcomeMessage.Body.Replace("{invite_username}", WebUtility.HtmlEncode(user.GetName()));
-                welcomeMessage.Body = welcomeMessage.Body.Replace("{invite_useremail}", WebUtility.HtmlEncode(user.GetName()));
-                welcomeMessage.Body = welcomeMessage.Body.Replace("{username}", WebUtility.HtmlEncode(name));
+                message.Body = client.DownloadString($"{ConfigurationManager.AppSettings["email-templates-location"]}/invitation.html");
+                message.Body = message.Body.Replace("{invite_username}", WebUtility.HtmlEncode(user.GetName()));
+                message.Body = message.Body.Replace("{invite_useremail}", WebUtility.HtmlEncode(user.GetName()));
+                message.Body = message.Body.Replace("{username}", WebUtility.HtmlEncode(name));
             }
-            await _emailService.SendAsync(welcomeMessage);
+            await _emailService.SendAsync(message);
         }
     }
 

@@ -25,15 +25,15 @@ namespace Common.Updaters.Users
             if (Utility.IsNullOrEmpty(userPost.Id))
                 throw new Exception("Cannot save post with empty's id");
 
-            var dbUserRanking = _container.Resolve<IUserPostsProvider>()
+            var dbUserPost = _container.Resolve<IUserPostsProvider>()
                 .GetUserPost(userPost.Id);
 
-            if (dbUserRanking != null)
+            if (dbUserPost != null)
             {
-                if (dbUserRanking.UserId != userPost.UserId)
+                if (dbUserPost.UserId != userPost.UserId)
                     throw new Exception(string.Format(
                         "userid must not be changed. last userid {0} and new userid {1}",
-                        dbUserRanking.UserId, userPost.UserId));
+                        dbUserPost.UserId, userPost.UserId));
                 MongoContext.Instance.UserPosts.Update(userPost);
             }
             else

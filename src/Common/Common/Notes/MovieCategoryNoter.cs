@@ -139,18 +139,18 @@ namespace Common.Notes
             if (movie == null)
                 throw new MovieNotExistException(entityId);
 
-            var critics = Container.Resolve<IEvaluatedItemFinder>()
+            var categoryNote = Container.Resolve<IEvaluatedItemFinder>()
                 .GetResponse(movie.LocalCritics, elementId);
-            if (critics == null)
+            if (categoryNote == null)
                 throw new Exception($"element category note {elementId} for movie does longer exist");
-            elementLikeBuilder.BuildLike(critics, liker, toLike);
+            elementLikeBuilder.BuildLike(categoryNote, liker, toLike);
             Container.Resolve<IMovieUpdater>(EntityUpdaterType.Normal.ToString())
                 .Update(movie);
 
             var movieLiked = Container.Resolve<IMovieLikedAdderProvider>(GetUserParameter(user))
                 .GetMovie(movie);
             var userNote = Container.Resolve<IFilmCategoryNoteAdderProvider>()
-                .GetItem(movieLiked, critics.Id.Value, critics.Type);
+                .GetItem(movieLiked, categoryNote.Id.Value, categoryNote.Type);
             if (userNote == null)
                 throw new Exception($"roleLiked {elementId} for movie {entityId}  does longer exist");
             elementLikeBuilder.BuildLike(userNote, liker, toLike);
@@ -158,7 +158,7 @@ namespace Common.Notes
                 .UpdateUser(user);
             if (toLike)
                 Container.Resolve<ILikeOnCategoryNoteActivityUpdater>(GetUserParameter(user))
-                    .Add(movie.Id, elementId, liker, critics.Noter);
+                    .Add(movie.Id, elementId, liker, categoryNote.Noter);
             else
                 Container.Resolve<ILikeOnCategoryNoteActivityUpdater>(GetUserParameter(user))
                     .Remove(elementId, liker, ElementNoterType.Category);
@@ -179,22 +179,22 @@ namespace Common.Notes
             if (movie == null)
                 throw new MovieNotExistException(entityId);
 
-            var critics = Container.Resolve<IEvaluatedItemFinder>()
+            var categoryNote = Container.Resolve<IEvaluatedItemFinder>()
                 .FindCategoryNote(movie.LocalCritics, elementId);
-            if (critics == null)
+            if (categoryNote == null)
                 throw new Exception($"element category note {elementId} for movie does longer exist");
             var movieComment = Container.Resolve<ICommentFactory>()
                 .CreateComment(commentator, comment);
-            elementCommentBuilder.AddComment(critics, movieComment);
+            elementCommentBuilder.AddComment(categoryNote, movieComment);
             Container.Resolve<IMovieUpdater>(EntityUpdaterType.Normal.ToString())
                 .Update(movie);
 
             var movieLiked = Container.Resolve<IMovieLikedAdderProvider>(GetUserParameter(user))
                 .GetMovie(movie);
-            var roleCritic = Container.Resolve<IEvaluatedItemFinder>()
+            var categoryNoteResponse = Container.Resolve<IEvaluatedItemFinder>()
                 .GetResponse(movie.LocalCritics, elementId);
             var criticOwner = Container.Resolve<IFilmCategoryNoteAdderProvider>()
-                .GetItem(movieLiked, critics.Id.Value, roleCritic.Type);
+                .GetItem(movieLiked, categoryNote.Id.Value, categoryNoteResponse.Type);
             if (criticOwner == null)
                 throw new Exception($"categoryNote {elementId} for movie {entityId}  does longer exist");
             elementCommentBuilder.AddComment(criticOwner, movieComment);
@@ -202,7 +202,7 @@ namespace Common.Notes
                 .UpdateUser(user);
             UnityContainerCommon.GetContainer()
                 .Resolve<ICommentOnCategoryNoteUpdater>(GetUserParameter(user))
-                .Add(movieComment.Id, movie.Id, criticOwner.Id.Value, movieComment.Commentator, critics.Noter);
+                .Add(movieComment.Id, movie.Id, criticOwner.Id.Value, movieComment.Commentator, categoryNote.Noter);
             return movieComment;
         }
 
@@ -213,17 +213,17 @@ namespace Common.Notes
             if (movie == null)
                 throw new MovieNotExistException(entityId);
 
-            var movieCommentNote = Container.Resolve<IEvaluatedItemFinder>()
+            var categoryNote = Container.Resolve<IEvaluatedItemFinder>()
                 .FindCategoryNote(movie.LocalCritics, elementId);
-            if (movieCommentNote == null)
+            if (categoryNote == null)
                 throw new Exception($"element category note {elementId} for movie does longer exist");
 
 
-            var movieComment = movieCommentNote.Comments?.FirstOrDefault(a => a.Id == commentId);
+            var movieComment = categoryNote.Comments?.FirstOrDefault(a => a.Id == commentId);
             if (movieComment == null)
                 return;
             var elementCommentBuilder = Container.Resolve<IElementCommentBuilder>();
-            elementCommentBuilder.RemoveComment(movieCommentNote, movieComment.Id);
+            elementCommentBuilder.RemoveComment(categoryNote, movieComment.Id);
 
             Container.Resolve<IMovieUpdater>(EntityUpdaterType.Normal.ToString())
                 .Update(movie);
@@ -234,17 +234,17 @@ namespace Common.Notes
             if (movieLike != null)
             {
                 var userNote =
-                    movieLike.LocalCritics?.Elements?.FirstOrDefault(a => a.Id == movieCommentNote.Id);
+                    movieLike.LocalCritics?.Elements?.FirstOrDefault(a => a.Id == categoryNote.Id);
                 if (userNote != null)
                     elementCommentBuilder.RemoveComment(userNote, movieComment.Id);
                 Container.Resolve<IUserUpdater>()
                     .UpdateUser(user);
             }
 
-            var oNote = Container.Resolve<IUserProvider>()
+            var commentator = Container.Resolve<IUserProvider>()
                 .GetUserByIdentifier(movieComment.Commentator);
             UnityContainerCommon.GetContainer()
-                .Resolve<ICommentOnCategoryNoteUpdater>(GetUserParameter(oNote))
+                .Resolve<ICommentOnCategoryNoteUpdater>(GetUserParameter(commentator))
                 .Remove(commentId);
         }
 
@@ -277,10 +277,10 @@ namespace Common.Notes
 
             var movieLiked = Container.Resolve<IMovieLikedAdderProvider>(GetUserParameter(user))
                 .GetMovie(movie);
-            var roleCritic = Container.Resolve<IEvaluatedItemFinder>()
+            var categoryNoteResponse = Container.Resolve<IEvaluatedItemFinder>()
                 .GetResponse(movie.LocalCritics, elementId);
             var criticOwner = Container.Resolve<IFilmCategoryNoteAdderProvider>()
-                .GetItem(movieLiked, filmCategoryNote.Id.Value, roleCritic.Type);
+                .GetItem(movieLiked, filmCategoryNote.Id.Value, categoryNoteResponse.Type);
             var userComment = Container.Resolve<ICommentAdderProvider>()
                 .GetComment(criticOwner, comment);
             elementLikeBuilder.BuildLike(userComment, liker, tolike);
@@ -297,9 +297,9 @@ namespace Common.Notes
                 .GetMovieById(entityId);
             if (movie == null)
                 throw new MovieNotExistException(entityId);
-            var critics = Container.Resolve<IEvaluatedItemFinder>()
+            var categoryNote = Container.Resolve<IEvaluatedItemFinder>()
                 .FindCategoryNote(movie.LocalCritics, elementId);
-            if (critics == null)
+            if (categoryNote == null)
                 throw new Exception($"element category note {elementId} for movie does longer exist");
 
             var user = Container.Resolve<IUserProvider>()
@@ -311,7 +311,7 @@ namespace Common.Notes
                 .CreateComment(commentator, comment);
             var elementCommentBuilder = Container.Resolve<IElementCommentBuilder>();
             var givenComment = Container.Resolve<ICommentRecursiveFinder>()
-                .Find(critics, commentId);
+                .Find(categoryNote, commentId);
             if (givenComment == null)
                 throw new CommentMovieRoleNoteCriticNotExistException(elementId.ToString(), entityId,
                     commentId.ToString());
@@ -321,10 +321,10 @@ namespace Common.Notes
 
             var movieLiked = Container.Resolve<IMovieLikedAdderProvider>(GetUserParameter(user))
                 .GetMovie(movie);
-            var roleCritic = Container.Resolve<IEvaluatedItemFinder>()
+            var categoryNoteResponse = Container.Resolve<IEvaluatedItemFinder>()
                 .GetResponse(movie.LocalCritics, elementId);
             var criticOwner = Container.Resolve<IFilmCategoryNoteAdderProvider>()
-                .GetItem(movieLiked, critics.Id.Value, roleCritic.Type);
+                .GetItem(movieLiked, categoryNote.Id.Value, categoryNoteResponse.Type);
             Container.Resolve<IElementCommentBuilder>()
                 .AddComment(criticOwner, movieComment);
             Container.Resolve<IUserUpdater>()
@@ -340,13 +340,13 @@ namespace Common.Notes
             if (movie == null)
                 throw new MovieNotExistException(entityId);
 
-            var movieCommentNote = Container.Resolve<IEvaluatedItemFinder>()
+            var categoryNote = Container.Resolve<IEvaluatedItemFinder>()
                 .FindCategoryNote(movie.LocalCritics, elementId);
-            if (movieCommentNote == null)
+            if (categoryNote == null)
                 throw new Exception($"element category note {elementId} for movie does longer exist");
 
             var givenComment = Container.Resolve<ICommentRecursiveFinder>()
-                .Find(movieCommentNote, commentParentId);
+                .Find(categoryNote, commentParentId);
             if (givenComment == null)
                 throw new CommentMovieRoleNoteCriticNotExistException(elementId.ToString(), entityId,
                     commentParentId.ToString());
@@ -362,7 +362,7 @@ namespace Common.Notes
             if (movieLike != null)
             {
                 var userNote =
-                    movieLike.LocalCritics?.Elements?.FirstOrDefault(a => a.Id == movieCommentNote.Id);
+                    movieLike.LocalCritics?.Elements?.FirstOrDefault(a => a.Id == categoryNote.Id);
                 elementCommentBuilder.RemoveComment(userNote, movieComment.Id);
             }
 

@@ -69,10 +69,10 @@ namespace Common.Providers.Movies
 
             foreach (var movie in movies)
             {
-                var file = userMovies.Find(a => a.GetLink() == movie.GetLink());
-                if (file != null)
+                var movieLiked = userMovies.Find(a => a.GetLink() == movie.GetLink());
+                if (movieLiked != null)
                 {
-                    favoritesMovies.Add(new Tuple<string, MovieLiked, Cinema>(movie.GetLink(), file, movie));
+                    favoritesMovies.Add(new Tuple<string, MovieLiked, Cinema>(movie.GetLink(), movieLiked, movie));
                 }
             }
 

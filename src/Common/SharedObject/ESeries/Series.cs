@@ -42,15 +42,15 @@ namespace Common.SharedObject.ESeries
         public override List<PersonBase> GetAllParticipants()
         {
             var allParticipants = base.GetAllParticipants();
-            var s = allParticipants.Union(Seasons?.SelectMany(a => a.GetAllParticipants()).DistinctBy(a=>a.Id).ToList() ?? new List<PersonBase>()).Union(Seasons?.SelectMany(a => a.Episodes).SelectMany(b=>b.GetAllParticipants()).DistinctBy(a => a.Id).ToList() ?? new List<PersonBase>()).ToList();
-            return s;
+            var participants = allParticipants.Union(Seasons?.SelectMany(a => a.GetAllParticipants()).DistinctBy(a=>a.Id).ToList() ?? new List<PersonBase>()).Union(Seasons?.SelectMany(a => a.Episodes).SelectMany(b=>b.GetAllParticipants()).DistinctBy(a => a.Id).ToList() ?? new List<PersonBase>()).ToList();
+            return participants;
         }
 
         public List<PersonBase> GetAllParticipantsWithDuplicates()
         {
             var allParticipants = base.GetAllParticipants();
-            var s = allParticipants.Union(Seasons?.SelectMany(a => a.GetAllParticipants()).ToList() ?? new List<PersonBase>()).Union(Seasons?.SelectMany(a => a.Episodes).SelectMany(b => b.GetAllParticipants()).ToList() ?? new List<PersonBase>()).ToList();
-            return s;
+            var participants = allParticipants.Union(Seasons?.SelectMany(a => a.GetAllParticipants()).ToList() ?? new List<PersonBase>()).Union(Seasons?.SelectMany(a => a.Episodes).SelectMany(b => b.GetAllParticipants()).ToList() ?? new List<PersonBase>()).ToList();
+            return participants;
         }
 
         public string GetPhoto()

@@ -181,8 +181,8 @@ namespace Common.Updaters.Activities
 
         public bool ActivityPredicate(ActivityData activity, string newsId, string likerId)
         {
-            var likedNews = activity as LikeOnPersonData;
-            return likedNews != null && (likedNews.PersonId == newsId && likedNews.LikerId == likerId);
+            var likedPerson = activity as LikeOnPersonData;
+            return likedPerson != null && (likedPerson.PersonId == newsId && likedPerson.LikerId == likerId);
         }
 
         #endregion

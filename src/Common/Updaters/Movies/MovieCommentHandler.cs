@@ -135,14 +135,14 @@ namespace Common.Updaters.Movies
             if (movieLiked == null)
                 throw new Exception($"movieLiked with  {movie.Link} does longer exist");
 
-            var movieLikedAlreadyLikedComment =
+            var userParentComment =
                 Container.Resolve<IItemLikedCommentAdderProvider>().GetComment(movieLiked, parentComment);
 
-            if (movieLikedAlreadyLikedComment == null)
+            if (userParentComment == null)
             {
                 return localComment;
             }
-            elementBuilder.AddComment(movieLikedAlreadyLikedComment, localComment);
+            elementBuilder.AddComment(userParentComment, localComment);
 
             Container.Resolve<IUserUpdater>().UpdateUser(user); 
             

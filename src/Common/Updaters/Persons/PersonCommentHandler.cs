@@ -43,11 +43,11 @@ namespace Common.Updaters.Persons
             var localComment = Container.Resolve<ICommentFactory>().CreateComment(identifier, comment);
 
             // add comment
-            var commentables = Container.Resolve<IElementCommentBuilder>();
+            var commentBuilder = Container.Resolve<IElementCommentBuilder>();
 
-            commentables.AddComment(entity, localComment);
+            commentBuilder.AddComment(entity, localComment);
 
-            commentables.AddComment(userEntity, localComment);
+            commentBuilder.AddComment(userEntity, localComment);
 
             // update user
             Container.Resolve<Common.Updaters.Users.IUserUpdater>().UpdateUser(user);
@@ -74,7 +74,7 @@ namespace Common.Updaters.Persons
 
             if (localComment == null) return;
 
-            var commentable = Container.Resolve<IElementCommentBuilder>();
+            var commentBuilder = Container.Resolve<IElementCommentBuilder>();
 
             var user = Container.Resolve<IUserProvider>().GetUserByIdentifier(localComment.Commentator);
 
@@ -82,13 +82,13 @@ namespace Common.Updaters.Persons
 
             if (userEntity!=null)
             {
-                commentable.RemoveComment(userEntity, id);
+                commentBuilder.RemoveComment(userEntity, id);
 
                 // update user
                 Container.Resolve<Common.Updaters.Users.IUserUpdater>().UpdateUser(user);
             }
 
-            commentable.RemoveComment(entity, id);
+            commentBuilder.RemoveComment(entity, id);
 
             // update db
             Container.Resolve<IPersonUpdater>(EntityUpdaterType.Normal.ToString()).Update(entity);
@@ -109,7 +109,7 @@ namespace Common.Updaters.Persons
             if (entity == null) throw new PersonNotExistException(entityId);
 
             // commentable
-            var commentable = Container.Resolve<IElementCommentBuilder>();
+            var commentBuilder = Container.Resolve<IElementCommentBuilder>();
 
             // user provider
             var userProvider = Container.Resolve<IUserProvider>();
@@ -123,7 +123,7 @@ namespace Common.Updaters.Persons
             if (commentRecursive == null)
                 throw new CommentNewsNotExistException(entityId, commentParentId.ToString());
 
-            commentable.AddComment(commentRecursive, localComment);
+            commentBuilder.AddComment(commentRecursive, localComment);
 
             // update db
             Container.Resolve<IPersonUpdater>(EntityUpdaterType.Normal.ToString()).Update(entity);
@@ -143,7 +143,7 @@ namespace Common.Updaters.Persons
 
             if (commentRecursiveUser==null) return localComment;
 
-            commentable.AddComment(commentRecursiveUser, localComment);
+            commentBuilder.AddComment(commentRecursiveUser, localComment);
 
             Container.Resolve<Common.Updaters.Users.IUserUpdater>().UpdateUser(user);
 
@@ -168,13 +168,13 @@ namespace Common.Updaters.Persons
                 throw new Exception($"comment with {commentParentId} does longer contain comment with {commentId}");
 
             // commentable
-            var commentable = Container.Resolve<IElementCommentBuilder>();
+            var commentBuilder = Container.Resolve<IElementCommentBuilder>();
 
             // user provider
             var userProvider = Container.Resolve<IUserProvider>();
 
             // delete comment
-            commentable.RemoveComment(commentRecursive, commentId);
+            commentBuilder.RemoveComment(commentRecursive, commentId);
 
             // update db
             Container.Resolve<IPersonUpdater>(EntityUpdaterType.Normal.ToString()).Update(entity);
@@ -192,7 +192,7 @@ namespace Common.Updaters.Persons
 
             if (commentRecursiveUser != null)
             {
-                commentable.RemoveComment(commentRecursiveUser, commentId);
+                commentBuilder.RemoveComment(commentRecursiveUser, commentId);
 
                 Container.Resolve<Common.Updaters.Users.IUserUpdater>().UpdateUser(user);
             }

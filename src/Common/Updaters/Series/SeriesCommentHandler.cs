@@ -43,9 +43,9 @@ namespace Common.Updaters._Series
 
             var newComment = Container.Resolve<ICommentFactory>().CreateComment(identifier,comment);
 
-            var commentMerger = Container.Resolve<IElementCommentBuilder>();
-            commentMerger.AddComment(series, newComment);
-            commentMerger.AddComment(seriesLiked, newComment);
+            var commentBuilder = Container.Resolve<IElementCommentBuilder>();
+            commentBuilder.AddComment(series, newComment);
+            commentBuilder.AddComment(seriesLiked, newComment);
 
             Container.Resolve<IUserUpdater>().UpdateUser(user);
             Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString()).Update(series);
@@ -70,18 +70,18 @@ namespace Common.Updaters._Series
                 return;
             }
 
-            var commentMerger = Container.Resolve<IElementCommentBuilder>();
+            var commentBuilder = Container.Resolve<IElementCommentBuilder>();
             
             var user = Container.Resolve<IUserProvider>().GetUserByIdentifier(comment.Commentator);
             var seriesLiked = user?.Series.Elements.FirstOrDefault(a => a.Series?.Link == series.GetLink());
 
             if (seriesLiked != null)
             {
-                commentMerger.RemoveComment(seriesLiked, id);
+                commentBuilder.RemoveComment(seriesLiked, id);
                 Container.Resolve<IUserUpdater>().UpdateUser(user);
             }
 
-            commentMerger.RemoveComment(series, id);
+            commentBuilder.RemoveComment(series, id);
             
             Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString()).Update(series);
             if (user == null)
@@ -106,9 +106,9 @@ namespace Common.Updaters._Series
                 throw new SeriesNotExistException(entityId);
             }
 
-            var commentMerger = Container.Resolve<IElementCommentBuilder>();
+            var commentBuilder = Container.Resolve<IElementCommentBuilder>();
 
-            var userAgent = Container.Resolve<IUserProvider>();
+            var userProvider = Container.Resolve<IUserProvider>();
 
             var newComment = Container.Resolve<ICommentFactory>().CreateComment(commentator, comment);
 
@@ -118,11 +118,11 @@ namespace Common.Updaters._Series
                 throw new CommentSeriesNotExistException(entityId, commentParentId.ToString());
             }
 
-            commentMerger.AddComment(findComment, newComment);
+            commentBuilder.AddComment(findComment, newComment);
 
             Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString()).Update(series);
 
-            var user = userAgent.GetUserByIdentifier(commentator);
+            var user = userProvider.GetUserByIdentifier(commentator);
             if (user == null)
             {
                 throw new UserNotExistException(commentator);
@@ -130,7 +130,7 @@ namespace Common.Updaters._Series
 
             var seriesLiked = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user)).GetSeries(series);
             var likedComment =Container.Resolve<IItemLikedCommentAdderProvider>().GetComment(seriesLiked, findComment);
-            commentMerger.AddComment(likedComment,newComment);
+            commentBuilder.AddComment(likedComment,newComment);
             Container.Resolve<IUserUpdater>().UpdateUser(user);
             
             return newComment;
@@ -157,27 +157,27 @@ namespace Common.Updaters._Series
                 throw new Exception($"comment with {commentParentId} does longer contain comment with {commentId}");
             }
 
-            var commentMerger = Container.Resolve<IElementCommentBuilder>();
-            var userAgent = Container.Resolve<IUserProvider>();
+            var commentBuilder = Container.Resolve<IElementCommentBuilder>();
+            var userProvider = Container.Resolve<IUserProvider>();
             
-            commentMerger.RemoveComment(findComment, commentId);
+            commentBuilder.RemoveComment(findComment, commentId);
             Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString()).Update(series);
             
-            var user = userAgent.GetUserByIdentifier(deleteComment.Commentator);
+            var user = userProvider.GetUserByIdentifier(deleteComment.Commentator);
             if (user == null)
             {
                 throw new Exception($"user with {deleteComment.Commentator} does longer exist");
             }
 
-            var serieslikedforuser =
+            var userCommentParent =
                 Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user)).GetSeries(series)
                     .Comments.FirstOrDefault(a => a.Id == commentParentId);
-            if (serieslikedforuser == null)
+            if (userCommentParent == null)
             {
                 return;
             }
 
-            commentMerger.RemoveComment(serieslikedforuser, commentId);
+            commentBuilder.RemoveComment(userCommentParent, commentId);
             Container.Resolve<IUserUpdater>().UpdateUser(user);
         }
 

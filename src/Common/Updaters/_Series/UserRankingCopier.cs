@@ -13,17 +13,17 @@ namespace Common.Updaters._Series
 
             if (sourceRanking.Id != destRanking.Id) return;
 
-            foreach (var properties in sourceRanking.GetType().GetProperties())
+            foreach (var property in sourceRanking.GetType().GetProperties())
             {
-                if (IgnoredTypeList.GetList().Contains(properties.PropertyType)) continue;
+                if (IgnoredTypeList.GetList().Contains(property.PropertyType)) continue;
 
-                if (!properties.CanWrite) continue;
+                if (!property.CanWrite) continue;
 
-                var destProperty = destRanking.GetType().GetProperty(properties.Name);
+                var destProperty = destRanking.GetType().GetProperty(property.Name);
 
-                if (destProperty == null || !destProperty.CanWrite || destProperty.PropertyType != properties.PropertyType) continue;
+                if (destProperty == null || !destProperty.CanWrite || destProperty.PropertyType != property.PropertyType) continue;
 
-                destProperty.SetValue(destRanking, properties.GetValue(sourceRanking, null), null);
+                destProperty.SetValue(destRanking, property.GetValue(sourceRanking, null), null);
             }
         }
     }

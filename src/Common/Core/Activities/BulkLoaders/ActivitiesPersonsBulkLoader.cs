@@ -23,9 +23,9 @@ namespace Common.Core.Activities.BulkLoaders
             get { return ActivityEntityType.Person; }
         }
 
-        public IEnititiesBulkLoader Load(IEnumerable<string> peronIds)
+        public IEnititiesBulkLoader Load(IEnumerable<string> personIds)
         {
-            _persons = _personsProvider.GetPersonsByIds(peronIds.Distinct().ToList());
+            _persons = _personsProvider.GetPersonsByIds(personIds.Distinct().ToList());
             return this;
         }
         public IActivityEntityItem GetEntityItem(string entityId)

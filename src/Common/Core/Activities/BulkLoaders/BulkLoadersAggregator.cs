@@ -26,28 +26,28 @@ namespace Common.Core.Activities.BulkLoaders
             }
             var elementsList = elements.ToList();
 
-            var usersIdsExtrator = _container.Resolve<IEntityIdsExtractor>(ExtrableEntityType.User.ToString());
-            var usersIds = usersIdsExtrator.GetEnityIds(elementsList);
+            var usersIdsExtractor = _container.Resolve<IEntityIdsExtractor>(ExtrableEntityType.User.ToString());
+            var usersIds = usersIdsExtractor.GetEnityIds(elementsList);
             var usersLoader = _container.Resolve<IEnititiesBulkLoader>(ActivityEntityType.User.ToString()).Load(usersIds);
 
-            var moviesIdsExtrator = _container.Resolve<IEntityIdsExtractor>(ExtrableEntityType.Movie.ToString());
-            var moviesIds = moviesIdsExtrator.GetEnityIds(elementsList);
+            var moviesIdsExtractor = _container.Resolve<IEntityIdsExtractor>(ExtrableEntityType.Movie.ToString());
+            var moviesIds = moviesIdsExtractor.GetEnityIds(elementsList);
             var moviesLoader = _container.Resolve<IEnititiesBulkLoader>(ActivityEntityType.Movie.ToString()).Load(moviesIds);
 
-            var seriesIdsExtrator = _container.Resolve<IEntityIdsExtractor>(ExtrableEntityType.Series.ToString());
-            var seriesIds = seriesIdsExtrator.GetEnityIds(elementsList);
+            var seriesIdsExtractor = _container.Resolve<IEntityIdsExtractor>(ExtrableEntityType.Series.ToString());
+            var seriesIds = seriesIdsExtractor.GetEnityIds(elementsList);
             var seriesLoader = _container.Resolve<IEnititiesBulkLoader>(ActivityEntityType.Series.ToString()).Load(seriesIds);
 
-            var personsIdsExtrator = _container.Resolve<IEntityIdsExtractor>(ExtrableEntityType.Person.ToString());
-            var personsIds = personsIdsExtrator.GetEnityIds(elementsList);
+            var personsIdsExtractor = _container.Resolve<IEntityIdsExtractor>(ExtrableEntityType.Person.ToString());
+            var personsIds = personsIdsExtractor.GetEnityIds(elementsList);
             var personsLoader = _container.Resolve<IEnititiesBulkLoader>(ActivityEntityType.Person.ToString()).Load(personsIds);
 
-            var userRankingsIdsExtrator = _container.Resolve<IEntityIdsExtractor>(ExtrableEntityType.UserRanking.ToString());
-            var userRankingsIds = userRankingsIdsExtrator.GetEnityIds(elementsList);
+            var userRankingsIdsExtractor = _container.Resolve<IEntityIdsExtractor>(ExtrableEntityType.UserRanking.ToString());
+            var userRankingsIds = userRankingsIdsExtractor.GetEnityIds(elementsList);
             var userRankingLoader = _container.Resolve<IEnititiesBulkLoader>(ActivityEntityType.UserRanking.ToString()).Load(userRankingsIds);
 
-            var userPostsIdsExtrator = _container.Resolve<IEntityIdsExtractor>(ExtrableEntityType.UserPost.ToString());
-            var userPostsIds = userPostsIdsExtrator.GetEnityIds(elementsList);
+            var userPostsIdsExtractor = _container.Resolve<IEntityIdsExtractor>(ExtrableEntityType.UserPost.ToString());
+            var userPostsIds = userPostsIdsExtractor.GetEnityIds(elementsList);
             var userPostsLoader = _container.Resolve<IEnititiesBulkLoader>(ActivityEntityType.UserPost.ToString()).Load(userPostsIds);
 
             var loaders = new List<IEnititiesBulkLoader>()

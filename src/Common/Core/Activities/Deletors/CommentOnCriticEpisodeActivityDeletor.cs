@@ -42,15 +42,15 @@ namespace Common.Core.Activities.Deletors
                 throw new EpisodeNotExistException(CommentOnCriticEpisodeActivity.SeriesId, CommentOnCriticEpisodeActivity.SeasonId, CommentOnCriticEpisodeActivity.EpisodeId);
             }
 
-            EvaluatedItem ei = episode.Critics?.Find(a => a.Id == CommentOnCriticEpisodeActivity.CriticId);
-            if (ei == null)
+            EvaluatedItem critic = episode.Critics?.Find(a => a.Id == CommentOnCriticEpisodeActivity.CriticId);
+            if (critic == null)
             {
                 user.Activities.RemoveAll(a => a.Id == CommentOnCriticEpisodeActivity.Id);
                 return true;
             }
 
-            var r = ei.Comments?.FirstOrDefault(a => a.Id == CommentOnCriticEpisodeActivity.CommentId);
-            if (r != null)
+            var comment = critic.Comments?.FirstOrDefault(a => a.Id == CommentOnCriticEpisodeActivity.CommentId);
+            if (comment != null)
                 return false;
 
             user.Activities.RemoveAll(a => a.Id == CommentOnCriticEpisodeActivity.Id);

@@ -20,32 +20,32 @@ namespace Common.Core.Activities.Deletors
             if (activity == null)
                 return false;            
 
-            if (!(activity is CommentOnEpisodeData CommentOnEpisodeActivity))
+            if (!(activity is CommentOnEpisodeData commentOnEpisodeData))
                 throw new InvalidCastException("activity");
 
-            var series = Container.Resolve<ISeriesProvider>().GetSeriesId(CommentOnEpisodeActivity.SeriesId);
+            var series = Container.Resolve<ISeriesProvider>().GetSeriesId(commentOnEpisodeData.SeriesId);
             if (series == null)
             {
-                throw new MovieNotExistException(CommentOnEpisodeActivity.SeriesId);
+                throw new MovieNotExistException(commentOnEpisodeData.SeriesId);
             }
 
-            var season = series.Seasons?.FirstOrDefault(a => a.Id == CommentOnEpisodeActivity.SeasonId);
+            var season = series.Seasons?.FirstOrDefault(a => a.Id == commentOnEpisodeData.SeasonId);
             if (season == null)
             {
-                throw new SeasonNotExistException(CommentOnEpisodeActivity.SeriesId, CommentOnEpisodeActivity.SeasonId);
+                throw new SeasonNotExistException(commentOnEpisodeData.SeriesId, commentOnEpisodeData.SeasonId);
             }
 
-            var episode = season.Episodes?.FirstOrDefault(a => a.Id == CommentOnEpisodeActivity.EpisodeId);
+            var episode = season.Episodes?.FirstOrDefault(a => a.Id == commentOnEpisodeData.EpisodeId);
             if (episode == null)
             {
-                throw new EpisodeNotExistException(CommentOnEpisodeActivity.SeriesId, CommentOnEpisodeActivity.SeasonId, CommentOnEpisodeActivity.EpisodeId);
+                throw new EpisodeNotExistException(commentOnEpisodeData.SeriesId, commentOnEpisodeData.SeasonId, commentOnEpisodeData.EpisodeId);
             }
 
-            var r = episode.Comments?.FirstOrDefault(a => a.Id == CommentOnEpisodeActivity.CommentId);
-            if (r != null)
+            var comment = episode.Comments?.FirstOrDefault(a => a.Id == commentOnEpisodeData.CommentId);
+            if (comment != null)
                 return false;
 
-            user.Activities.RemoveAll(a => a.Id == CommentOnEpisodeActivity.Id);
+            user.Activities.RemoveAll(a => a.Id == commentOnEpisodeData.Id);
             return true;
         }
     }

@@ -27,15 +27,15 @@ namespace Common.Core.Activities.Deletors
 			var existedItemResponse = Container.Resolve<IEvaluatedItemFinder>().GetResponse(movie.Actors, CommentOnRoleNoteActivity.RoleNote);
 			if (existedItemResponse == null)
 			{
-				user.Activities.RemoveAll(jo => jo.Id == CommentOnRoleNoteActivity.Id);
+				user.Activities.RemoveAll(a => a.Id == CommentOnRoleNoteActivity.Id);
 				return true;
 
 			}
-			var comment = existedItemResponse.Comments?.FirstOrDefault(jo => jo.Id == CommentOnRoleNoteActivity.CommentId);
+			var comment = existedItemResponse.Comments?.FirstOrDefault(a => a.Id == CommentOnRoleNoteActivity.CommentId);
 			if (comment != null)
 				return false;
 
-			user.Activities.RemoveAll(jo => jo.Id == CommentOnRoleNoteActivity.Id);
+			user.Activities.RemoveAll(a => a.Id == CommentOnRoleNoteActivity.Id);
 			return true;
 		}
 	}

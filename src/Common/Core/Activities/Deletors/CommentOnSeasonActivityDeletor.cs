@@ -36,8 +36,8 @@ namespace Common.Core.Activities.Deletors
                 throw new SeasonNotExistException(CommentOnSeasonActivity.SeriesId, CommentOnSeasonActivity.SeasonId);
             }
 
-            var r = season.Comments?.FirstOrDefault(a => a.Id == CommentOnSeasonActivity.CommentId);
-            if (r != null)
+            var comment = season.Comments?.FirstOrDefault(a => a.Id == CommentOnSeasonActivity.CommentId);
+            if (comment != null)
                 return false;
 
             user.Activities.RemoveAll(a => a.Id == CommentOnSeasonActivity.Id);

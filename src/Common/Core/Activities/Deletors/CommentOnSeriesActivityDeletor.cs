@@ -30,8 +30,8 @@ namespace Common.Core.Activities.Deletors
                 throw new MovieNotExistException(CommentOnSeriesActivity.SeriesId);
             }
 
-            var r = series.Comments?.FirstOrDefault(a => a.Id == CommentOnSeriesActivity.CommentId);
-            if (r != null )
+            var comment = series.Comments?.FirstOrDefault(a => a.Id == CommentOnSeriesActivity.CommentId);
+            if (comment != null )
                 return false;
 
             user.Activities.RemoveAll(a => a.Id == CommentOnSeriesActivity.Id);

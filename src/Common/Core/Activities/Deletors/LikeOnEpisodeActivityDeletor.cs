@@ -41,8 +41,8 @@ namespace Common.Core.Activities.Deletors
                 throw new EpisodeNotExistException(LikeOnEpisodeActivity.SeriesId, LikeOnEpisodeActivity.SeasonId, LikeOnEpisodeActivity.EpisodeId);
             }
 
-            var r = episode.Likes?.FirstOrDefault(a => a.Liker == LikeOnEpisodeActivity.LikerId);
-            if (r != null)
+            var like = episode.Likes?.FirstOrDefault(a => a.Liker == LikeOnEpisodeActivity.LikerId);
+            if (like != null)
                 return false;
 
             user.Activities.RemoveAll(a => a.Id == LikeOnEpisodeActivity.Id);

@@ -35,8 +35,8 @@ namespace Common.Core.Activities.Deletors
                 throw new SeasonNotExistException(LikeOnSeasonActivity.SeriesId, LikeOnSeasonActivity.SeasonId);
             }
 
-            var r = season.Likes?.FirstOrDefault(a => a.Liker == LikeOnSeasonActivity.LikerId);
-            if (r != null)
+            var like = season.Likes?.FirstOrDefault(a => a.Liker == LikeOnSeasonActivity.LikerId);
+            if (like != null)
                 return false;
 
             user.Activities.RemoveAll(a => a.Id == LikeOnSeasonActivity.Id);

@@ -30,8 +30,8 @@ namespace Common.Core.Activities.Deletors
                 throw new MovieNotExistException(LikeOnSeriesActivity.SeriesId);
             }
 
-            var r = series.Likes?.FirstOrDefault(a => a.Liker == LikeOnSeriesActivity.LikerId);
-            if (r != null)
+            var like = series.Likes?.FirstOrDefault(a => a.Liker == LikeOnSeriesActivity.LikerId);
+            if (like != null)
                 return false;
 
             user.Activities.RemoveAll(a => a.Id == LikeOnSeriesActivity.Id);

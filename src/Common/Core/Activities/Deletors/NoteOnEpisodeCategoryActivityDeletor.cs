@@ -41,8 +41,8 @@ namespace Common.Core.Activities.Deletors
                 throw new EpisodeNotExistException(NoteOnEpisodeCategoryActivity.SeriesId, NoteOnEpisodeCategoryActivity.SeasonId, NoteOnEpisodeCategoryActivity.EpisodeId);
             }
 
-            var r = Container.Resolve<Common.SharedObject.Conversations.IEvaluatedItemFinder>().GetResponse(episode.LocalCritics, NoteOnEpisodeCategoryActivity.CategoryNoteId);
-            if (r != null)
+            var categoryNote = Container.Resolve<Common.SharedObject.Conversations.IEvaluatedItemFinder>().GetResponse(episode.LocalCritics, NoteOnEpisodeCategoryActivity.CategoryNoteId);
+            if (categoryNote != null)
                 return false;
 
             user.Activities.RemoveAll(a => a.Id == NoteOnEpisodeCategoryActivity.Id);

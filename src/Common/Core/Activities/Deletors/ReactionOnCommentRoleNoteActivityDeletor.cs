@@ -27,19 +27,19 @@ namespace Common.Core.Activities.Deletors
 
 			var comment =
 				 Container.Resolve<IEvaluatedItemFinder>().GetResponse(movie.Actors, ReactionOnCommentRoleNoteActivity.RoleNoteId)?.Comments
-					 .FirstOrDefault(jo => jo.Id == ReactionOnCommentRoleNoteActivity.CommentParentId);
+					 .FirstOrDefault(a => a.Id == ReactionOnCommentRoleNoteActivity.CommentParentId);
 			if (comment == null)
 			{
-				user.Activities.RemoveAll(jo => jo.Id == ReactionOnCommentRoleNoteActivity.Id);
+				user.Activities.RemoveAll(a => a.Id == ReactionOnCommentRoleNoteActivity.Id);
 				return true;
 			}
 			var reaction =
-				comment.Comments.FirstOrDefault(jo => jo.Id == ReactionOnCommentRoleNoteActivity.ReactionId);
+				comment.Comments.FirstOrDefault(a => a.Id == ReactionOnCommentRoleNoteActivity.ReactionId);
 
 			if (reaction != null)
 				return false;
 
-			user.Activities.RemoveAll(jo => jo.Id == ReactionOnCommentRoleNoteActivity.Id);
+			user.Activities.RemoveAll(a => a.Id == ReactionOnCommentRoleNoteActivity.Id);
 			return true;
 		}
 	}

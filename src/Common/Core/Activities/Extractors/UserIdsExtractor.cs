@@ -109,10 +109,10 @@ namespace Common.Core.Activities.Extractors
                             break;
 
                         case Activities.Models.ActivityModelType.CommentOnNews:
-                            var commentOnNewseData = item as CommentOnNewsData;
-                            if (commentOnNewseData == null)
+                            var commentOnNewsData = item as CommentOnNewsData;
+                            if (commentOnNewsData == null)
                                 throw new InvalidCastException("item");
-                            userIds.Add(commentOnNewseData.CommentatorId);
+                            userIds.Add(commentOnNewsData.CommentatorId);
                             break;
 
                         case Activities.Models.ActivityModelType.LikeOnNews:
@@ -366,30 +366,30 @@ namespace Common.Core.Activities.Extractors
 
                 if (item as Common.Core.Users.Notifications.UserNotificationData != null)
                 {
-                    var activityData = item as Common.Core.Users.Notifications.UserNotificationData;
-                    userIds.Add(activityData.UserId);
+                    var notificationData = item as Common.Core.Users.Notifications.UserNotificationData;
+                    userIds.Add(notificationData.UserId);
 
-                    switch (activityData.Type)
+                    switch (notificationData.Type)
                     {
                         case Users.Notifications.UserNotificationType.AskAdviceForMovie:
-                            var askAdviceForMovieActivityData = item as Users.Notifications.AskAdviceForMovieUserNotificationData;
-                            if (askAdviceForMovieActivityData == null)
+                            var askAdviceForMovieNotificationData = item as Users.Notifications.AskAdviceForMovieUserNotificationData;
+                            if (askAdviceForMovieNotificationData == null)
                                 throw new InvalidCastException("item");
-                            userIds.Add(askAdviceForMovieActivityData.UserSender);
+                            userIds.Add(askAdviceForMovieNotificationData.UserSender);
                             break;
 
                         case Users.Notifications.UserNotificationType.ResponseForMovieAdviceAsking:
-                            var responseForMovieAdviceAskingActivityData = item as Users.Notifications.ResponseForMovieAdviceAskingNotificationData;
-                            if (responseForMovieAdviceAskingActivityData == null)
+                            var responseForMovieAdviceAskingNotificationData = item as Users.Notifications.ResponseForMovieAdviceAskingNotificationData;
+                            if (responseForMovieAdviceAskingNotificationData == null)
                                 throw new InvalidCastException("item");
-                            userIds.Add(responseForMovieAdviceAskingActivityData.UserResponder);
+                            userIds.Add(responseForMovieAdviceAskingNotificationData.UserResponder);
                             break;
 
                         case Users.Notifications.UserNotificationType.AdviseMovieTo:
-                            var adviseMovieToActivityData = item as Users.Notifications.AdviseMovieToUserNotificationData;
-                            if (adviseMovieToActivityData == null)
+                            var adviseMovieToNotificationData = item as Users.Notifications.AdviseMovieToUserNotificationData;
+                            if (adviseMovieToNotificationData == null)
                                 throw new InvalidCastException("item");
-                            userIds.Add(adviseMovieToActivityData.UserSender);
+                            userIds.Add(adviseMovieToNotificationData.UserSender);
                             break;
 
                         default:

@@ -24,8 +24,8 @@ namespace Common.Core.Critics.Builders
             var episode = season.Episodes?.FirstOrDefault(a => a.Position == episodePosition);
             if (episode == null)
                 throw new EpisodeNotExistException(seriesId, seasonPosition, episodePosition);
-            var f = Container.Resolve<IUserEvaluatedItemsCompressor>().GetList(episode);
-            return episode.Critics != null ? Build(f) : null;
+            var critics = Container.Resolve<IUserEvaluatedItemsCompressor>().GetList(episode);
+            return episode.Critics != null ? Build(critics) : null;
         }
     }
 }

@@ -17,8 +17,8 @@ namespace Common.Core.Critics.Builders
             var series = Container.Resolve<ISeriesProvider>().GetSeriesId(seriesId);
             if (series == null)
                 throw new SeriesNotExistException(seriesId);
-            var f = Container.Resolve<IUserEvaluatedItemsCompressor>().GetList(series);
-            return series.Critics != null ? Build(f) : null;
+            var critics = Container.Resolve<IUserEvaluatedItemsCompressor>().GetList(series);
+            return series.Critics != null ? Build(critics) : null;
         }
     }
 }

@@ -25,39 +25,39 @@ namespace Common.Datas.CollectionFactories.Activities
 
         public void Remove(string activityId)
         {
-            var navigatedActivitiesCollection = Db.GetCollection<ActivityData>(CollectionName);
+            var activitiesCollection = Db.GetCollection<ActivityData>(CollectionName);
 
-            navigatedActivitiesCollection.DeleteOneAsync(Builders<ActivityData>.Filter.Eq(s => s.Id, activityId)).Wait();
+            activitiesCollection.DeleteOneAsync(Builders<ActivityData>.Filter.Eq(s => s.Id, activityId)).Wait();
         }
 
         public void RemoveLikeOnNews(string liker, string newsId)
         {
-            var likesOnSeriesCollection = Db.GetCollection<LikeOnNewsData>(CollectionName);
+            var likesOnNewsCollection = Db.GetCollection<LikeOnNewsData>(CollectionName);
 
-            var removeSerialLikeFilter = Builders<LikeOnNewsData>.Filter.Eq(s => s.LikerId, liker)
+            var removeLikeFilter = Builders<LikeOnNewsData>.Filter.Eq(s => s.LikerId, liker)
                                             & Builders<LikeOnNewsData>.Filter.Eq(s => s.NewsId, newsId);
 
-            likesOnSeriesCollection.DeleteManyAsync(removeSerialLikeFilter).Wait();
+            likesOnNewsCollection.DeleteManyAsync(removeLikeFilter).Wait();
         }
 
         public void RemoveLikeOnPerson(string liker, string newsId)
         {
-            var pLikesColl = Db.GetCollection<LikeOnPersonData>(CollectionName);
+            var likesOnPersonCollection = Db.GetCollection<LikeOnPersonData>(CollectionName);
 
-            var removeSerialLikeFilter = Builders<LikeOnPersonData>.Filter.Eq(s => s.LikerId, liker)
+            var removeLikeFilter = Builders<LikeOnPersonData>.Filter.Eq(s => s.LikerId, liker)
                                             & Builders<LikeOnPersonData>.Filter.Eq(s => s.PersonId, newsId);
 
-            pLikesColl.DeleteManyAsync(removeSerialLikeFilter).Wait();
+            likesOnPersonCollection.DeleteManyAsync(removeLikeFilter).Wait();
         }
 
         public void RemoveLikeOnMovie(string liker, string movieId)
         {
-            var likesOnSeriesCollection = Db.GetCollection<LikeOnMovieData>(CollectionName);
+            var likesOnMovieCollection = Db.GetCollection<LikeOnMovieData>(CollectionName);
 
-            var removeSerialLikeFilter = Builders<LikeOnMovieData>.Filter.Eq(s => s.LikerId, liker)
+            var removeLikeFilter = Builders<LikeOnMovieData>.Filter.Eq(s => s.LikerId, liker)
                                             & Builders<LikeOnMovieData>.Filter.Eq(s => s.MovieId, movieId);
 
-            likesOnSeriesCollection.DeleteManyAsync(removeSerialLikeFilter).Wait();
+            likesOnMovieCollection.DeleteManyAsync(removeLikeFilter).Wait();
         }
 
         public void RemoveLikeOnSeries(string liker, string seriesId)
@@ -292,11 +292,11 @@ namespace Common.Datas.CollectionFactories.Activities
 
         public void RemoveCommentOnCriticSeason(Guid commentId)
         {
-            var cc = Db.GetCollection<CommentOnCriticSeasonData>(CollectionName);
+            var commentsCollection = Db.GetCollection<CommentOnCriticSeasonData>(CollectionName);
 
             var removeCommentFilter = Builders<CommentOnCriticSeasonData>.Filter.Eq(s => s.CommentId, commentId);
 
-            cc.DeleteManyAsync(removeCommentFilter).Wait();
+            commentsCollection.DeleteManyAsync(removeCommentFilter).Wait();
         }
 
         public void RemoveCriticEpisode(Guid noteId)

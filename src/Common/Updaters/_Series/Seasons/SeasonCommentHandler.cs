@@ -58,10 +58,10 @@ namespace Common.Updaters._Series.Seasons
                 return;
             var elementCommentBuilder = Container.Resolve<IElementCommentBuilder>();
             var user = Container.Resolve<IUserProvider>().GetUserByIdentifier(comment.Commentator);
-            var seriesLikeds = user?.Series.Elements.FirstOrDefault(a => a.Series?.Id == entityId);
-            if (seriesLikeds != null)
+            var seriesLiked = user?.Series.Elements.FirstOrDefault(a => a.Series?.Id == entityId);
+            if (seriesLiked != null)
             {
-                var seasonLiked = seriesLikeds.SeasonLikeds?.FirstOrDefault(a => a.Season?.Id == seasonId);
+                var seasonLiked = seriesLiked.SeasonLikeds?.FirstOrDefault(a => a.Season?.Id == seasonId);
                 if (seasonLiked != null)
                 {
                     elementCommentBuilder.RemoveComment(seasonLiked, id);
@@ -131,8 +131,8 @@ namespace Common.Updaters._Series.Seasons
             {
                 throw new Exception($"user with {comment.Commentator} does longer exist");
             }
-            var seriesLiked = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user)).GetSeries(series).SeasonLikeds?.FirstOrDefault(a => a.Season?.Id == seasonId);
-            var originalParent = seriesLiked?.Comments.FirstOrDefault(a => a.Id == commentParentId);
+            var seasonLiked = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user)).GetSeries(series).SeasonLikeds?.FirstOrDefault(a => a.Season?.Id == seasonId);
+            var originalParent = seasonLiked?.Comments.FirstOrDefault(a => a.Id == commentParentId);
             if (originalParent == null)
             {
                 return;

@@ -103,12 +103,12 @@ namespace Common.Core.Users.Critics.Comments
 
             var seriesLiked = user?.Series.Elements.FirstOrDefault(a => a.Series.Id == series.Id);
 
-            var criticTmp = seriesLiked?.Critics?.FirstOrDefault(a => a.Id == criticId);
+            var userCritic = seriesLiked?.Critics?.FirstOrDefault(a => a.Id == criticId);
 
 
-            if (criticTmp != null)
+            if (userCritic != null)
             {
-                buildComment.RemoveComment(criticTmp, id);
+                buildComment.RemoveComment(userCritic, id);
 
                 var updater = Container.Resolve<IUserUpdater>();
                 updater.UpdateUser(user);
@@ -149,25 +149,25 @@ namespace Common.Core.Users.Critics.Comments
             var commentFactory = Container.Resolve<ICommentFactory>();
             var comm = commentFactory.CreateComment(commentator, comment);
 
-            var lCommnets = Container.Resolve<IElementCommentBuilder>();
+            var commentBuilder = Container.Resolve<IElementCommentBuilder>();
             var commentParent = Container.Resolve<ICommentRecursiveFinder>().Find(criticBase, commentParentId);
 
             if (commentParent == null)
                 throw new CommentSeriesCriticNotExistException(criticId.ToString(), filmId,commentParentId.ToString());
 
-            lCommnets.AddComment(commentParent, comm);
+            commentBuilder.AddComment(commentParent, comm);
 
             var updaterSeries = Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString());
 
             updaterSeries.Update(series);
 
-            var seriesAdeder = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user));
-            var seriesLiked = seriesAdeder.GetSeries(series);
+            var seriesAdder = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user));
+            var seriesLiked = seriesAdder.GetSeries(series);
 
             var criticsAdder = Container.Resolve<ICriticAdderProvider>();
             var critic = criticsAdder.GetCritic(seriesLiked, criticId);
 
-            lCommnets.AddComment(critic, comm);
+            commentBuilder.AddComment(critic, comm);
 
 
             var updater = Container.Resolve<IUserUpdater>();
@@ -199,10 +199,10 @@ namespace Common.Core.Users.Critics.Comments
             if (comment == null)
                 throw new System.Exception($"comment with {commentParentId} does longer contain comment with {commentId}");
 
-            var lCommnets = Container.Resolve<IElementCommentBuilder>();
+            var commentBuilder = Container.Resolve<IElementCommentBuilder>();
 
             var providerUser = Container.Resolve<IUserProvider>();
-            lCommnets.RemoveComment(commentParent, commentId);
+            commentBuilder.RemoveComment(commentParent, commentId);
 
             var updaterSeries = Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString());
             updaterSeries.Update(series);
@@ -213,13 +213,13 @@ namespace Common.Core.Users.Critics.Comments
             if (user == null)
                 throw new System.Exception($"user with {comment.Commentator} does longer exist");
 
-            var seriesAdeder = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user));
-            var seriesLiked = seriesAdeder.GetSeries(series);
+            var seriesAdder = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user));
+            var seriesLiked = seriesAdder.GetSeries(series);
 
             var criticsAdder = Container.Resolve<ICriticAdderProvider>();
             var critic = criticsAdder.GetCritic(seriesLiked, criticId);
 
-            lCommnets.RemoveComment(critic, commentId);
+            commentBuilder.RemoveComment(critic, commentId);
             
             var updater = Container.Resolve<IUserUpdater>();
             updater.UpdateUser(user);

@@ -54,13 +54,13 @@ namespace Common.Core.Users.Critics.Likes
             var likeBuilder = Container.Resolve<IElementLikeBuilder>();
             likeBuilder.BuildLike(episodeCritic, liker, toLike);
             Container.Resolve<IUserUpdater>().UpdateUser(user);
-            var movieCriticFromSeries = episode.Critics?.FirstOrDefault(a => a.Id == criticId);
-            if (movieCriticFromSeries == null)
+            var criticBase = episode.Critics?.FirstOrDefault(a => a.Id == criticId);
+            if (criticBase == null)
             {
                 throw new Exception(
                     $"critic {criticId} for  episode {episodeId} for season {seasonId} for series {filmId}  does longer exist");
             }
-            likeBuilder.BuildLike(movieCriticFromSeries, liker, toLike);
+            likeBuilder.BuildLike(criticBase, liker, toLike);
             Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString()).Update(film);
             if (toLike)
             {

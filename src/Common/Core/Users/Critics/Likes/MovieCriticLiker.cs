@@ -35,8 +35,8 @@ namespace Common.Core.Users.Critics.Likes
             {
                 throw new Exception($"user with {likerId} does longer exist");
             }
-            var movieCriticFromSeries = movie.Critics?.FirstOrDefault(a => a.Id == criticId);
-            if (movieCriticFromSeries == null)
+            var criticBase = movie.Critics?.FirstOrDefault(a => a.Id == criticId);
+            if (criticBase == null)
             {
                 throw new Exception($"critic {criticId} for movie {movie.Id} does longer exist");
             }
@@ -46,7 +46,7 @@ namespace Common.Core.Users.Critics.Likes
             var likeBuilder = Container.Resolve<IElementLikeBuilder>();
             likeBuilder.BuildLike(movieCritic, likerId, toLike);
             Container.Resolve<IUserUpdater>().UpdateUser(user);
-            likeBuilder.BuildLike(movieCriticFromSeries, likerId, toLike);
+            likeBuilder.BuildLike(criticBase, likerId, toLike);
             Container.Resolve<IMovieUpdater>(EntityUpdaterType.Normal.ToString()).Update(movie);
             if (toLike)
             {

@@ -47,12 +47,12 @@ namespace Common.Core.Users.Critics.Likes
             var likeBuilder = Container.Resolve<IElementLikeBuilder>();
             likeBuilder.BuildLike(seasonCritic, liker, toLike);
             Container.Resolve<IUserUpdater>().UpdateUser(user);
-            var movieCriticFromSeries = season.Critics?.FirstOrDefault(a => a.Id == criticId);
-            if (movieCriticFromSeries == null)
+            var criticBase = season.Critics?.FirstOrDefault(a => a.Id == criticId);
+            if (criticBase == null)
             {
                 throw new Exception($"critic {criticId} for season {seasonId} for movie {filmId} does longer exist");
             }
-            likeBuilder.BuildLike(movieCriticFromSeries, liker, toLike);
+            likeBuilder.BuildLike(criticBase, liker, toLike);
             Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString()).Update(film);
             if (toLike)
             {

@@ -41,12 +41,12 @@ namespace Common.Core.Users.Critics.Likes
             var likeBuilder = Container.Resolve<IElementLikeBuilder>();
             likeBuilder.BuildLike(seriesCritic, likerId, toLike);
             Container.Resolve<IUserUpdater>().UpdateUser(user);
-            var movieCriticFromSeries = film.Critics?.FirstOrDefault(a => a.Id == criticId);
-            if (movieCriticFromSeries == null)
+            var criticBase = film.Critics?.FirstOrDefault(a => a.Id == criticId);
+            if (criticBase == null)
             {
                 throw new Exception($"critic {criticId} for movie {film.Id} does longer exist");
             }
-            likeBuilder.BuildLike(movieCriticFromSeries, likerId, toLike);
+            likeBuilder.BuildLike(criticBase, likerId, toLike);
             Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString()).Update(film);
            
             if (toLike)

@@ -210,11 +210,11 @@ namespace Common.Core.Users.UserRankings.Builders
 
             var elementCommentBuilder = _container.Resolve<IElementCommentBuilder>();
             var localComment = _container.Resolve<ICommentFactory>().CreateComment(commentator, comment);
-            var comm = _container.Resolve<ICommentRecursiveFinder>().Find(ranking, commentParentId);
-            if (comm == null)
+            var parentComment = _container.Resolve<ICommentRecursiveFinder>().Find(ranking, commentParentId);
+            if (parentComment == null)
                 throw new UserRankingCommentNotExistException(userRankingId, commentParentId.ToString());
 
-            elementCommentBuilder.AddComment(comm, localComment);
+            elementCommentBuilder.AddComment(parentComment, localComment);
 
             _container.Resolve<IUserRankingUpdater>().Update(ranking);
 
@@ -223,8 +223,8 @@ namespace Common.Core.Users.UserRankings.Builders
                 throw new UserNotExistException(commentator);
 
             var likedQueue = _container.Resolve<IUserRankingAdderProvider>().GetUserRankingLiked(commentatorUser, ranking);
-            var queuItemComment = _container.Resolve<IItemLikedCommentAdderProvider>().GetComment(likedQueue, comm);
-            elementCommentBuilder.AddComment(queuItemComment, localComment);
+            var likedComment = _container.Resolve<IItemLikedCommentAdderProvider>().GetComment(likedQueue, parentComment);
+            elementCommentBuilder.AddComment(likedComment, localComment);
 
             _container.Resolve<IUserUpdater>().UpdateUser(commentatorUser);
             return localComment;
@@ -240,8 +240,8 @@ namespace Common.Core.Users.UserRankings.Builders
             if(comment==null)
                 throw new CommentSeriesNotExistException(userRankingId, commentParentId.ToString());
 
-            var comment1 = comment.Comments.FirstOrDefault(a => a.Id == commentId);
-            if(comment1==null)
+            var reply = comment.Comments.FirstOrDefault(a => a.Id == commentId);
+            if(reply==null)
                 throw new Exception($"comment with {commentParentId} does longer contain comment with {commentId}");
 
             var commentBuilder = _container.Resolve<IElementCommentBuilder>();
@@ -250,9 +250,9 @@ namespace Common.Core.Users.UserRankings.Builders
             commentBuilder.RemoveComment(comment, commentId);
             _container.Resolve<IUserRankingUpdater>().Update(userRanking);
 
-            var commentatorUser = userProvider.GetUserByIdentifier(comment1.Commentator);
+            var commentatorUser = userProvider.GetUserByIdentifier(reply.Commentator);
             if (commentatorUser == null)
-                throw new Exception($"user with {comment1.Commentator} does longer exist");
+                throw new Exception($"user with {reply.Commentator} does longer exist");
 
             var queue = _container.Resolve<IUserRankingAdderProvider>().GetUserRankingLiked(commentatorUser, userRanking);
             var liked = queue.Comments.FirstOrDefault(a => a.Id == commentParentId);
@@ -280,10 +280,10 @@ namespace Common.Core.Users.UserRankings.Builders
                 throw new UserRankingCommentNotExistException(userRankingId, commentId.ToString());
 
             var queue = _container.Resolve<IUserRankingAdderProvider>().GetUserRankingLiked(user, userRanking);
-            var comment1 = _container.Resolve<IItemLikedCommentAdderProvider>().GetComment(queue, comment);
+            var likedComment = _container.Resolve<IItemLikedCommentAdderProvider>().GetComment(queue, comment);
 
             var elementLikeBuilder = _container.Resolve<IElementLikeBuilder>();
-            elementLikeBuilder.BuildLike(comment1, liker, tolike);
+            elementLikeBuilder.BuildLike(likedComment, liker, tolike);
             _container.Resolve<IUserUpdater>().UpdateUser(user);
 
             elementLikeBuilder.BuildLike(comment, liker, tolike);

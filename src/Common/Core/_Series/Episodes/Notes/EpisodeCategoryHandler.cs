@@ -353,19 +353,19 @@ namespace Common.Core._Series.Episodes.Notes
                 return;
             }
 
-            EvaluatedItem roleEvaluated = null;
+            EvaluatedItem categoryNote = null;
             foreach (var evaluatedElement in episodeSeries.LocalCritics?.EvaluateElements)
             {
                 foreach (var evaluatedItem in evaluatedElement.Items)
                 {
                     if (evaluatedItem.Id == noteElementId)
                     {
-                        roleEvaluated = evaluatedItem;
+                        categoryNote = evaluatedItem;
                         break;
                     }
                 }
             }
-            var commentToRemove = roleEvaluated?.Comments?.FirstOrDefault(a => a.Id == commentId);
+            var commentToRemove = categoryNote?.Comments?.FirstOrDefault(a => a.Id == commentId);
             if (commentToRemove == null)
             {
                 return;
@@ -385,7 +385,7 @@ namespace Common.Core._Series.Episodes.Notes
                 }
             }
 
-            itemCommentBuilder.RemoveComment(roleEvaluated, commentToRemove.Id);
+            itemCommentBuilder.RemoveComment(categoryNote, commentToRemove.Id);
             Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString()).Update(series);
             Container.Resolve<IUserUpdater>().UpdateUser(commentator);
             if (commentator == null)
@@ -601,8 +601,8 @@ namespace Common.Core._Series.Episodes.Notes
             {
                 throw new Exception($"element category note {elementId} for movie does longer exist");
             }
-            var commentRole = Container.Resolve<ICommentRecursiveFinder>().Find(evaluatedItem, commentId);
-            if (commentRole == null)
+            var comment = Container.Resolve<ICommentRecursiveFinder>().Find(evaluatedItem, commentId);
+            if (comment == null)
             {
                 throw new CommentEpisodeCategoryNoteExistException(elementId.ToString(), seriesId, seasonId, episodeId, commentId.ToString());
             }
@@ -610,7 +610,7 @@ namespace Common.Core._Series.Episodes.Notes
 
 
             var elementLikeBuilder = Container.Resolve<IElementLikeBuilder>();
-            elementLikeBuilder.BuildLike(commentRole, liker, tolike);
+            elementLikeBuilder.BuildLike(comment, liker, tolike);
 
             Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString()).Update(series);
 
@@ -621,7 +621,7 @@ namespace Common.Core._Series.Episodes.Notes
 
 
             var filmCategoryNote = Container.Resolve<IFilmCategoryNoteAdderProvider>().GetItem(episodeLiked, evaluatedItem.Id.Value, categoryNote.Type);
-            var commentLike = Container.Resolve<ICommentAdderProvider>().GetComment(filmCategoryNote, commentRole);
+            var commentLike = Container.Resolve<ICommentAdderProvider>().GetComment(filmCategoryNote, comment);
             elementLikeBuilder.BuildLike(commentLike, liker, tolike);
 
             Container.Resolve<IUserUpdater>().UpdateUser(userConversations);

@@ -281,9 +281,9 @@ namespace Common.Core._Series.Episodes.Notes
             var seriesLiked = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user)).GetSeries(series);
             var seasonLike = Container.Resolve<ISeasonAdderProvider>().GetSeason(seriesLiked, season);
             var userEpisodeLike = Container.Resolve<IEpisodeAdderProvider>().GetEpisode(seasonLike, episode);
-            var actorRespose = Container.Resolve<IEvaluatedItemFinder>().GetResponse(episode.Actors, noteElementId);
+            var roleNote = Container.Resolve<IEvaluatedItemFinder>().GetResponse(episode.Actors, noteElementId);
             var userRoleNote = Container.Resolve<IFilmRoleNoteAdderProvider>()
-                .GetRoleLiked(userEpisodeLike, actorRespose.Id.Value, new ActorBase {Id = actorRespose.Person.Id}  ) ;
+                .GetRoleLiked(userEpisodeLike, roleNote.Id.Value, new ActorBase {Id = roleNote.Person.Id}  ) ;
 
             commentBuilder.AddComment(userRoleNote, commentDomain);
 
@@ -365,9 +365,9 @@ namespace Common.Core._Series.Episodes.Notes
             var seriesLiked = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user)).GetSeries(series);
             var seasonLike = Container.Resolve<ISeasonAdderProvider>().GetSeason(seriesLiked, season);
             var userEpisodeLike = Container.Resolve<IEpisodeAdderProvider>().GetEpisode(seasonLike, episode);
-            var actorRespose = Container.Resolve<IEvaluatedItemFinder>().GetResponse(episode.Actors, noteElementId);
+            var response = Container.Resolve<IEvaluatedItemFinder>().GetResponse(episode.Actors, noteElementId);
             var userRoleNote = Container.Resolve<IFilmRoleNoteAdderProvider>()
-                .GetRoleLiked(userEpisodeLike, actorRespose.Id.Value, new ActorBase { Id = actorRespose.Person.Id });
+                .GetRoleLiked(userEpisodeLike, response.Id.Value, new ActorBase { Id = response.Person.Id });
             var commentEpisodeRoleNote = Container.Resolve<ICommentAdderProvider>().GetComment(userRoleNote, commentDomain);
 
             elementLikeBuilder.BuildLike(commentEpisodeRoleNote, liker, tolike);

@@ -86,10 +86,10 @@ namespace Common.Datas.CollectionFactories.Users
             var cleaner = UnityContainerCommon.GetContainer().Resolve<IActorBaseCleaner>();
             cleaner.Clean(conversations.Series?.Elements);
 
-            var seriesFilter = Builders<UserConversations>.Filter
+            var userFilter = Builders<UserConversations>.Filter
                .Eq(s => s.Id, conversations.Id);
 
-            Db.GetCollection<UserConversations>(CollectionName).ReplaceOneAsync(seriesFilter, conversations).Wait();
+            Db.GetCollection<UserConversations>(CollectionName).ReplaceOneAsync(userFilter, conversations).Wait();
         }
         
         public void AddUserConversation(string senderId, ProviderConversationType type, ConversationItem conversation)
@@ -115,9 +115,9 @@ namespace Common.Datas.CollectionFactories.Users
 
         public System.Collections.Generic.List<ConversationItem> GetPreviousConversations(string senderId, ProviderConversationType type, int offset)
         {
-            var converstions = GetUserWithConversations(senderId, type)?.GetConversations(type);
+            var conversations = GetUserWithConversations(senderId, type)?.GetConversations(type);
 
-            return converstions?.OrderByDescending(o => o.CreatedDate).Take(offset).ToList();
+            return conversations?.OrderByDescending(o => o.CreatedDate).Take(offset).ToList();
         }
     
         public void SetLocation(string senderid, ProviderConversationType type, UserLocation location)

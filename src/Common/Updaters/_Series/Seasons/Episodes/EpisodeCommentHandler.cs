@@ -124,14 +124,14 @@ namespace Common.Updaters._Series.Seasons.Episodes
 
             var repository = Container.Resolve<IUserProvider>();
 
-            var comment_ = Container.Resolve<Updaters.Notes.ICommentFactory>().CreateComment(commentator, comment);
+            var newComment = Container.Resolve<Updaters.Notes.ICommentFactory>().CreateComment(commentator, comment);
 
-            var comment_parent = Container.Resolve<ICommentRecursiveFinder>().Find(episode, commentParentId);
+            var commentParent = Container.Resolve<ICommentRecursiveFinder>().Find(episode, commentParentId);
 
-            if (comment_parent == null)
+            if (commentParent == null)
                 throw new CommentEpisodeNotExistException(entityId, seasonId, episodeId, commentParentId.ToString());
 
-            builder.AddComment(comment_parent, comment_);
+            builder.AddComment(commentParent, newComment);
 
             Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString()).Update(series);
 
@@ -139,19 +139,19 @@ namespace Common.Updaters._Series.Seasons.Episodes
             if (user == null)
                 throw new Exception($"user with {commentator} does longer exist");
 
-            var seires = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user)).GetSeries(series);
-            var season_ = Container.Resolve<ISeasonAdderProvider>().GetSeason(seires, season);
-            var episode_ = Container.Resolve<IEpisodeAdderProvider>().GetEpisode(season_, episode);
-            var comment_parent_ = Container.Resolve<IItemLikedCommentAdderProvider>().GetComment(episode_, comment_parent);
+            var seriesLiked = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user)).GetSeries(series);
+            var seasonLiked = Container.Resolve<ISeasonAdderProvider>().GetSeason(seriesLiked, season);
+            var episodeLiked = Container.Resolve<IEpisodeAdderProvider>().GetEpisode(seasonLiked, episode);
+            var userCommentParent = Container.Resolve<IItemLikedCommentAdderProvider>().GetComment(episodeLiked, commentParent);
 
-            if (comment_parent_ == null)
-                return comment_;
+            if (userCommentParent == null)
+                return newComment;
 
-            builder.AddComment(comment_parent_, comment_);
+            builder.AddComment(userCommentParent, newComment);
 
             Container.Resolve<Users.IUserUpdater>().UpdateUser(user);
 
-            return comment_;
+            return newComment;
         }
 
         public void RemoveCommentFromComment(Guid commentId, Guid commentParentId, string entityId, string seasonId, string episodeId)
@@ -168,11 +168,11 @@ namespace Common.Updaters._Series.Seasons.Episodes
             if (episode == null)
                 throw new Exception($"episode {episodeId} for season {seasonId} for movie {entityId}  does longer exist");
 
-            var comment_parent = Container.Resolve<ICommentRecursiveFinder>().Find(episode, commentParentId);
-            if (comment_parent == null)
+            var commentParent = Container.Resolve<ICommentRecursiveFinder>().Find(episode, commentParentId);
+            if (commentParent == null)
                 throw new CommentEpisodeNotExistException(entityId, seasonId, episodeId, commentParentId.ToString());
 
-            var comment = comment_parent.Comments.FirstOrDefault(a => a.Id == commentId);
+            var comment = commentParent.Comments.FirstOrDefault(a => a.Id == commentId);
             if (comment == null)
                 throw new Exception($"comment with {commentParentId} does longer contain comment with {commentId}");
 
@@ -180,7 +180,7 @@ namespace Common.Updaters._Series.Seasons.Episodes
 
             var repository = Container.Resolve<IUserProvider>();
 
-            builder.RemoveComment(comment_parent, commentId);
+            builder.RemoveComment(commentParent, commentId);
 
             Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString()).Update(series);
 
@@ -188,15 +188,15 @@ namespace Common.Updaters._Series.Seasons.Episodes
             if (user == null)
                 throw new Exception($"user with {comment.Commentator} does longer exist");
 
-            var seires = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user)).GetSeries(series);
-            var season_ = seires.SeasonLikeds?.FirstOrDefault(a => a.Season?.Id == seasonId);
-            var episode_ = season_?.EpisodeLikeds?.FirstOrDefault(a => a.Episode?.Id == episodeId);
-            var comment_parent_ = episode_?.Comments.FirstOrDefault(a=> a.Id == commentParentId);
+            var seriesLiked = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user)).GetSeries(series);
+            var seasonLiked = seriesLiked.SeasonLikeds?.FirstOrDefault(a => a.Season?.Id == seasonId);
+            var episodeLiked = seasonLiked?.EpisodeLikeds?.FirstOrDefault(a => a.Episode?.Id == episodeId);
+            var userCommentParent = episodeLiked?.Comments.FirstOrDefault(a=> a.Id == commentParentId);
 
-            if (comment_parent_ == null)
+            if (userCommentParent == null)
                 return;
 
-            builder.RemoveComment(comment_parent_, commentId);
+            builder.RemoveComment(userCommentParent, commentId);
 
             Container.Resolve<Users.IUserUpdater>().UpdateUser(user);
         }
@@ -228,14 +228,14 @@ namespace Common.Updaters._Series.Seasons.Episodes
             if (comment == null)
                 throw new CommentSeasonNotExistException(seriesId, seasonId, commentId.ToString());
 
-            var seires = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user)).GetSeries(series);
-            var season_ = Container.Resolve<ISeasonAdderProvider>().GetSeason(seires, season);
-            var episode_ = Container.Resolve<IEpisodeAdderProvider>().GetEpisode(season_, episode);
-            var comment_ = Container.Resolve<IItemLikedCommentAdderProvider>().GetComment(episode_, comment);
+            var seriesLiked = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user)).GetSeries(series);
+            var seasonLiked = Container.Resolve<ISeasonAdderProvider>().GetSeason(seriesLiked, season);
+            var episodeLiked = Container.Resolve<IEpisodeAdderProvider>().GetEpisode(seasonLiked, episode);
+            var userComment = Container.Resolve<IItemLikedCommentAdderProvider>().GetComment(episodeLiked, comment);
 
             var builder = Container.Resolve<Updaters.Notes.IElementLikeBuilder>();
 
-            builder.BuildLike(comment_, identifier, tolike);
+            builder.BuildLike(userComment, identifier, tolike);
 
             Container.Resolve<Users.IUserUpdater>().UpdateUser(user);
 
