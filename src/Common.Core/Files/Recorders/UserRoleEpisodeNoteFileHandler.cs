@@ -83,7 +83,7 @@ namespace Common.Core.Files.Recorders
 
 
             seoTemplateContent = seoTemplateContent
-                .Replace("{{card_type}}", "summary_large_image")
+                .Replace("{{card_type}}", TwitterSeoInfoCardConst.SummaryLarge)
                 .Replace("{{title}}", WebUtility.HtmlEncode(title).ReplaceAccentsByIsoCode())
                 .Replace("{{description}}", WebUtility.HtmlEncode(description).ReplaceAccentsByIsoCode())
                 .Replace("{{image}}", imageUrl)

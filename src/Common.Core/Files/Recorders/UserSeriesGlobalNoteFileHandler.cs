@@ -78,7 +78,7 @@ namespace Common.Core.Files.Recorders
             var twitterInfo = new TwitterSeoInfo
             {
                 Image = series.GetImage(),
-                CardType = "summary"
+                CardType = TwitterSeoInfoCardConst.Summary
             };
 
 

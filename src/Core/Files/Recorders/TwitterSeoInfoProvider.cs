@@ -66,11 +66,11 @@ namespace Common.Core.Files.Recorders
 			var heigthWidthImage = twitterInfo.Image.GetHeigthWidthImage();
 			if (heigthWidthImage != null && heigthWidthImage.Item2 > 300 && heigthWidthImage.Item1 > 160 && heigthWidthImage.Item2 > heigthWidthImage.Item1)
 			{
-				twitterInfo.CardType = "summary_large_image";
+				twitterInfo.CardType = TwitterSeoInfoCardConst.SummaryLarge;
 			}
 			else
 			{
-				twitterInfo.CardType = "summary";
+				twitterInfo.CardType = TwitterSeoInfoCardConst.Summary;
 			}
 
 			return twitterInfo;
@@ -104,18 +104,18 @@ namespace Common.Core.Files.Recorders
 			{
 				if(heigthWidthImage.Item2 > 300 && heigthWidthImage.Item1 > 160 && heigthWidthImage.Item2 > heigthWidthImage.Item1)
 				{
-					seoInfo.CardType = "summary_large_image";
+					seoInfo.CardType = TwitterSeoInfoCardConst.SummaryLarge;
 				}
 				else
 				{
-					seoInfo.CardType = "summary";
+					seoInfo.CardType = TwitterSeoInfoCardConst.Summary;
 				}
 
 			}
 			else
 			{
 				seoInfo.Image = ImagesResources.MoviePosterEmpty;
-				seoInfo.CardType = "summary";
+				seoInfo.CardType = TwitterSeoInfoCardConst.Summary;
 			}
 
 			return seoInfo;
@@ -138,11 +138,11 @@ namespace Common.Core.Files.Recorders
 			var heigthWidthImage = seoInfo.Image.GetHeigthWidthImage();
 			if(heigthWidthImage != null && heigthWidthImage.Item2 > 300 && heigthWidthImage.Item1 > 160 && heigthWidthImage.Item2 > heigthWidthImage.Item1)
 			{
-				seoInfo.CardType = "summary_large_image";
+				seoInfo.CardType = TwitterSeoInfoCardConst.SummaryLarge;
 			}
 			else
 			{
-				seoInfo.CardType = "summary";
+				seoInfo.CardType = TwitterSeoInfoCardConst.Summary;
 			}
 			
 			return seoInfo;

@@ -90,7 +90,7 @@ namespace Common.Core.Files.Recorders
 
             var image = Container.Resolve<IUserNoteImageGenerator>(GetLoggerParam()).GetImage(userId, seriesId, seasonId, episodeId, evaluatedItem.Id.ToString());
             content = content
-                .Replace("{{card_type}}", "summary_large_image")
+                .Replace("{{card_type}}", TwitterSeoInfoCardConst.SummaryLarge)
                 .Replace("{{title}}", WebUtility.HtmlEncode(title)
                     .ReplaceAccentsByIsoCode())
                 .Replace("{{description}}", WebUtility.HtmlEncode(description)

@@ -115,7 +115,7 @@ namespace Common.Core.Files.Recorders
             var twitterInfo = new TwitterSeoInfo
             {
                 Image = image,
-                CardType = "summary"
+                CardType = TwitterSeoInfoCardConst.Summary
             };
             content = content
                 .Replace("{{card_type}}", twitterInfo.CardType)

@@ -76,7 +76,7 @@ namespace Common.Core.Files.Recorders
             var cardInfo = new TwitterSeoInfo
             {
                 Image = movie.GetImage(),
-                CardType = "summary"
+                CardType = TwitterSeoInfoCardConst.Summary
             };
 
             fileContent = fileContent

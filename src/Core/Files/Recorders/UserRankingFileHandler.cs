@@ -93,7 +93,7 @@ namespace Common.Core.Files.Recorders
                     : userRanking.Description;
 
                 fileContent = fileContent
-                    .Replace("{{card_type}}", "summary_large_image")
+                    .Replace("{{card_type}}", TwitterSeoInfoCardConst.SummaryLarge)
                     .Replace("{{title}}", WebUtility.HtmlEncode(title).ReplaceAccentsByIsoCode())
                     .Replace("{{description}}", WebUtility.HtmlEncode(description).ReplaceAccentsByIsoCode())
                     .Replace("{{image}}", imagePath)

@@ -78,7 +78,7 @@ namespace Common.Core.Files.Recorders
             var cardInfo = new TwitterSeoInfo
             {
                 Image = image,
-                CardType = "summary"
+                CardType = TwitterSeoInfoCardConst.Summary
             };
 
             fileContent = fileContent
