@@ -536,15 +536,15 @@ namespace Common.Containers
             container.RegisterType<IPersonsPhotoFixer, PersonsPhotoFixer>();
 
             container.RegisterType<IPersonsProvider, PersonsProvider>();
-            container.RegisterType<IPersonInTextFinder, PersonInTextFinder>((ITypeLifetimeManager)new ContainerControlledLifetimeManager());
+            container.RegisterType<IPersonInTextFinder, PersonInTextFinder>(new ContainerControlledLifetimeManager());
             container.RegisterType<IPersonUpdater, PersonNormalUpdater>(EntityUpdaterType.Normal.ToString());
             container.RegisterType<IPersonUpdater, PersonBatchUpdater>(EntityUpdaterType.Batch.ToString());
             container.RegisterType<ICollectionLoader, VodsCollectionLoader>(CollectionLoaderType.Vod.ToString(),
-                (ITypeLifetimeManager)new ContainerControlledLifetimeManager(), new InjectionConstructor(typeof(string)));
+                new ContainerControlledLifetimeManager(), new InjectionConstructor(typeof(string)));
             container.RegisterType<ICollectionLoader, AwardsCollectionLoader>(CollectionLoaderType.Award.ToString(),
-                (ITypeLifetimeManager)new ContainerControlledLifetimeManager(), new InjectionConstructor(typeof(string)));
+                new ContainerControlledLifetimeManager(), new InjectionConstructor(typeof(string)));
             container.RegisterType<ICollectionLoader, CategoryCollectionLoader>(CollectionLoaderType.Category.ToString(),
-                (ITypeLifetimeManager)new ContainerControlledLifetimeManager(), new InjectionConstructor(typeof(string)));
+                new ContainerControlledLifetimeManager(), new InjectionConstructor(typeof(string)));
 
             container.RegisterType<IMoviesSuggestionProvider, MoviesSuggestionProvider>();
 
@@ -859,7 +859,7 @@ namespace Common.Containers
             container.RegisterType<IPersonPhotosPropager, PersonPhotosPropager>();
 
             container.RegisterType<IAwardClassification, AwardClassification>(
-                (ITypeLifetimeManager)new ContainerControlledLifetimeManager());
+                new ContainerControlledLifetimeManager());
 
             container.RegisterType<ISearcherFactory, GlobalSearcherFactory>(SearcherType.Global.ToString());
             container.RegisterType<ISearcherFactory, MoviesSearcherFactory>(SearcherType.Movie.ToString());

@@ -38,7 +38,7 @@ namespace Common.SharedObject.Conversations
         [DataMember]
         public List<FilmLikedStatusHistoricalItem> StatusHistoricalItems { get; set; }
 
-        IFilmBase IMovieLinkable.Movie => Movie as IFilmBase;
+        IFilmBase IMovieLinkable.Movie => Movie;
 
         /// <summary>
         /// Whether the user noted some categories of the movie

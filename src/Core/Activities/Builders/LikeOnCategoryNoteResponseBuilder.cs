@@ -47,7 +47,7 @@ namespace Common.Core.Activities.Builders
             }
             var categoryNote = Container
                 .Resolve<IEvaluatedItemFinder>()
-                .GetResponse(movie.LocalCritics, localActivity.CategoryNoteId) as EvaluatedItemFilm;
+                .GetResponse(movie.LocalCritics, localActivity.CategoryNoteId);
             if (categoryNote == null)
             {
                 throw new Exception($"activity with {localActivity.CategoryNoteId} exist but related categoryNote does longer exist");

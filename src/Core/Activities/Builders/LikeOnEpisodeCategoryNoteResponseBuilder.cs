@@ -57,7 +57,7 @@ namespace Common.Core.Activities.Builders
             }
             var categoryNote = Container
                 .Resolve<IEvaluatedItemFinder>()
-                .GetResponse(episode.LocalCritics, localActivity.CategoryNoteId) as EvaluatedItemFilm;
+                .GetResponse(episode.LocalCritics, localActivity.CategoryNoteId);
             if (categoryNote == null)
             {
                 throw new Exception($"activity with {localActivity.CategoryNoteId} exist but related categoryNote does longer exist");

@@ -35,7 +35,7 @@ namespace Common.Core.Activities.Builders
             var activity = user.Activities.SingleOrDefault(a => a.Id == activityId);
             if (activity == null)
             {
-                throw new ActivityNotExistException(activityId.ToString(), userid);
+                throw new ActivityNotExistException(activityId, userid);
             }
 
             var activityResponses = GetLocalActivityDatas(new List<ActivityData>() { activity });

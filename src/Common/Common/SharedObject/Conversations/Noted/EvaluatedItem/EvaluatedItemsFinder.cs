@@ -41,7 +41,7 @@ namespace Common.SharedObject.Conversations
                 if (foundItem != null)
                 {
                     EvaluatedItemFilm itemFilm = new EvaluatedItemFilm(foundItem) { Type = element.Type };
-                    response.Add((EvaluatedItemFilm)_evaluatedFilmWithImageFactory.Create(itemFilm));
+                    response.Add(_evaluatedFilmWithImageFactory.Create(itemFilm));
                 }
             }
             return response;
