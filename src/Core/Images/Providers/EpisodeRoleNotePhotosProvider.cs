@@ -58,7 +58,8 @@ namespace Common.Core.Images.Providers
                 if (episodeRoleNote != null)
                 {
                     var notePhotos = episodeRoleNote.Photos?.Select(a => new FilmNotePhoto {Photo = a, Type = FilmNotePhotoType.User}).ToList() ?? new List<FilmNotePhoto>();
-                    (result ?? (result = new List<FilmNotePhoto>())).AddRange(notePhotos);
+                    if (result == null) result = new List<FilmNotePhoto>();
+                    result.AddRange(notePhotos);
                 }
             }
 

@@ -42,7 +42,8 @@ namespace Common.Core.Images.Providers
                 if (movieRoleNote != null)
                 {
                     var notePhotos = movieRoleNote.Photos?.Select(a => new FilmNotePhoto { Photo = a, Type = FilmNotePhotoType.User }).ToList() ?? new List<FilmNotePhoto>();
-                    (result = result ?? new List<FilmNotePhoto>()).AddRange(notePhotos);
+                    if (result == null) result = new List<FilmNotePhoto>();
+                    result.AddRange(notePhotos);
                 }
             }
 
