@@ -202,12 +202,20 @@ namespace Common.Tests.Critics
             Assert.Throws<CommentMovieCriticNotExistException>(() => comments.AddCommentToComment(movie.Id, critic, Guid.NewGuid(), alice, "x"));
             Assert.Throws<SeriesCriticNotExistException>(() => Container.Resolve<IFilmCriticCommentHandler>(CriticFilmType.Series.ToString()).LikeComment(alice, series.Id, Guid.NewGuid(), Guid.NewGuid(), true));
             Assert.Throws<NotSupportedException>(() => Container.Resolve<IFilmCriticLiker>(CriticFilmType.Movie.ToString()).Like(alice, movie.Id, critic, "bob", true));
-            // on an unknown critic, the comments and the like are refused before anything is saved on the commenter's record
+            // on an unknown critic, the comments and the likes are refused before anything is saved on the commenter's record
             var bob = NewUser();
             var unknownCritic = Guid.NewGuid();
             Assert.Throws<Exception>(() => comments.AddComment(alice, movie.Id, unknownCritic, bob, "x"));
             Assert.Throws<Exception>(() => Container.Resolve<IFilmCriticCommentHandler>(CriticFilmType.Series.ToString()).AddComment(alice, series.Id, unknownCritic, bob, "x"));
             Assert.Throws<Exception>(() => Container.Resolve<IFilmCriticLiker>(CriticFilmType.Movie.ToString()).Like(alice, movie.Id, unknownCritic, bob, true));
+            var (seasonId, episodeId) = (series.Seasons[0].Id, series.Seasons[0].Episodes[0].Id);
+            Assert.Throws<Exception>(() => Container.Resolve<IFilmCriticLiker>(CriticFilmType.Series.ToString()).Like(alice, series.Id, unknownCritic, bob, true));
+            Assert.Throws<Exception>(() => Container.Resolve<ISeasonCriticCommentHandler>().AddComment(alice, series.Id, seasonId, unknownCritic, bob, "x"));
+            Assert.Throws<Exception>(() => Container.Resolve<ISeasonCriticLiker>().Like(alice, series.Id, unknownCritic, bob, seasonId, true));
+            Assert.Throws<Exception>(() => Container.Resolve<IEpisodeCriticCommentHandler>().AddComment(alice, series.Id, seasonId, episodeId, unknownCritic, bob, "x"));
+            Assert.Throws<Exception>(() => Container.Resolve<IEpisodeCriticLiker>().Like(alice, series.Id, unknownCritic, bob, seasonId, episodeId, true));
+            Assert.Null(Container.Resolve<IUserSeasonCriticFinder>().Find(User(bob), series.Id, seasonId, unknownCritic));
+            Assert.Null(Container.Resolve<IUserEpisodeCriticFinder>().Find(User(bob), series.Id, seasonId, episodeId, unknownCritic));
             Assert.Null(Container.Resolve<IUserFilmCriticFinder>(CriticFilmType.Movie.ToString()).Find(User(bob), movie.Id, unknownCritic));
             Assert.Null(Container.Resolve<IUserFilmCriticFinder>(CriticFilmType.Series.ToString()).Find(User(bob), series.Id, unknownCritic));
             Assert.Throws<MovieNotExistException>(() => Container.Resolve<IMovieCriticsSummaryResponseBuilder>(Logger).Build(NewId()));

@@ -41,6 +41,10 @@ namespace Common.Core.Users.Critics.Comments
             var commentator = userProvider.GetUserByIdentifier(commentatorId);
             if (commentator == null)
                 throw new Exception(string.Format("user with {0} does longer exist", commentatorId));
+            var critic = season.Critics?.FirstOrDefault(a => a.Id == criticId);
+
+            if (critic == null)
+                throw new Exception(string.Format("critic {0} for movie {1} does longer exist", criticId, series.Id));
             var seriesAdder = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(commentator));
             var seriesLiked = seriesAdder.GetSeries(series);
             var seasonLiked = seasonLikedAdder.GetSeason(seriesLiked, season);
@@ -49,10 +53,6 @@ namespace Common.Core.Users.Critics.Comments
             var localComment = commentFactory.CreateComment(commentatorId, comment);
             commentAdder.AddComment(criticLiked, localComment);
             userUpdater.UpdateUser(commentator);
-            var critic = season.Critics?.FirstOrDefault(a => a.Id == criticId);
-
-            if (critic == null)
-                throw new Exception(string.Format("critic {0} for movie {1} does longer exist", criticId, series.Id));
             // critics comments
             commentAdder.AddComment(critic, localComment);
             seriesUpdater.Update(series);

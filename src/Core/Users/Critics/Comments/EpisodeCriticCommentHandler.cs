@@ -60,6 +60,12 @@ namespace Common.Core.Users.Critics.Comments
             {
                 throw new Exception($"user with {commentatorId} does longer exist");
             }
+            
+            var critic = episode.Critics?.FirstOrDefault(a => a.Id == criticId);
+            if (critic == null)
+            {
+                throw new Exception($"critic {criticId} for movie {series.Id} does longer exist");
+            }
 
             var seriesAdder = Container.Resolve<ISeriesLikedAdderProvider>(GetUserParameter(user));
             var seasonAdder = Container.Resolve<ISeasonAdderProvider>();
@@ -79,12 +85,6 @@ namespace Common.Core.Users.Critics.Comments
 
             var userUpdater = Container.Resolve<IUserUpdater>();
             userUpdater.UpdateUser(user);
-            
-            var critic = episode.Critics?.FirstOrDefault(a => a.Id == criticId);
-            if (critic == null)
-            {
-                throw new Exception($"critic {criticId} for movie {series.Id} does longer exist");
-            }
 
             var episodeCriticCommentBuilder = Container.Resolve<IElementCommentBuilder>();
             episodeCriticCommentBuilder.AddComment(critic, commentObject);

@@ -46,6 +46,12 @@ namespace Common.Core.Users.Critics.Likes
             {
                 throw new Exception($"user with {liker} does longer exist");
             }
+            var criticBase = episode.Critics?.FirstOrDefault(a => a.Id == criticId);
+            if (criticBase == null)
+            {
+                throw new Exception(
+                    $"critic {criticId} for  episode {episodeId} for season {seasonId} for series {filmId}  does longer exist");
+            }
             var seriesLiked = Container.Resolve<ISeriesLikedAdderProvider>(new ParameterOverride("user", user))
                 .GetSeries(film);
             var seasonLiked = Container.Resolve<ISeasonAdderProvider>().GetSeason(seriesLiked, season);
@@ -54,12 +60,6 @@ namespace Common.Core.Users.Critics.Likes
             var likeBuilder = Container.Resolve<IElementLikeBuilder>();
             likeBuilder.BuildLike(episodeCritic, liker, toLike);
             Container.Resolve<IUserUpdater>().UpdateUser(user);
-            var criticBase = episode.Critics?.FirstOrDefault(a => a.Id == criticId);
-            if (criticBase == null)
-            {
-                throw new Exception(
-                    $"critic {criticId} for  episode {episodeId} for season {seasonId} for series {filmId}  does longer exist");
-            }
             likeBuilder.BuildLike(criticBase, liker, toLike);
             Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString()).Update(film);
             if (toLike)

@@ -40,6 +40,11 @@ namespace Common.Core.Users.Critics.Likes
             {
                 throw new Exception($"user with {liker} does longer exist");
             }
+            var criticBase = season.Critics?.FirstOrDefault(a => a.Id == criticId);
+            if (criticBase == null)
+            {
+                throw new Exception($"critic {criticId} for season {seasonId} for movie {filmId} does longer exist");
+            }
             var seriesLiked = Container.Resolve<ISeriesLikedAdderProvider>(new ParameterOverride("user", user))
                 .GetSeries(film);
             var seasonLiked = Container.Resolve<ISeasonAdderProvider>().GetSeason(seriesLiked, season);
@@ -47,11 +52,6 @@ namespace Common.Core.Users.Critics.Likes
             var likeBuilder = Container.Resolve<IElementLikeBuilder>();
             likeBuilder.BuildLike(seasonCritic, liker, toLike);
             Container.Resolve<IUserUpdater>().UpdateUser(user);
-            var criticBase = season.Critics?.FirstOrDefault(a => a.Id == criticId);
-            if (criticBase == null)
-            {
-                throw new Exception($"critic {criticId} for season {seasonId} for movie {filmId} does longer exist");
-            }
             likeBuilder.BuildLike(criticBase, liker, toLike);
             Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString()).Update(film);
             if (toLike)

@@ -35,17 +35,17 @@ namespace Common.Core.Users.Critics.Likes
             {
                 throw new Exception($"user with {likerId} does longer exist");
             }
+            var criticBase = film.Critics?.FirstOrDefault(a => a.Id == criticId);
+            if (criticBase == null)
+            {
+                throw new Exception($"critic {criticId} for movie {film.Id} does longer exist");
+            }
             var seriesLiked = Container.Resolve<ISeriesLikedAdderProvider>(new ParameterOverride("user", user))
                 .GetSeries(film);
             var seriesCritic = Container.Resolve<ICriticAdderProvider>().GetCritic(seriesLiked, criticId);
             var likeBuilder = Container.Resolve<IElementLikeBuilder>();
             likeBuilder.BuildLike(seriesCritic, likerId, toLike);
             Container.Resolve<IUserUpdater>().UpdateUser(user);
-            var criticBase = film.Critics?.FirstOrDefault(a => a.Id == criticId);
-            if (criticBase == null)
-            {
-                throw new Exception($"critic {criticId} for movie {film.Id} does longer exist");
-            }
             likeBuilder.BuildLike(criticBase, likerId, toLike);
             Container.Resolve<ISeriesUpdater>(EntityUpdaterType.Normal.ToString()).Update(film);
            
