@@ -74,9 +74,10 @@ namespace Common.Tests.Notifications
             var sender = NewUser(out _);
             var receiver = NewUser(out var receiverEmail);
             var outsider = Guid.NewGuid().ToString("N") + "@outside.test";
+            var member = NewUser(out var memberEmail);
             var movie = NewMovie();
 
-            Container.Resolve<IAdviseMovieToBuilder>().Build(sender, new AdviseMovieToRequest { EntityId = movie.Id, Users = { receiver }, Emails = { outsider } });
+            Container.Resolve<IAdviseMovieToBuilder>().Build(sender, new AdviseMovieToRequest { EntityId = movie.Id, Users = { receiver }, Emails = { outsider, memberEmail } });
 
             var notification = Assert.IsType<AdviseMovieToUserNotificationResponse>(Notifications(receiver).Single());
             Assert.Equal(sender, notification.UserSender.Id);
@@ -84,6 +85,7 @@ namespace Common.Tests.Notifications
             var proposed = Container.Resolve<IUserProvider>().GetUserByIdentifier(sender).Contacts.ProposedItems;
             Assert.Equal(UserPropagatedItemState.sent, proposed.Single(a => a.UserId == receiver).MoviesShared.Single(a => a.Id == movie.Id).State);
             Assert.Contains(proposed, a => a.Email == outsider);
+            Assert.Equal(UserPropagatedItemState.sent, proposed.Single(a => a.UserId == member).MoviesShared.Single(a => a.Id == movie.Id).State);
             foreach (var to in new[] { receiverEmail, outsider })
             {
                 var mail = Mail(to);
@@ -104,9 +106,10 @@ namespace Common.Tests.Notifications
         {
             var asker = NewUser(out var askerEmail);
             var responder = NewUser(out var responderEmail);
+            var member = NewUser(out var memberEmail);
             var movie = NewMovie();
 
-            Container.Resolve<IAskAdviceForMovieBuilder>().Build(asker, new AskAdviceRequest { EntityId = movie.Id, Users = { responder } });
+            Container.Resolve<IAskAdviceForMovieBuilder>().Build(asker, new AskAdviceRequest { EntityId = movie.Id, Users = { responder }, Emails = { memberEmail } });
 
             var asked = Assert.IsType<AskAdviceForMovieUserNotificationResponse>(Notifications(responder).Single());
             Assert.Equal(asker, asked.UserSender.Id);
@@ -120,11 +123,14 @@ namespace Common.Tests.Notifications
             var answer = Assert.IsType<ResponseForMovieAdviceAskingNotificationResponse>(Notifications(asker).Single());
             Assert.Equal(responder, answer.UserResponder.Id);
             Assert.Equal(ResponseForMovieAdviceAskingType.NoRecommend, answer.ResponseType);
-            Assert.Empty(Container.Resolve<IUserProvider>().GetUserByIdentifier(asker).Contacts.AskAdviceItems.Single().MoviesShared);
+            Assert.Empty(Container.Resolve<IUserProvider>().GetUserByIdentifier(asker).Contacts.AskAdviceItems.Single(a => a.UserId == responder).MoviesShared);
             var answerMail = Mail(askerEmail);
             Assert.StartsWith(Name(responder), answerMail["Subject"].ToString());
             Assert.EndsWith(" ne vous recommande pas le film  " + movie.Name, answerMail["Subject"].ToString());
             Assert.Contains($"{Name(responder)}</a> ne vous recommande pas le film :", answerMail["Html"].ToString());
+            // a user asked by the address of his account answers as well
+            Container.Resolve<IResponseForMovieAdviceAskingBuilder>().Build(member, asker, movie.Id, ResponseForMovieAdviceAskingType.Recommend);
+            Assert.Empty(Container.Resolve<IUserProvider>().GetUserByIdentifier(asker).Contacts.AskAdviceItems.Single(a => a.UserId == member).MoviesShared);
         }
 
         [Fact]

@@ -57,6 +57,7 @@ namespace Common.Core.Users.AdviseTos
                 var userDest = _container.Resolve<IUserProvider>().GetUserByIdentifier(item);               
                 if (userDest != null)
                 {
+                    _container.Resolve<IMoviesSharedBuilder>().AddMovieByUser(user.Contacts.ProposedItems, userDest.Id, request.EntityId, UserPropagatedItemState.sent);
                     Build(userDest, user, request, movie);
                 }
                 else

@@ -64,6 +64,8 @@ namespace Common.Core.Users.AskAdvices
 
                 if (userFriend != null)
                 {
+                    _container.Resolve<IMoviesSharedBuilder>()
+                        .AddMovieByUser(user.Contacts.AskAdviceItems, userFriend.Id, request.EntityId, UserPropagatedItemState.sent);
                     Build(userFriend, user, request, movie);
                     return;
                 }
