@@ -24,7 +24,7 @@ namespace Common.Email.Service
             _emailService?.SendAsync(welcomeMessage);
         }
 
-        public async void SendEmail(string destination, string subject, string body)
+        public async System.Threading.Tasks.Task SendEmail(string destination, string subject, string body)
         {
             var message = new IdentityMessage()
             {
@@ -34,7 +34,7 @@ namespace Common.Email.Service
             };
             await _emailService.SendAsync(message);
         }
-        public async void SendException(string email, string exception)
+        public async System.Threading.Tasks.Task SendException(string email, string exception)
         {
             var message = new IdentityMessage()
             {
@@ -48,7 +48,7 @@ namespace Common.Email.Service
 
 
 
-        public async void SendBotActivateEmailMessage(UserConversations user)
+        public async System.Threading.Tasks.Task SendBotActivateEmailMessage(UserConversations user)
         {
             var message = new IdentityMessage
             {
@@ -63,7 +63,7 @@ namespace Common.Email.Service
             await _emailService.SendAsync(message);
         }
 
-        public async void SendClientSiteWelcomeEmailMessage(UserConversations user)
+        public async System.Threading.Tasks.Task SendClientSiteWelcomeEmailMessage(UserConversations user)
         {
             var message = new IdentityMessage
             {
@@ -80,7 +80,7 @@ namespace Common.Email.Service
             await _emailService.SendAsync(message);
         }
 
-        public async void SendClientSiteActivateEmailMessage(UserConversations user)
+        public async System.Threading.Tasks.Task SendClientSiteActivateEmailMessage(UserConversations user)
         {
             var message = new IdentityMessage
             {
@@ -96,12 +96,12 @@ namespace Common.Email.Service
             await _emailService.SendAsync(message);
         }
 
-        public async void Send(IdentityMessage message)
+        public async System.Threading.Tasks.Task Send(IdentityMessage message)
         {
             await _emailService.SendAsync(message);
         }
 
-        public async void SendClientSiteInviteEmailMessage(UserConversations user, string contactEmail)
+        public async System.Threading.Tasks.Task SendClientSiteInviteEmailMessage(UserConversations user, string contactEmail)
         {
             var message = new IdentityMessage
             {
@@ -117,7 +117,7 @@ namespace Common.Email.Service
             await _emailService.SendAsync(message);
         }
 
-        public async void SendClientSiteFollowedEmailMessage(UserConversations user, UserConversations followedUser)
+        public async System.Threading.Tasks.Task SendClientSiteFollowedEmailMessage(UserConversations user, UserConversations followedUser)
         {
             var message = new IdentityMessage
             {
@@ -133,7 +133,7 @@ namespace Common.Email.Service
             await _emailService.SendAsync(message);
         }
 
-        public async void SendResetPasswordEmailMessage(UserConversations user)
+        public async System.Threading.Tasks.Task SendResetPasswordEmailMessage(UserConversations user)
         {
             if (user == null)
                 throw new ArgumentNullException(nameof(user));
@@ -173,7 +173,7 @@ namespace Common.Email.Service
         }
 
 
-        public async void SendInviteEmailMessage(UserConversations user, string email)
+        public async System.Threading.Tasks.Task SendInviteEmailMessage(UserConversations user, string email)
         {
             var message = new IdentityMessage
             {

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Common.Containers;
 using Common.Core.Users.AdviseTos;
 using Common.Core.Users.AskAdvices;
@@ -15,6 +16,7 @@ using Common.Core.Users.Notifications.ResponseBuilders;
 using Common.Core.Users.Notifications.ResponseModels;
 using Common.Core.Users.ResponseAskAdvices;
 using Common.Datas;
+using Common.Email.Service;
 using Common.Exceptions;
 using Common.Providers.Users;
 using Common.SharedObject.Cinemas;
@@ -149,7 +151,7 @@ namespace Common.Tests.Notifications
         }
 
         [Fact]
-        public void RefusalsOfEmptyTextUnknownMovieAndUnknownUser()
+        public async Task RefusalsOfEmptyTextUnknownMovieAndUnknownUser()
         {
             var user = NewUser(out _);
             var other = NewUser(out _);
@@ -157,6 +159,7 @@ namespace Common.Tests.Notifications
             var movie = NewMovie();
 
             Assert.Throws<ArgumentNullException>(() => Container.Resolve<IFeedbackMailSender>().SendEmail(user, ""));
+            await Assert.ThrowsAsync<Exception>(() => EmailManager.Instance.SendResetPasswordEmailMessage(Container.Resolve<IUserProvider>().GetUserByIdentifier(user)));
             Assert.Throws<MovieNotExistException>(() => Container.Resolve<IAdviseMovieToBuilder>().Build(user, new AdviseMovieToRequest { EntityId = unknown, Users = { other } }));
             Assert.Throws<MovieNotExistException>(() => Container.Resolve<IAskAdviceForMovieBuilder>().Build(user, new AskAdviceRequest { EntityId = unknown, Users = { other } }));
             Assert.Throws<MovieNotExistException>(() => Container.Resolve<IResponseForMovieAdviceAskingBuilder>().Build(other, user, unknown, ResponseForMovieAdviceAskingType.Recommend));
