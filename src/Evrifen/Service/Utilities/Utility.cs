@@ -285,6 +285,10 @@ namespace Evrifen.Service.Utilities
             {
                 return false;
             }
+            catch (NotSupportedException)
+            {
+                return false;
+            }
         }
 
         /// <summary>
